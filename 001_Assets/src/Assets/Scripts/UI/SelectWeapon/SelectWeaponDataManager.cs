@@ -1,0 +1,21 @@
+using lib.mgr;
+using lib;
+using lib.singleton;
+using lib.Framework;
+using UnityEngine;
+using Lib.Sync;
+using lib.utils;
+
+namespace Assets.Scripts.UI.SelectWeapon
+{
+    /// <summary>
+    /// Entry point that opens the weapon picker panel.
+    /// </summary>
+    public class SelectWeaponDataManager : Singleton<SelectWeaponDataManager>
+    {
+        public void OpenPanel()
+        {
+            UIManager.instance.AddNormalUI((int)UIID.UI_SelectWeapon);
+        }
+    }
+}

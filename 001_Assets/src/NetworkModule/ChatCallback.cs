@@ -1,0 +1,9 @@
+namespace NetworkModule
+{
+	public class ChatCallback
+	{
+		public ChatCallback()
+		{
+		}
+	}
+}
