@@ -1,14 +1,8 @@
 using System;
-using Lib.Fight.Display.Scripts.Camera;
-using Lib.Fight.Display.Scripts;
-using Lib.Fight.Display.Script;
 using System.Collections.Generic;
-using Lib.Core.Utils;
 
 
 using UnityEngine;
-using Lib.Save;
-using Lib.Core.core.Singleton;
 
 /**
  * 单键基类

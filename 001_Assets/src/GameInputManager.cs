@@ -1,6 +1,5 @@
 using lib.Manager;
 using lib.singleton;
-using Assets.Scripts.Effect;
 using Assets.Scripts.UI.Game.AimPoint;
 using Assets.Scripts.Scene;
 using Assets.Lib.Fight.Data;
@@ -9,7 +8,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using lib.utils;
 using lib.Data;
-using lib.others;
 
 public class GameInputManager : Singleton<GameInputManager>
 {
@@ -44,7 +42,7 @@ public class GameInputManager : Singleton<GameInputManager>
 	static bool isMouseDown = false;
 	static bool isShooting = false;
 	List<int> mBulletBlock = new List<int> {
-		(int)Block.Block
+		(int)BlockType.Normal
 	};
 	public int inputMode
 	{
@@ -431,7 +429,7 @@ public class GameInputManager : Singleton<GameInputManager>
 			BattlePlayerData battlePlayerData = PlayerManager.instance.m_mainPlayer.GetData();
 			if(battlePlayerData.emitterDataList.Count > 0 && battlePlayerData.emitterDataList[0].restBullet > 0)
 			{
-				GameLogic.instance.SendAction((int)ActionType.Reload);
+				GameLogic.instance.SendAction((int)ActionType.Reload, 0);
 			}
 		}
 	}
@@ -466,7 +464,7 @@ public class GameInputManager : Singleton<GameInputManager>
 			desPos = data.hitPos;
 		}
 		List<HitResult> list2 = new List<HitResult>();
-		EnemyManager.instance.HitTestEnemy(mePlayer.id, list2, pos, desPos, 2);
+		EnemyManager.instance.HitTestEnemy(mePlayer.id, list2, pos, desPos, 2, 0);
 		HitResult hitResult = null;
 		Vector3 ret = dir;
 		float maxScale = 0f;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Lib.Fight.Data;
 using Lib.Fight.Manager;
-using Lib.Framework;
-using lib.msgpacket;
 using lib.singleton;
 using lib.utils;
 using lib.Manager;
@@ -13,6 +11,7 @@ using Assets.Lib.Fight.Data;
 using Assets.Lib.Fight.Manager.Map;
 using Assets.Scripts;
 using com.msg;
+using Assets.Lib.config;
 
 //逻辑帧间隔
 public class GameLogic : Singleton<GameLogic>
@@ -470,64 +469,64 @@ public class GameLogic : Singleton<GameLogic>
             switch (_actionInfo.action_id)
             {
                 //交互按键
-                case (int)ENUM_KEY_ACTION_TYPE.KEY_ACTION_MOVE_KEY_DOWN: //方向键DOWN
+                case InputActionDefine.KeyDown: //方向键DOWN
                     KeyDownFromServer(_actionInfo.player_id, _actionInfo.action_data);
                     break;
 
-                case (int)ENUM_KEY_ACTION_TYPE.KEY_ACTION_MOVE_KEY_UP: //方向键UP
+                case InputActionDefine.KeyUp: //方向键UP
                     KeyUpFromServer(_actionInfo.player_id, _actionInfo.action_data);
                     break;
 
-                case (int)ENUM_KEY_ACTION_TYPE.KEY_ACTION_MOUSE_DOWN: //鼠标左键DOWN
+                case InputActionDefine.MouseDown: //鼠标左键DOWN
                     MouseDownFromServer(_actionInfo.player_id, _actionInfo.x_pos, _actionInfo.y_pos);
                     // Nonzero action_data means the fire button is held.
                     SetShooting(_actionInfo.player_id, _actionInfo.action_data != 0);
                     break;
 
-                case (int)ENUM_KEY_ACTION_TYPE.KEY_ACTION_MOVE_DIR_CHANGE: //方向键摇杆方向更换
+                case InputActionDefine.SetMoveDir: //方向键摇杆方向更换
                     SetMoveDirFromServer(_actionInfo.player_id, _actionInfo.x_pos, _actionInfo.y_pos);
                     break;
 
-                case (int)ENUM_KEY_ACTION_TYPE.KEY_ACTION_TOUCH_MOVE: //移动端左交互
+                case InputActionDefine.SetShootDir: //移动端左交互
                     MouseDownFromServer(_actionInfo.player_id, _actionInfo.x_pos, _actionInfo.y_pos);
                     SetShooting(_actionInfo.player_id, _actionInfo.action_data != 0);
                     break;
-                case (int)ENUM_KEY_ACTION_TYPE.KEY_ACTION_KEY_BOARD_MOVE: //键盘右键设置目标坐标
+                case InputActionDefine.SetMoveTo: //键盘右键设置目标坐标
                     SetMoveToFromServer(_actionInfo.player_id, _actionInfo.x_pos, _actionInfo.y_pos);
                     break;
 
-                case (int)ENUM_KEY_ACTION_TYPE.KEY_ACTION_EMOTION: //表情
+                case InputActionDefine.AddEmotion: //表情
                     SetPlayerEmotion(_actionInfo.player_id, _actionInfo.action_data);
                     break;
 
-                case (int)ENUM_KEY_ACTION_TYPE.KEY_ACTION_TALK: //聊天
+                case InputActionDefine.AddTalk: //聊天
                     SetPlayerTalk(_actionInfo.player_id, _actionInfo.action_data);
                     break;
 
-                case (int)ENUM_KEY_ACTION_TYPE.KEY_ACTION_USE_SKILL: //用技能
+                case InputActionDefine.UseSkill: //用技能
                     UseSkillFromServer(_actionInfo.player_id, _actionInfo.action_data);
                     break;
 
-                case (int)ENUM_KEY_ACTION_TYPE.KEY_ACTION_REPAIR_TOWER: //修塔
+                case InputActionDefine.RepairTower: //修塔
                     RepairTowerByServer(_actionInfo.player_id, _actionInfo.action_data);
                     break;
-                case (int)ENUM_KEY_ACTION_TYPE.KEY_ACTION_BUY_COST: //购买扣钱或技能
+                case InputActionDefine.BuySkill: //购买扣钱或技能
                     PlayerBuySkill(_actionInfo.player_id, _actionInfo.action_data);
                     break;
-                case (int)ENUM_KEY_ACTION_TYPE.KEY_ACTION_RELOAD_BULLET: //换弹
+                case InputActionDefine.ReloadBullet: //换弹
                     PlayerReloadBullet( _actionInfo.player_id);
                     break;
-                case (int)ENUM_KEY_ACTION_TYPE.KEY_ACTION_SHOT_ONCE: //单次射击
+                case InputActionDefine.ShootOnce: //单次射击
                     MouseDownFromServer(_actionInfo.player_id, _actionInfo.x_pos, _actionInfo.y_pos);
                     // A single shot clears continuous shooting first, so the player fires exactly
                     // once.
                     SetShooting(_actionInfo.player_id,  false);
                     PlayerShootOnce(_actionInfo.player_id);
                     break;
-                case (int)ENUM_KEY_ACTION_TYPE.KEY_ACTION_RELIVE: //原地复活
+                case InputActionDefine.Relive: //原地复活
                     PlayerRelive(_actionInfo.player_id);
                     break;
-                case (int)ENUM_KEY_ACTION_TYPE.KEY_ACTION_CHANGE_WEAPON: //换武器
+                case InputActionDefine.ChangeWeapon: //换武器
                     PlayerChangeWeapon(_actionInfo.player_id,_actionInfo.action_data);
                     break;
             }

@@ -45,7 +45,7 @@ public class HintManager : Singleton<HintManager>
         confirmBtn = _confirm;
         cancelBtn = _cancel;
 
-        UIManager.instance.AddNormalUI((int)UIType.HintWindow);
+        UIManager.instance.AddNormalUI((int)UIDefine.HintWindow);
     }
 
     /// <summary>
@@ -87,7 +87,7 @@ public class HintWindow : AbsMainUI
     Vector2 mConfirmPos;
 
     public HintWindow()
-        : base((int)UIType.HintWindow)
+        : base((int)UIDefine.HintWindow)
     {
 
     }
@@ -118,13 +118,13 @@ public class HintWindow : AbsMainUI
     {
         // The callback runs before the window is removed, so it still sees the window open.
         HintManager.instance.OnConfirmCallback();
-        UIManager.instance.RemoveNormalUI((int)UIType.HintWindow);
+        UIManager.instance.RemoveNormalUI((int)UIDefine.HintWindow);
     }
 
     void OnCancel()
     {
         HintManager.instance.OnCancelCallback();
-        UIManager.instance.RemoveNormalUI((int)UIType.HintWindow);
+        UIManager.instance.RemoveNormalUI((int)UIDefine.HintWindow);
     }
 
     protected override void RealDisplay()

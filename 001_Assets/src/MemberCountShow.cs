@@ -1,4 +1,3 @@
-using lib.battle;
 using UnityEngine;
 using UnityEngine.UI;
 	

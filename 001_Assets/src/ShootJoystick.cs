@@ -1,10 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using lib.Manager;
-using lib.UI;
 using lib.singleton;
-using lib.Camera;
-using lib.Combat;
 using Lib.Role;
 
 /// <summary>

@@ -34,6 +34,7 @@ public class UIDefine
 	public const int AddStarAnimation = 26;
 	public const int StarItem = 27;
 	public const int GetCoinPanel = 28;
+	public const int Record = 29;
 	static Dictionary<string, int> m_nameDic;
 	static Dictionary<int, string> m_indexDic;
 	public static int GetDefineByName(string _str)
@@ -69,6 +70,7 @@ public class UIDefine
 			m_nameDic.Add("AddStarAnimation" , AddStarAnimation);
 			m_nameDic.Add("StarItem" , StarItem);
 			m_nameDic.Add("GetCoinPanel" , GetCoinPanel);
+			m_nameDic.Add("Record" , Record);
 		}
 		// Unknown screen names give -1.
 		if(m_nameDic.ContainsKey(_str))
@@ -109,6 +111,7 @@ public class UIDefine
 			m_indexDic.Add(AddStarAnimation,  "AddStarAnimation" );
 			m_indexDic.Add(StarItem,  "StarItem" );
 			m_indexDic.Add(GetCoinPanel,  "GetCoinPanel" );
+			m_indexDic.Add(Record,  "Record" );
 		}
 		if(m_indexDic.ContainsKey(_defineIndex))
 		return m_indexDic[_defineIndex];

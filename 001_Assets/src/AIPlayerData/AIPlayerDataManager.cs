@@ -57,7 +57,7 @@ namespace AIPlayerData
             int _saveCoin = _randomCoin;
             PlayerData _data = PlayerDataManager.instance.GetOrAddPlayer(_aiId);
 
-            Dictionary<int, IConfig> _configDict = ConfigManager.instance.GetConfigDic<lib.exportConfig.ShopConfig>();
+            Dictionary<int, IConfig> _configDict = ConfigManager.instance.GetConfigDic<lib.exportConfig.ShopConfig>(ConfigIndex.Shop);
 
             foreach (KeyValuePair<int, lib.config.IConfig> _configAsset in _configDict) {
                 lib.exportConfig.ShopConfig _shopData = _configAsset.Value as lib.exportConfig.ShopConfig;

@@ -1,12 +1,10 @@
 using lib.callback;
 using System;
 using Lib.Data;
-using Lib.UI;
 using NetworkModule;
 using UnityEngine;
 using com.msg;
 using Lib.Role;
-using Assets.Scripts.Manager;
 using Assets.Scripts.Map;
 using Assets.Scripts.UI.Login;
 using lib.Manager;
@@ -14,7 +12,6 @@ using lib.singleton;
 using Lib.Fight.Data;
 using Assets.Scripts.UI.RoleData;
 using lib.utils;
-using UI;
 using Assets.Lib.Event;
 using Lib.DebugUtils;
 

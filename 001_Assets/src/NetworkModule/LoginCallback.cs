@@ -5,12 +5,9 @@ using lib.exportConfig;
 using Assets.Scripts.UI.Login;
 using lib.utils;
 using NetworkModule;
-using lib.utils.MessageBox;
 using lib.callback;
-using KGFUtils.Utils;
 using System.Security.Cryptography;
 using System.Net.NetworkInformation;
-using lib.net.LAN;
 
 namespace NetworkModule
 {

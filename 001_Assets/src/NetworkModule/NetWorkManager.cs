@@ -8,7 +8,6 @@ using ProtoBuf;
 using Assets.Lib.Event;
 using Assets.Lib.Fight.Manager;
 using Assets.Scripts.UI.Login;
-using GameScene;
 using LogicModule;
 
 namespace NetworkModule
@@ -24,8 +23,8 @@ namespace NetworkModule
         {
             // Only login and game servers track request/reply pairs; requests to any other server
             // id are dropped by SendRequest.
-            m_mapResponse[(int)ServerType.login] = new NetworkResponse();
-            m_mapResponse[(int)ServerType.game] = new NetworkResponse();
+            m_mapResponse[(int)NetworkDefine.LOGIN_SERVER] = new NetworkResponse();
+            m_mapResponse[(int)NetworkDefine.GAME_SERVER] = new NetworkResponse();
         }
 
         public void ConnectServer(int idServer, string strAddr, int iPort, bool bUdpClient=false)
@@ -82,15 +81,15 @@ namespace NetworkModule
 
         public void OnDisconnect(int idServer)
         {
-            if (idServer == (int)ServerType.login)
+            if (idServer == (int)NetworkDefine.LOGIN_SERVER)
             {
                 GlobalDispatcher.instance.Dispatch("GameEvent.DisconnectLoginServer");
             }
-            if (idServer == (int)ServerType.game)
+            if (idServer == (int)NetworkDefine.GAME_SERVER)
             {
                 GlobalDispatcher.instance.Dispatch("GameEvent.DisconnectGameServer");
             }
-            if (idServer == (int)ServerType.witness)
+            if (idServer == (int)NetworkDefine.MATCH_SERVER)
             {
                 GlobalDispatcher.instance.Dispatch("GameEvent.DisconnectMatchServer");
             }
@@ -400,7 +399,7 @@ namespace NetworkModule
             foreach (int _msgTypeId in msgList)
             {
                 UnityEngine.Debug.LogWarning("重新发送验证消息："+_msgTypeId);
-                NetworkSystem.instance.ResendRequest((int)ServerType.game, _msgTypeId);
+                NetworkSystem.instance.ResendRequest((int)NetworkDefine.GAME_SERVER, _msgTypeId);
             }
         }
 

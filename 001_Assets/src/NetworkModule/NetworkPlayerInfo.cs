@@ -284,7 +284,7 @@ namespace NetworkModule
         /// </summary>
         public static void RequestChangeDress(int _dressId)
         {
-            ItemConfig dressConfig = ConfigManager.instance.GetConfigByKey<ItemConfig>((int)ConfigType.ITEM, _dressId);
+            ItemConfig dressConfig = ConfigManager.instance.GetConfigByKey<ItemConfig>((int)ConfigIndex.Item, _dressId);
             if (dressConfig.item_type1 != (int)CanvasType.WEAPON)
             {
                 Debug.LogError("请求穿上非穿着的物品");
@@ -309,7 +309,7 @@ namespace NetworkModule
                 Debug.LogError("玩家要卸下没有在使用的物品");
                 return;
             }
-            ItemConfig dressConfig = ConfigManager.instance.GetConfigByKey<ItemConfig>((int)ConfigType.ITEM, _dressId);
+            ItemConfig dressConfig = ConfigManager.instance.GetConfigByKey<ItemConfig>((int)ConfigIndex.Item, _dressId);
             if (dressConfig.item_type1 != (int)CanvasType.WEAPON)
             {
                 Debug.LogError("请求卸下非穿着的物品");

@@ -5,7 +5,6 @@ using com.msg;
 using Assets.Lib.Event;
 using Assets.Lib.Fight.Manager;
 using Assets.Scripts.UI.Login;
-using GameScene;
 using LogicModule;
 
 namespace NetworkModule
@@ -45,9 +44,9 @@ namespace NetworkModule
         /// </summary>
         public override void Excute()
         {
-            if (NetworkSystem.instance.NeedDisconnect((int)ServerType.game))
+            if (NetworkSystem.instance.NeedDisconnect((int)NetworkDefine.GAME_SERVER))
             {
-                NetworkSystem.instance.DisconnectServer((int)ServerType.game);
+                NetworkSystem.instance.DisconnectServer((int)NetworkDefine.GAME_SERVER);
             }
             else
             {
@@ -95,7 +94,7 @@ namespace NetworkModule
             MsgPlayerEnterAgain msg = new MsgPlayerEnterAgain();
             msg.player_id = LoginLogic.instance.kRole.player_id;
             msg.login_code = LoginLogic.instance.kLoginCode.login_code;
-            NetworkSystem.instance.SendMsg((int)ServerType.game,msg);
+            NetworkSystem.instance.SendMsg((int)NetworkDefine.GAME_SERVER,msg);
             GlobalDispatcher.instance.AddEventListener("GameEvent.ReEnterGameSuccess", OnEnterGame);
             GlobalDispatcher.instance.AddEventListener("GameEvent.DisconnectGameServer",OnDisconnectGameServer);
 

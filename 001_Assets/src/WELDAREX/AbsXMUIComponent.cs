@@ -1,5 +1,4 @@
 using UnityEngine;
-using WELDAREX.UI.Callbacks;
 using System.Collections.Generic;
 
 namespace WELDAREX

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using WELDAREX.UI.Callbacks;
 using UnityEngine.Events;
 
 namespace WELDAREX

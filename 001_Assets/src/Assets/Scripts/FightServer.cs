@@ -3,7 +3,6 @@ using lib.singleton;
 using lib.utils;
 using System.Collections.Generic;
 using com.msg;
-using lib.util;
 /// <summary>
 /// 模拟服务器处理。
 /// 20帧生成一帧协议（毫秒级），之后将此数据发给Client。客户端进行20帧的插值；

@@ -17,10 +17,7 @@ using WELDAREX.UI;
 using lib.resource;
 using lib.utils;
 using lib.callback;
-using lib.path;
 using lib.view;
-using Assets.Scripts.Manager;
-using Lib.DataAnalysis;
 
 namespace Assets.Scripts
 {
@@ -236,7 +233,7 @@ namespace Assets.Scripts
             LoadPrefab("UI/Game/EffectView", new Callback<ResourceProxy>(OnLoadEffectView));
 
             //加载登陆界面
-            UIConfig conifg = Singleton<ConfigManager>.instance.GetConfigByKey<UIConfig>((int) EConfigKey.UI, (int) EViewID.LoginPage3D);
+            UIConfig conifg = Singleton<ConfigManager>.instance.GetConfigByKey<UIConfig>((int) ConfigIndex.UI, (int) UIDefine.Login);
             // Every LoadPrefab call adds one proxy to the progress total. The callback fires only
             // after all of them and the map data report completion.
             LoadPrefab(conifg.prefab, new Callback<ResourceProxy>(OnLoadLogin));

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using lib.resource;
-using lib.component.root;
-using lib.component.ui;
 using lib.callback;
 using lib.singleton;
 

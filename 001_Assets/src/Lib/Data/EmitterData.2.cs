@@ -31,7 +31,7 @@ namespace lib.Data
         public void SetWeapon(WeaponConfig _weaponConfig)
         {
             cfg = _weaponConfig;
-            BulletConfig bulletCfg = ConfigManager.instance.GetConfigByKey<BulletConfig>(ConfigName.Bullet, BulletDefine.GetDefineByName(_weaponConfig.bulletType));
+            BulletConfig bulletCfg = ConfigManager.instance.GetConfigByKey<BulletConfig>(ConfigIndex.Bullet, BulletDefine.GetDefineByName(_weaponConfig.bulletType));
             stopEffect = bulletCfg.stopEffect;
             natureStopEffect = bulletCfg.natureStopEffect;
             damage = bulletCfg.damage;

@@ -11,7 +11,7 @@ namespace lib.Data
 
         public static WeaponConfig GetWeaponConfig(int _weaponId)
         {
-            return ConfigManager.instance.GetConfigByKey<WeaponConfig>(ConfigName.Weapon, _weaponId);
+            return ConfigManager.instance.GetConfigByKey<WeaponConfig>(ConfigIndex.Weapon, _weaponId);
         }
 
         /// <summary>

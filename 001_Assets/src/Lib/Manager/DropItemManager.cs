@@ -45,7 +45,7 @@ namespace lib.Manager
                 int totalValue = 0;
                 foreach (var buff in _buffArr)
                 {
-                    var buffConfig =ConfigManager.instance.GetConfigByKey<BuffConfig>((int)eConfigType.BuffConfig,buff);
+                    var buffConfig =ConfigManager.instance.GetConfigByKey<BuffConfig>(ConfigIndex.Buff,buff);
                     if (buffConfig != null)
                     {
                         totalValue += buffConfig.weight;
@@ -111,7 +111,7 @@ namespace lib.Manager
             int rewardId = _rewardArr[RandomUtils.Range(0, _rewardArr.Count - 1)];
             for (int j = 0; j < num; j++)
             {
-                var config = ConfigManager.instance.GetConfigByKey<MaterialConfig>((int)eConfigType.MaterialConfig, rewardId);
+                var config = ConfigManager.instance.GetConfigByKey<MaterialConfig>(ConfigIndex.Material, rewardId);
                 var item = new DropItem(new Lib.Fight.Data.DropItemMaterial(config));
                 totalList.Add(item);
             }

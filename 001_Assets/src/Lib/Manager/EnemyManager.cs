@@ -8,11 +8,9 @@ using Lib.Fight.Manager;
 using Lib.Role;
 using UnityEngine;
 using lib.Manager;
-using Lib.Role.Ai;
 
 using WELDAREX.UI.Component.Data;
 using lib.utils;
-using FrameSetting;
 using lib.exportConfig;
 using lib.view;
 using Assets.Scripts.UI.Game;
@@ -25,7 +23,6 @@ using Lib.DebugUtils;
 using lib.config;
 using Assets.Scripts.UI.Exchange;
 using Assets.Lib.Fight.Effect;
-using Assets.Lib.Event.Config;
 using Lib.Fight.Data;
 using Assets.Lib.Fight.Manager.MonsterPoint;
 using Assets.Lib.Fight.Manager.Event;
@@ -63,7 +60,7 @@ namespace lib.Manager
         private void InitEventConfig( )
         {
             mEventConfig = new List<GameEventConfig>( );
-            var dic = Singleton<ConfigManager>.instance.GetConfigDic<GameEventConfig>( EnumConfigType.GameEvent );
+            var dic = Singleton<ConfigManager>.instance.GetConfigDic<GameEventConfig>( ConfigIndex.GameEvent );
 
             foreach ( var item in dic )
             {
@@ -74,7 +71,7 @@ namespace lib.Manager
         private void InitMonsterTeamConfig( )
         {
             mTeamConfig = new List<MonsterTeamConfig>( );
-            var dic = Singleton<ConfigManager>.instance.GetConfigDic<MonsterTeamConfig>( EnumConfigType.MonsterTeam );
+            var dic = Singleton<ConfigManager>.instance.GetConfigDic<MonsterTeamConfig>( ConfigIndex.MonsterTeam );
 
             foreach ( var item in dic )
             {

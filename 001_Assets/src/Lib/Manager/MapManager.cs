@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using WELDAREX.UI.Component.Data;
 using lib.singleton;
 using lib.Data;
-using lib.Animation;
 
 namespace lib.Manager
 {

@@ -6,7 +6,6 @@ using lib.singleton;
 using lib.Manager;
 using lib.utils;
 using Lib.Define;
-using Assets.Scripts.Utils;
 using Assets.Scripts.UI.RoleData;
 using Assets.Scripts.UI.Game;
 using System;

@@ -6,14 +6,13 @@ using lib.Manager;
 using lib.singleton;
 using lib.utils;
 using lib.view;
-using lib.view.UI.Game.container;
 using UnityEngine;
 using Lib.Fight.action;
 using Lib.Effect;
 using Lib.Fight.Effect;
 using Lib.Fight.Data;
-using Lib.Effect.Game;
 using lib.callback;
+using Assets.Scripts.Scene;
 
 namespace Lib.Role
 {
@@ -56,9 +55,9 @@ namespace Lib.Role
             m_data.logicMoveData.isBlockSmootchMove = false;
             m_data.displayMoveData.isBlockSmootchMove = false;
             m_data.logicMoveData.blockList = new List<int>();
-            m_data.logicMoveData.blockList.Add(AreaType.Dot);
+            m_data.logicMoveData.blockList.Add((int)BlockType.Normal);
             m_data.displayMoveData.blockList = new List<int>();
-            m_data.displayMoveData.blockList.Add(AreaType.Dot);
+            m_data.displayMoveData.blockList.Add((int)BlockType.Normal);
             m_data.logicMoveData.walkAction = new WalkAction();
             // Both move records share one walk action.
             m_data.displayMoveData.walkAction = m_data.logicMoveData.walkAction;

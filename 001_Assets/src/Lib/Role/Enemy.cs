@@ -424,7 +424,7 @@ namespace Lib.Role
             // The death effect reads the avatar position before the sequence goes back to the
             // pool.
             EffectManager.instance.AddDieEffect(m_avatar.position);
-            SequencePool.RecycleSequence(m_avatar);
+            SequencePool.RecycleSequence((AbsSequenceView)m_avatar);
 
             // 清除阴影
             if (mShadow != null)

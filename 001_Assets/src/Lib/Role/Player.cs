@@ -14,24 +14,18 @@ using lib.Data;
 
 using Assets.Scripts.UI.Login;
 using Assets.Scripts.UI.RoleData;
-using lib.Animation;
 using Assets.Lib.Fight.Manager;
 using Assets.Lib.Fight.Data.Player.Buff;
 using Assets.Lib.Fight.GameItem.Role;
-using lib.singleton.loader;
 using Lib.AfterEffect;
 using Assets.Scripts.UI.Game;
 using Assets.Scripts.Map;
 using Assets.Scripts.UI;
 using Lib.Fight.action;
-using Lib.Action;
-using lib.Resource;
 using Assets.Scripts.UI.Game.AimPoint;
 using Assets.Scripts.UI.Dead;
-using Assets.Scripts.Team;
 using Assets.Scripts.Game;
 using Assets.Lib.Fight.Action;
-using Assets.Scripts.UI.Fight;
 
 namespace Lib.Role
 {
@@ -185,7 +179,7 @@ namespace Lib.Role
 
             if (suit > 0)
             {
-                ItemConfig cfg = Singleton<ConfigManager>.instance.GetConfigByKey<ItemConfig>((int)ConfigType.eItem, suit);
+                ItemConfig cfg = Singleton<ConfigManager>.instance.GetConfigByKey<ItemConfig>(ConfigIndex.Item, suit);
                 mShadowCircle.SetPrefabName(cfg.param);
             }
             else
@@ -694,7 +688,7 @@ namespace Lib.Role
             }
             else
             {
-                SequencePool.RecycleSequence(m_avatar);
+                SequencePool.RecycleSequence((AbsSequenceView)m_avatar);
             }
 
             if (m_teamHalo != null)
@@ -768,7 +762,7 @@ namespace Lib.Role
                 mData.dicMaterial.Add(_materialId, _num);
             }
 
-            Singleton<UIManager>.instance.UpdateUI(UIConfig.eNumpadTopArea);
+            Singleton<UIManager>.instance.UpdateUI(UIDefine.GameUI);
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using lib.config;
 using lib.config.configNode;
 using lib.utils;
-using lib.log;
 using System.Collections.Generic;
 
 namespace lib.exportConfig

@@ -139,7 +139,7 @@ namespace lib.resource
             else
             {
                 var configIndexConfig =
-                    ConfigManager.instance.GetConfigByKey<ConfigIndexConfig>(ConfigMapping.ConfigIndexConfig,
+                    ConfigManager.instance.GetConfigByKey<ConfigIndexConfig>(ConfigIndex.ResourcePos,
                         _configIndex);
                 if (null != configIndexConfig)
                 {

@@ -16,7 +16,7 @@ namespace lib.resource
 
         public SoundManager()
         {
-            var _dic = ConfigManager.instance.GetConfigDic<SoundConfig>(ConfigMapping.SoundConfig);
+            var _dic = ConfigManager.instance.GetConfigDic<SoundConfig>(ConfigIndex.Sound);
             foreach (var item in _dic)
             {
                 SoundConfig _item = item.Value as SoundConfig;

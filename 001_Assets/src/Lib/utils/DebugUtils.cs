@@ -1,7 +1,5 @@
-using lib.task;
 using UnityEngine;
 using lib.singleton;
-using lib.time;
 
 
 namespace lib.utils

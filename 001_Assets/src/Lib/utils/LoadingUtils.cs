@@ -4,7 +4,6 @@ using lib.singleton;
 using lib.resource;
 
 using lib.resource.Data;
-using lib.time;
 
 
 namespace lib.utils

@@ -1,4 +1,3 @@
-using lib.entity;
 
 #pragma warning disable 1591
 namespace lib.utils

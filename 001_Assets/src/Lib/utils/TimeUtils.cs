@@ -1,4 +1,3 @@
-using Assets.Lib.core.utils;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using lib.singleton;
 using UnityEngine;
-using Lib.Save;
-using Lib.Core.core.Singleton;
 
 namespace lib.view{
     /**

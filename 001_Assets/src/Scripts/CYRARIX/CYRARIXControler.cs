@@ -7,7 +7,6 @@ using lib.singleton;
 using lib.callback;
 using Assets.Scripts.UI.Login;
 using Assets.Scripts.UI;
-using Assets.Scripts.Security;
 
 namespace Scripts.CYRARIX
 {

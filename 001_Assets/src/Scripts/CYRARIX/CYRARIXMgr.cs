@@ -6,12 +6,8 @@ using UnityEngine;
 using lib.singleton;
 using Lib.Fight.Manager;
 using lib.callback;
-using lib.time;
 using Assets.Lib.Fight.Manager;
-using Assets.Scripts.ConfigData;
 using Assets.Scripts.UI.Login;
-using lib.Net.Message;
-using KGFUtils;
 
 
 namespace Scripts.CYRARIX

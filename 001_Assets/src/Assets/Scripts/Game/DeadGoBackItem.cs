@@ -10,7 +10,6 @@ using lib.resource;
 using lib.callback;
 using Assets.Scripts.Data;
 using Assets.Scripts.UI.RoleData;
-using Lib.Enemy;
 using lib.exportConfig;
 using lib.config;
 
@@ -76,7 +75,7 @@ namespace Assets.Scripts.Game
             int tombId = pData.GetSuitByType(3);
             if(tombId > 0)
             {
-                ItemConfig config = Singleton<ConfigManager>.instance.GetConfigByKey<ItemConfig>((int)eStaticConfigExportType.Item, tombId);
+                ItemConfig config = Singleton<ConfigManager>.instance.GetConfigByKey<ItemConfig>(ConfigIndex.Item, tombId);
                 if(config != null)
                 {
                     mSprite.SetSprite(config.image);
@@ -149,7 +148,7 @@ namespace Assets.Scripts.Game
                 int suit = pData.GetSuitByType(3);
                 if(suit > 0)
                 {
-                    ItemConfig config = Singleton<ConfigManager>.instance.GetConfigByKey<ItemConfig>((int)eStaticConfigExportType.Item, suit);
+                    ItemConfig config = Singleton<ConfigManager>.instance.GetConfigByKey<ItemConfig>(ConfigIndex.Item, suit);
                     if(config != null)
                     {
                         tombId = MonsterDefine.GetDefineByName(config.param);

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using WELDAREX.UI.Component.Data;
 using lib.Manager;
-using Lib.Enemy;
 using UnityEngine;
 using lib.singleton;
 
@@ -16,12 +15,12 @@ namespace Assets.Scripts.Game
         List<ReliveItem> mList = new List<ReliveItem>();
         List<DeadGoBackItem> mGoBackList = new List<DeadGoBackItem>();
 
-        public void AddReliveAnimation(Lib.Role.Player _player)
+        public void AddReliveAnimation(global::Lib.Role.Player _player)
         {
             mList.Add(new ReliveItem(_player));
         }
 
-        public void AddGoBackItem(Lib.Role.Player _player)
+        public void AddGoBackItem(global::Lib.Role.Player _player)
         {
             mGoBackList.Add(new DeadGoBackItem(_player));
         }

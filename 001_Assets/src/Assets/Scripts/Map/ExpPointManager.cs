@@ -12,7 +12,6 @@ using WELDAREX.UI.Component.Data;
 using System.Collections.Generic;
 using Assets.Lib.Fight.Manager;
 using Assets.Scripts.Map.Point;
-using Assets.Scripts.Manager;
 using Assets.Scripts.UI.RoleData;
 
 namespace Assets.Scripts.Map

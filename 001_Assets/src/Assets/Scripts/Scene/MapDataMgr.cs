@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using lib.singleton;
-using lib.debug;
-using lib.collision;
 using Assets.Scripts.Scene.Vo;
 
 namespace Assets.Scripts.Scene

@@ -4,7 +4,6 @@ using System.Linq;
 using lib.singleton;
 using lib.Manager;
 using UnityEngine;
-using lib.debug;
 using myDebug;
 using lib.config;
 using lib.exportConfig;

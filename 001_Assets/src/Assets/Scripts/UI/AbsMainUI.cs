@@ -1,4 +1,3 @@
-using WELDAREX.UI.Core;
 using WELDAREX.UI.Component.Data;
 using UnityEngine;
 

@@ -13,10 +13,7 @@ using Assets.Scripts.UI.Login;
 using Assets.Scripts.UI.Shop;
 using Assets.Scripts.UI.Exchange;
 using Assets.Scripts.UI.SelectWeapon;
-using Assets.Scripts.UI.Game.Options;
-using Assets.Scripts.UI.Game.Option;
 using Assets.Scripts.UI.AddStar;
-using Assets.Scripts.UI.Game.Score;
 
 namespace Assets.Scripts.UI
 {
@@ -151,61 +148,61 @@ namespace Assets.Scripts.UI
             {
             //主UI
                 //游戏主界面
-                case UIDefine.GAME_UI:
+                case UIDefine.GameUI:
                     return new GameUI();
                 //场景1游戏开始界面
-                case UIDefine.LOGIN_VIEW1:
+                case UIDefine.Login:
                     return new LoginView4();
                 //场景1游戏结束界面
-                case UIDefine.GAME_END:
+                case UIDefine.GameEndUI:
                     return new GameEndUI();
                 //场景1游戏死亡界面
-                case UIDefine.DEAD_UI:
+                case UIDefine.DeadUI:
                     return new DeadUI();
                 //选择武器界面
-                case UIDefine.SELECT_WEAPON_PANEL:
+                case UIDefine.SelectWeapon:
                     return new SelectWeaponPanel();
                 //商店
-                case UIDefine.SHOP_PANEL:
+                case UIDefine.ShopPanel:
                     return new ShopPanel();
                 //排行榜
-                case UIDefine.RANK_ANIMATION:
+                case UIDefine.LevelChangeAnimation:
                     return new RankAnimation();
                 //设置界面
-                case UIDefine.SETTING_VIEW:
+                case UIDefine.SettingUI:
                     return new SettingView();
 
 
             //普通UI
                 //Log界面
-                case UIDefine.LOGUI:
+                case UIDefine.Log:
                     return new LogUI();
                 //GM界面
-                case UIDefine.GM_VIEW:
+                case UIDefine.GM:
                     return new GMView();
 
                 //失去焦点
-                case UIDefine.LOST_FOCUS:
+                case UIDefine.LostFocus:
                     return new LostFocus();
                 //提示框
-                case UIDefine.HINT_WINDOW:
+                case UIDefine.HintWindow:
                     return new HintWindow();
                 //兑换界面
-                case UIDefine.EXCHANGE_PANEL:
+                case UIDefine.UIExchange:
                     return new ExchangePanel();
 
                 //购买界面
-                case UIDefine.BUY_FRAME:
+                case UIDefine.BuyFrame:
                     return new BuyFrame();
                 //商品信息界面
-                case UIDefine.GOODS_INFO_PANEL:
+                case UIDefine.GoodsInfo:
                     return new GoodsInfoPanel();
                 //动态加星界面
-                case UIDefine.ADD_STAR_ANIMATION_PANEL:
+                case UIDefine.AddStarAnimation:
                    return new AddStarAnimationPanel();
 
                 //获取钻石界面
-                case UIDefine.GET_COIN_PANEL:
+                case UIDefine.GetCoinPanel:
                     return new GetCoinPanel();
             }
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using lib.utils;
 using Lib.Role;
+using lib.config;
 
 namespace Lib.Fight.Data
 {
@@ -63,11 +64,11 @@ namespace Lib.Fight.Data
                     // around endPos, using a perpendicular line of halfWidth.
                     if (hitTestType == 0  )
                     {
-                        hitResult = PhysicsUtils.CheckHitTest(startPos, endPos, enemy.position, halfWidth, enemy.data.range, PhysicsUtils.DefineType.TYPE_POINTANDPOINT);
+                        hitResult = PhysicsUtils.CheckHitTest(startPos, endPos, enemy.position, halfWidth, enemy.data.range, ConfigDefines.CHECK_HIT_LINE);
                     }
                     else
                     {
-                        hitResult = PhysicsUtils.CheckHitTest(endPos, endPos, enemy.position, halfWidth,enemy.data.range, PhysicsUtils.DefineType.TYPE_POINTVERTICALLINE);
+                        hitResult = PhysicsUtils.CheckHitTest(endPos, endPos, enemy.position, halfWidth,enemy.data.range, hitTestType);
                     }
                     // The shooter's own id is excluded, so a bullet never registers a hit on its
                     // owner.

@@ -72,7 +72,7 @@ namespace Lib.Fight.Data
 				}
 			}
 				
-			File.WriteAllBytes(recordDirectory + "/" + mName + ".proto", ProtoUtils.Serialize<RecordData> (mData));
+			File.WriteAllBytes(recordDirectory + "/" + mName + ".proto", ProtoUtils.Serialize (mData));
 		}
 	}
 }

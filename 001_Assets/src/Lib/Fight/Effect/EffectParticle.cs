@@ -2,14 +2,10 @@ using WELDAREX.UI.Component.Data;
 using lib;
 using UnityEngine;
 using lib.resource;
-using lib.data;
-using lib.data.excel;
-using lib.Dictionaries;
 using UnityEngine.UI;
 using lib.Manager;
 using lib.view;
 using lib.callback;
-using lib.assets;
 using lib.singleton;
 using Assets.Lib.Fight.Manager;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using lib.assets;
 using lib.callback;
 using lib.resource;
 using lib.singleton;
@@ -65,7 +64,7 @@ namespace Lib.Fight.Effect
 			}
 			// The prefab itself is hidden and kept as the template; only clones are handed out.
 			mResource.Add( _path , _obj );
-			_obj.HideGameObject();
+			Game.HideGameObject( _obj );
 			if ( !mPool.ContainsKey( _path ) )
 			{
 				mPool.Add( _path , new Stack<GameObject>() );
@@ -136,7 +135,7 @@ namespace Lib.Fight.Effect
 			if ( stack.Count < 200 )
 			{
 				stack.Push( _gameObject );
-				_gameObject.HideGameObject();
+				Game.HideGameObject( _gameObject );
 			}
 			else
 			{

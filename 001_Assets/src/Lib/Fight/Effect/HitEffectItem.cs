@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using lib.assets;
 using lib.callback;
 using lib.Data;
 using lib.view;
@@ -7,7 +6,6 @@ using Lib.Effect;
 using UnityEngine;
 using WELDAREX.UI.Component.Data;
 using lib.Manager;
-using lib.effect;
 using lib.singleton;
 
 namespace Lib.Fight.Effect

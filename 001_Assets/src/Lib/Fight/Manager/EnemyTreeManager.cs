@@ -3,7 +3,6 @@ using UnityEngine;
 using lib.singleton;
 using Lib.Role;
 using Lib.Define;
-using SolneDor;
 using lib.utils;
 using Lib.Fight.Data;
 

@@ -7,7 +7,7 @@ using com.msg;
 using lib.Manager;
 
 using NetworkModule;
-using lib.DebugUtils;
+using Lib.DebugUtils;
 using Assets.Scripts.Scene;
 using Lib.Define;
 using Assets.Scripts.UI.Game;
@@ -236,14 +236,14 @@ namespace Lib.Fight.Manager
                     else
                     {
                         count = 1;
-                        Singleton<NetworkSystem>.instance.SendMsg( Protoid.C2S_GetOldFrame, _msg );
+                        Singleton<NetworkSystem>.instance.SendMsg( NetworkDefine.MATCH_SERVER, _msg );
                         _msg = new MsgGetOldFrame_CS( );
                         _msg.send_id.Add( mOverTimeFrames[i] );
                     }
                 }
                 if ( ( _msg != null ) && ( _msg.send_id.Count > 0 ) )
                 {
-                    Singleton<NetworkSystem>.instance.SendMsg( Protoid.C2S_GetOldFrame, _msg );
+                    Singleton<NetworkSystem>.instance.SendMsg( NetworkDefine.MATCH_SERVER, _msg );
                 }
             }
         }

@@ -3,7 +3,7 @@ using System.IO;
 using com.msg;
 using lib.utils;
 using lib.singleton;
-using Lib.Manager;
+using lib.Manager;
 using MatchModule;
 
 namespace Lib.Fight.Manager

@@ -2,17 +2,16 @@ using lib.Data;
 using System.Collections.Generic;
 using UnityEngine;
 using WELDAREX.UI.Component.Data;
+using Assets.Scripts.Scene;
 
 namespace Lib.Fight.action
 {
 
     /// <summary>
-    /// Gives access to the logic and display movement copies of an object.
+    /// The data an action runs on (AbsAction&lt;T&gt;).
     /// </summary>
     public interface IActionData
     {
-        MoveData logicMoveData { set; get; }
-        MoveData displayMoveData { set; get; }
     }
 
     /// <summary>
@@ -109,12 +108,12 @@ namespace Lib.Fight.action
             displayMoveData.isBlockSmootchMove = true;
             //退出地图设计如果碰到 玩家限定死亡 和 错误道具 则会死亡，所以碰到此道具也是不可穿越的
             logicMoveData.blockList = new List<int>();
-            logicMoveData.blockList.Add(Lib.Define.GlobalDefine.WallBlockType);
-            logicMoveData.blockList.Add(Lib.Define.GlobalDefine.ErrorBlockType);
+            logicMoveData.blockList.Add((int)BlockType.Normal);
+            logicMoveData.blockList.Add((int)BlockType.BulletCanPass);
 
             displayMoveData.blockList = new List<int>();
-            displayMoveData.blockList.Add(Lib.Define.GlobalDefine.WallBlockType);
-            displayMoveData.blockList.Add(Lib.Define.GlobalDefine.ErrorBlockType);
+            displayMoveData.blockList.Add((int)BlockType.Normal);
+            displayMoveData.blockList.Add((int)BlockType.BulletCanPass);
 
             damageDic = new Dictionary<int, int>();
 

@@ -9,10 +9,7 @@ using Lib.Define;
 using Assets.Lib.Fight.Data;
 using Assets.Scripts.Scene;
 using Assets.Scripts.UI.Game.PlayerPoint;
-using Bomber;
 using Assets.Lib.Fight.Manager;
-using Assets.Lib.Info;
-using Assets.Scripts.Utils;
 
 namespace Assets.Lib.Fight.Effect
 {

@@ -5,7 +5,6 @@ using lib.resource;
 using lib.view;
 using Lib.Role;
 using Assets.Lib.Fight.Manager;
-using Bomber.Collider;
 
 namespace Assets.Lib.Fight.Effect
 {

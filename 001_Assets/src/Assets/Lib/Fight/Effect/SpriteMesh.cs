@@ -4,19 +4,9 @@ using lib;
 using System;
 using System.Collections.Generic;
 using lib.singleton;
-using Lib.Thread;
 using lib.resource;
-using Lib.Load;
-using Lib.Event;
-using lib.time;
-using lib.data;
-using lib.callback.param;
-using Lib.Render;
 using Lib;
-using WELDAREX.UI.Component.UGUI;
 using WELDAREX.UI.Component.Data;
-using Lib.Fight.Camera;
-using lib.Loader.Service;
 using Assets.Lib.resource;
 
 namespace Assets.Lib.Fight.Effect

@@ -6,7 +6,6 @@ using lib;
 using lib.exportConfig;
 using Lib.Role;
 using lib.Data;
-using lib.convention;
 using Lib.Fight.action;
 using Assets.Lib.Fight.Manager;
 

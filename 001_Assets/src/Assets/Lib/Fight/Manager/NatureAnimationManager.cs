@@ -2,15 +2,11 @@ using System.Collections.Generic;
 using lib.exportConfig;
 using UnityEngine;
 using lib.utils;
-using lib.actionfilter;
-using XM.AnimationFilter;
 using lib.singleton;
 using lib.Manager;
 using WELDAREX.UI.Component.Data;
-using Lib.AnimationFilter;
 using lib.Data;
 using Lib.List;
-using Lib.AnimationFilter.ActionConfiger;
 
 namespace Assets.Lib.Fight.Manager
 {

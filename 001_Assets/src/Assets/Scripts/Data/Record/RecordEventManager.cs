@@ -80,7 +80,7 @@ namespace Assets.Scripts.Data.Record
             if (PlayerDataManager.instance.myRecordEvent == _step - 1)
             {//如果是
                 UnityEngine.Debug.Log("发送玩家进度步骤：" + _step);
-                NetworkModule.NetworkPlayerInfo.SendPlayerEvent(_step);//发送玩家步骤
+                global::NetworkModule.NetworkPlayerInfo.SendPlayerEvent(_step);//发送玩家步骤
                 // The local copy is advanced right after sending, without waiting for a reply, so
                 // a repeat event cannot resend the same step.
                 PlayerDataManager.instance.myRecordEvent = _step;//把Step赋值给玩家进度步骤

@@ -6,14 +6,12 @@ using UnityEngine;
 using Lib.Fight.Data;
 using Lib.Fight.Manager;
 using WELDAREX.UI.Component.Data;
-using UnityEngine.SocialPlatforms;
 using lib.resource;
 using lib.utils;
 using lib.callback;
 using lib.view;
 using Assets.Lib.Fight.Effect;
 using Assets.Lib.Fight.Manager;
-using Assets.Scripts.Manager;
 using Assets.Scripts.UI.RoleData;
 
 namespace Assets.Scripts.Map.Point

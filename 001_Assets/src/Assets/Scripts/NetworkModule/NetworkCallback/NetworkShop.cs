@@ -44,7 +44,7 @@ namespace Assets.Scripts.NetworkModule.NetworkCallback
         static void RequestBuyCallback(ProtoBuf.IMessage _msg, object _obj, MsgRecvList _list)
         {
             MsgBuyItem_CS msgResult = (MsgBuyItem_CS)_msg;
-            ShopConfig config = ConfigManager.instance.GetConfigByKey<ShopConfig>((int)ConfigType.SHOP, msgResult.shop_id);
+            ShopConfig config = ConfigManager.instance.GetConfigByKey<ShopConfig>((int)ConfigIndex.Shop, msgResult.shop_id);
             if (config != null)
             {
                 int itemId = config.item_list[0][0];

@@ -1,10 +1,6 @@
 using System.Collections.Generic;
-using Assets.Lib.AnimationHandle;
-using Assets.Plugins.lib.Core.sound;
-using Assets.Scripts.Sound;
 using Assets.Scripts.UI.Game;
 using Assets.Scripts.UI.RoleData;
-using lib.animationHandle;
 using lib.config;
 using lib.exportConfig;
 using lib.resource;
@@ -12,10 +8,8 @@ using lib.singleton;
 using lib.Manager;
 using UnityEngine;
 using UnityEngine.UI;
-using lib.debug;
 using WELDAREX.UI.Component.Data;
 using lib.callback;
-using WELDAREX.UI.Core;
 
 namespace Assets.Scripts.UI.AddStar
 {

@@ -4,8 +4,7 @@ using lib.singleton;
 using Assets.Scripts.UI.Game;
 using Assets.Scripts.UI.RoleData;
 using UnityEngine;
-using lib.debug;
-using lib.Fight.Data;
+using Lib.Fight.Data;
 
 namespace Assets.Scripts.UI.AddStar
 {

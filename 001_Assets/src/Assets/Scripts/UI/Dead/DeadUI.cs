@@ -1,5 +1,4 @@
 using lib.callback;
-using lib.Define;
 using lib.exportConfig;
 using Lib.Define;
 using lib.singleton;

@@ -1,9 +1,7 @@
-using lib.animation;
 using lib.exportConfig;
 using lib.singleton;
 using UnityEngine;
 using UnityEngine.UI;
-using lib.animTransition;
 using lib.config;
 
 namespace Assets.Scripts.UI.Exchange

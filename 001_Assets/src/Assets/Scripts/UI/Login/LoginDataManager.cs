@@ -1,7 +1,5 @@
 using lib.singleton;
-using Lib.Localization;
 using lib.utils;
-using lib.log;
 using UnityEngine;
 using Lib.netProgress;
 using Assets.Scripts.UI.Login.LoginProgress;
@@ -27,7 +25,7 @@ namespace Assets.Scripts.UI.Login
             set
             {
                 mIsStartLogin = value;
-                Singleton<UIManager>.instance.UpdateUI(UIRefreshEventId.UpdateAll);
+                Singleton<UIManager>.instance.UpdateUI(UIDefine.Login);
             }
         }
 
@@ -206,8 +204,8 @@ namespace Assets.Scripts.UI.Login
 
         public string serverName
         {
-            get;
-            set;
+            get { return mServerName; }
+            set { mServerName = value; }
         }
 
         public void SetServerName(string _serverName)
@@ -224,7 +222,7 @@ namespace Assets.Scripts.UI.Login
 
 
             Debug.Log("收到玩家名字：" + _serverName);
-            Singleton<UIManager>.instance.UpdateUI(UIRefreshEventId.UpdateAll);
+            Singleton<UIManager>.instance.UpdateUI(UIDefine.Login);
         }
 
         bool mIsChangingName = false;
@@ -249,8 +247,8 @@ namespace Assets.Scripts.UI.Login
         public void ChangeAccount()
         {
             isLogin = false;
-            Singleton<NetworkSystem>.instance.DisconnectServer(NetPortType.LoginServer);
-            Singleton<NetworkSystem>.instance.DisconnectServer(NetPortType.GameServer);
+            Singleton<NetworkSystem>.instance.DisconnectServer(NetworkDefine.LOGIN_SERVER);
+            Singleton<NetworkSystem>.instance.DisconnectServer(NetworkDefine.GAME_SERVER);
             Singleton<PlayerDataManager>.instance.Reset();
             Singleton<PlayerDataManager>.instance.InitSelfData();
         }

@@ -102,7 +102,7 @@ namespace Assets.Scripts.UI.Login
         }
 
         public LoginView4()
-            : base(EnumMainUI.m_loginView)
+            : base(UIDefine.Login)
         {
             
         }
@@ -512,18 +512,18 @@ namespace Assets.Scripts.UI.Login
         Button mBtnClose;
 
         PlayerLevelItem mLevelItem;
-        List<Weapon.WeaponSkillView> mSkillView;
+        List<Assets.Scripts.UI.Game.Weapon.WeaponSkillView> mSkillView;
 
         public PlayerInfoItem(GameObject _obj)
         {
             mObj = _obj;
             mLevelItem = new PlayerLevelItem(mObj.transform.FindChild("Bg/LevelItem").gameObject);
-            mSkillView = new List<Weapon.WeaponSkillView>();
+            mSkillView = new List<Assets.Scripts.UI.Game.Weapon.WeaponSkillView>();
             // The four skill views map to weapon ids 1 to 4; the prefab must contain
             // WeaponSkillItem1 to WeaponSkillItem4.
             for (int i = 0; i < 4; i++)
             {
-                mSkillView.Add(new Weapon.WeaponSkillView(mObj.transform.FindChild("Bg/WeaponSkillItem" + (i + 1)).gameObject));
+                mSkillView.Add(new Assets.Scripts.UI.Game.Weapon.WeaponSkillView(mObj.transform.FindChild("Bg/WeaponSkillItem" + (i + 1)).gameObject));
             }
             mBtnClose = mObj.transform.FindChild("BtnBack").GetComponent<Button>();
             mBtnClose.onClick.AddListener(OnClick);
@@ -533,7 +533,7 @@ namespace Assets.Scripts.UI.Login
         void OnClick()
         {
             Singleton<LoginDataManager>.instance.curPage = 0;
-            Singleton<UIManager>.instance.UpdateUI(EnumMainUI.m_loginView);
+            Singleton<UIManager>.instance.UpdateUI(UIDefine.Login);
         }
 
         public void Update()

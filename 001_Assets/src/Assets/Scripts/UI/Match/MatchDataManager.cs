@@ -94,7 +94,7 @@ namespace Assets.Scripts.UI.Match
             isMatching = false;
             MsgStopSearchCombat_CS msg = new MsgStopSearchCombat_CS();
             Debug.Log("发送停止匹配");
-            Singleton<NetworkSystem>.instance.SendRequest(NetworkType.MATCH, msg, null, new Callback<ProtoBuf.IMessage, object, MsgRecvList >(OnStopMatchSuccess));
+            Singleton<NetworkSystem>.instance.SendRequest(NetworkDefine.GAME_SERVER, msg, null, new Callback<ProtoBuf.IMessage, object, MsgRecvList >(OnStopMatchSuccess));
         }
 
         void OnStopMatchSuccess(ProtoBuf.IExtensible _msg, object _obj, MsgRecvList _list)

@@ -52,7 +52,7 @@ namespace Assets.Scripts.UI.Rank
         private float mEndTime;
 
         public RankAnimation()
-            : base((int)eMainUIID.RankAnimationUIID)
+            : base((int)UIDefine.LevelChangeAnimation)
         { }
 
         protected override void InitGameObject()
@@ -71,7 +71,7 @@ namespace Assets.Scripts.UI.Rank
             if (mAnimation != null && mAnimation.AllEnd)
             {
                 Singleton<Assets.Lib.Event.GlobalDispatcher>.instance.Dispatch("GameEvent.ChangeRankAnimationEnd");
-                Singleton<UIManager>.instance.RemoveNormalUI((int)eMainUIID.RankAnimationUIID);
+                Singleton<UIManager>.instance.RemoveNormalUI((int)UIDefine.LevelChangeAnimation);
                 // Clearing mAnimation stops OnAnimation, and any further click, from closing the
                 // panel a second time.
                 mAnimation = null;

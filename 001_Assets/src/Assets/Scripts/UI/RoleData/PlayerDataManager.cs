@@ -1,18 +1,13 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using lib.mgr;
 using lib;
 using lib.singleton;
-using lib.Framework;
 using UnityEngine;
-using Lib.Sync;
 using lib.utils;
-using lib.random;
 using Lib.Data;
 using Lib.Define;
 using Assets.Scripts.UI.Login;
-using Lib.Object;
 using Assets.Scripts.Data;
 
 namespace Assets.Scripts.UI.RoleData
@@ -76,7 +71,7 @@ namespace Assets.Scripts.UI.RoleData
             PlayerData player = GetOrAddPlayer(_playerId);
             player.name = _name;
             
-            UIManager.instance.UpdateUI((int)UIID.UI_PlayerRank);
+            UIManager.instance.UpdateUI((int)UIDefine.GameUI);
         }
         #endregion
 
@@ -138,7 +133,7 @@ namespace Assets.Scripts.UI.RoleData
                 mPlayerDataList.Add(player);
             }
             
-            UIManager.instance.UpdateUI((int)UIID.UI_PlayerRank);
+            UIManager.instance.UpdateUI((int)UIDefine.GameUI);
         }
         #endregion
 
@@ -256,7 +251,7 @@ namespace Assets.Scripts.UI.RoleData
                     mPlayerDataList[i].rank = curRank;
                 }
             }
-            UIManager.instance.UpdateUI((int)UIID.UI_PlayerRank);
+            UIManager.instance.UpdateUI((int)UIDefine.GameUI);
             mNeedRecheck = false;
         }
         #endregion

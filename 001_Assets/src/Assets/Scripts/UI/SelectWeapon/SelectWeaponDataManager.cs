@@ -1,9 +1,6 @@
-using lib.mgr;
 using lib;
 using lib.singleton;
-using lib.Framework;
 using UnityEngine;
-using Lib.Sync;
 using lib.utils;
 
 namespace Assets.Scripts.UI.SelectWeapon

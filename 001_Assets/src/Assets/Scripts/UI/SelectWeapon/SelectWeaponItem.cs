@@ -1,18 +1,13 @@
 using System.Collections.Generic;
-using lib.mgr;
 using lib;
 using lib.singleton;
-using lib.Framework;
 using lib.config;
 using lib.exportConfig;
 using UnityEngine;
 using UnityEngine.UI;
-using Lib.Sync;
-using lib.util;
 using WELDAREX.UI.Component;
 using WELDAREX.UI.Component.Data;
 using WELDAREX.UI.Component.Data.UI;
-using LitJson;
 using lib.utils;
 using lib.sprite;
 
@@ -61,7 +56,7 @@ namespace Assets.Scripts.UI.SelectWeapon
 
         public void SetWeaponInfo()
         {
-            WeaponConfig config = Singleton<ConfigManager>.instance.GetConfigByKey<WeaponConfig>((int)ConfigID.CFG_WEAPON, mWeaponId);
+            WeaponConfig config = Singleton<ConfigManager>.instance.GetConfigByKey<WeaponConfig>((int)ConfigIndex.Weapon, mWeaponId);
             // An unknown weapon id leaves the card's previous contents as they are.
             if (config != null)
             {

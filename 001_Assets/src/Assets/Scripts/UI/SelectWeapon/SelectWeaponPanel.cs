@@ -1,29 +1,19 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using lib.mgr;
 using lib;
 using lib.singleton;
-using lib.Framework;
-using lib.net;
 using lib.config;
 using lib.exportConfig;
 using UnityEngine;
 using UnityEngine.UI;
-using Lib.Sync;
-using lib.util;
 using WELDAREX.UI.Component;
 using WELDAREX.UI.Component.Data;
 using WELDAREX.UI.Component.Data.UI;
 using lib.callback;
-using PureMVC.Patterns;
-using LitJson;
 using lib.utils;
-using Assets.Scripts.Core;
 using Lib.Define;
-using Lib.Manager;
 using lib.Manager;
-using Lib.Object;
 
 namespace Assets.Scripts.UI.SelectWeapon
 {
@@ -152,7 +142,7 @@ namespace Assets.Scripts.UI.SelectWeapon
                     // the next use.
                     mList[i].SetWeapon(i + 1);
                 }
-                mScrollComponent.SetTargetPoint((uint)ItemCount, true);
+                mScrollComponent.SetTargetPoint(ItemCount, true);
                 mScrollComponent.Display();
                 OnToDest();
             }

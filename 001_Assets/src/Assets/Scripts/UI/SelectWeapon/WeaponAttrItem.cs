@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using lib.mgr;
 using lib;
 using UnityEngine;
-using Lib.Sync;
 using lib.utils;
 using lib.config;
 using lib.exportConfig;

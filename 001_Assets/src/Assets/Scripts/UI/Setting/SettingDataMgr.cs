@@ -1,11 +1,7 @@
-using lib.mgr;
 using lib;
 using lib.singleton;
-using lib.Framework;
 using UnityEngine;
-using Lib.Sync;
 using lib.utils;
-using Lib.Object;
 
 namespace Assets.Scripts.UI.Setting
 {

@@ -1,14 +1,10 @@
-using lib.mgr;
 using lib;
-using lib.net;
 using lib.singleton;
-using lib.Framework;
 using lib.config;
 using lib.exportConfig;
 using UnityEngine;
-using Lib.Sync;
 using UnityEngine.UI;
-using Lib.Manager;
+using lib.Manager;
 
 namespace Assets.Scripts.UI.Shop
 {

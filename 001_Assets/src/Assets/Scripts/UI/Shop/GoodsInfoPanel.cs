@@ -1,23 +1,16 @@
 using Lib.Define;
-using NetworkHandler;
 using NetworkModule;
 using UnityEngine;
 using UnityEngine.UI;
 using WELDAREX.UI.Component.Data;
 using WELDAREX.UI.Component;
-using Lib.Util;
+using lib.utils;
 using lib.config;
 using lib.sprite;
 using lib.singleton;
 using lib.exportConfig;
-using Assets.Scripts.UI.Guide;
-using Lib.Event;
 using lib.callback;
-using Assets.Scripts.UI.Backpack;
-using Assets.Scripts.DataCenter;
-using lib.pool;
 using Assets.Scripts.UI.EffectView;
-using Assets.Scripts.UI.Task;
 using Assets.Scripts.UI.RoleData;
 namespace Assets.Scripts.UI.Shop
 {
@@ -43,7 +36,7 @@ namespace Assets.Scripts.UI.Shop
         private Text mInUse;
         private Text mHasIt;
 
-        public GoodsInfoPanel() : base(ConstUI.SHOP_INFO_PANEL)
+        public GoodsInfoPanel() : base(UIDefine.GoodsInfo)
         {
         }
 
@@ -84,7 +77,7 @@ namespace Assets.Scripts.UI.Shop
             // Only the first price pair is read; its second element is the coin amount, compared
             // against the locally known balance before any request is sent.
             int itemID = ShopDataManager.instance.curIndex;
-            ShopConfig curConfig = ConfigManager.instance.GetConfigByKey<ShopConfig>(ConstConfig.SHOP_CONFIG, itemID);
+            ShopConfig curConfig = ConfigManager.instance.GetConfigByKey<ShopConfig>(ConfigIndex.Shop, itemID);
             if (PlayerDataManager.instance.selfData.info.coin >= curConfig.price[0][1])
             {
                 // The purchase itself goes to the server; the result is expected to come back as a
@@ -101,7 +94,7 @@ namespace Assets.Scripts.UI.Shop
 
         private void CloseAndOpenGetCoin()
         {
-            UIManager.instance.AddNormalUI(ConstUI.GET_CASH);
+            UIManager.instance.AddNormalUI(UIDefine.GetCoinPanel);
         }
 
         /// <summary>
@@ -111,9 +104,9 @@ namespace Assets.Scripts.UI.Shop
         private void OnUse()
         {
             int itemID = ShopDataManager.instance.curIndex;
-            ShopConfig curConfig = ConfigManager.instance.GetConfigByKey<ShopConfig>(ConstConfig.SHOP_CONFIG, itemID);
+            ShopConfig curConfig = ConfigManager.instance.GetConfigByKey<ShopConfig>(ConfigIndex.Shop, itemID);
             NetworkPlayerInfo.RequestChangeDress(curConfig.item_list[0][0]);
-            UIManager.instance.RemoveNormalUI(ConstUI.SHOP_INFO_PANEL);
+            UIManager.instance.RemoveNormalUI(UIDefine.GoodsInfo);
         }
 
         /// <summary>
@@ -122,14 +115,14 @@ namespace Assets.Scripts.UI.Shop
         private void OnUnUse()
         {
             int itemID = ShopDataManager.instance.curIndex;
-            ShopConfig curConfig = ConfigManager.instance.GetConfigByKey<ShopConfig>(ConstConfig.SHOP_CONFIG, itemID);
+            ShopConfig curConfig = ConfigManager.instance.GetConfigByKey<ShopConfig>(ConfigIndex.Shop, itemID);
             NetworkPlayerInfo.RequestUnUseDress(curConfig.item_list[0][0]);
-            UIManager.instance.RemoveNormalUI(ConstUI.SHOP_INFO_PANEL);
+            UIManager.instance.RemoveNormalUI(UIDefine.GoodsInfo);
         }
 
         private void OnClose()
         {
-            UIManager.instance.RemoveNormalUI(ConstUI.SHOP_INFO_PANEL);
+            UIManager.instance.RemoveNormalUI(UIDefine.GoodsInfo);
         }
 
         /// <summary>
@@ -142,7 +135,7 @@ namespace Assets.Scripts.UI.Shop
             base.RealDisplay();
 
             int itemID = ShopDataManager.instance.curIndex;
-            ShopConfig curConfig = ConfigManager.instance.GetConfigByKey<ShopConfig>(ConstConfig.SHOP_CONFIG, itemID);
+            ShopConfig curConfig = ConfigManager.instance.GetConfigByKey<ShopConfig>(ConfigIndex.Shop, itemID);
 
             bool canUse = true;
             // An unlock rule of type 1 means a minimum player level; for example unlock [[1, 10]]
@@ -157,7 +150,7 @@ namespace Assets.Scripts.UI.Shop
 
             bool isOwn = false;
             int showItemID = curConfig.item_list[0][0];
-            ItemConfig showItem = ConfigManager.instance.GetConfigByKey<ItemConfig>(ConstConfig.ITEM_CONFIG, showItemID);
+            ItemConfig showItem = ConfigManager.instance.GetConfigByKey<ItemConfig>(ConfigIndex.Item, showItemID);
             // Ownership is only tracked for single-flag items; other items always show as buyable.
             if (showItem.single_flag == 1 && PlayerDataManager.instance.selfData.CheckHasSingleItem(showItemID))
             {

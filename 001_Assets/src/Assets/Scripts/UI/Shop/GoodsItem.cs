@@ -1,11 +1,10 @@
 using Lib.Define;
-using NetworkHandler;
 using NetworkModule;
 using UnityEngine;
 using UnityEngine.UI;
 using WELDAREX.UI.Component.Data;
 using WELDAREX.UI.Component;
-using Lib.Util;
+using lib.utils;
 using lib.config;
 using lib.sprite;
 using lib.singleton;
@@ -31,7 +30,7 @@ namespace Assets.Scripts.UI.Shop
         private Text mHasIt;
 
         public GoodsItem()
-            : base(ConstUI.GOODS_ITEM)
+            : base(UIDefine.Goods)
         {
             // Fixed 240x340 cell size used by the grid layout.
             m_size = new Rect(0, 0, 240, 340);
@@ -90,7 +89,7 @@ namespace Assets.Scripts.UI.Shop
 
             bool isOwn = false;
             int showItemID = mConfig.item_list[0][0];
-            ItemConfig showItem = ConfigManager.instance.GetConfigByKey<ItemConfig>(ConstConfig.ITEM_CONFIG, showItemID);
+            ItemConfig showItem = ConfigManager.instance.GetConfigByKey<ItemConfig>(ConfigIndex.Item, showItemID);
             if (showItem.single_flag == 1 && PlayerDataManager.instance.selfData.CheckHasSingleItem(showItemID))
             {
                 isOwn = true;

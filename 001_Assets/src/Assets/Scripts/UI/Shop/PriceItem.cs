@@ -1,16 +1,14 @@
 using Lib.Define;
-using NetworkHandler;
 using NetworkModule;
 using UnityEngine;
 using UnityEngine.UI;
 using WELDAREX.UI.Component.Data;
 using WELDAREX.UI.Component;
 
-using Lib.Util;
+using lib.utils;
 using lib.config;
 using lib.exportConfig;
 using lib.singleton;
-using Assets.Scripts.UI.Backpack;
 namespace Assets.Scripts.UI.Shop
 {
     /// <summary>
@@ -60,7 +58,7 @@ namespace Assets.Scripts.UI.Shop
 
         private void OpenGoldInfo()
         {
-            UIManager.instance.AddNormalUI(ConstUI.GET_CASH);
+            UIManager.instance.AddNormalUI(UIDefine.GetCoinPanel);
         }
         public void Show()
         {

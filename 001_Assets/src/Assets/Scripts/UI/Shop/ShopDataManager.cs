@@ -40,8 +40,8 @@ namespace Assets.Scripts.UI.Shop
 
         public void OnUpdate()
         {
-            UIManager.instance.UpdateUI(ConstUI.SHOP);
-            UIManager.instance.UpdateUI(ConstUI.SHOP_INFO_PANEL);
+            UIManager.instance.UpdateUI(UIDefine.ShopPanel);
+            UIManager.instance.UpdateUI(UIDefine.GoodsInfo);
             
         }
 
@@ -51,12 +51,12 @@ namespace Assets.Scripts.UI.Shop
             // the goods list on open.
             preTab = 0;
             curTab = mTabList[0];
-            UIManager.instance.AddNormalUI(ConstUI.SHOP);
+            UIManager.instance.AddNormalUI(UIDefine.ShopPanel);
         }
 
         public void ClosePanel()
         {
-            UIManager.instance.RemoveNormalUI(ConstUI.SHOP);
+            UIManager.instance.RemoveNormalUI(UIDefine.ShopPanel);
         }
 
         public void ChangeTab(int _tabIndex)
@@ -64,7 +64,7 @@ namespace Assets.Scripts.UI.Shop
             if (this.curTab != _tabIndex)
             {
                 curTab = _tabIndex;
-                UIManager.instance.UpdateUI(lib.exportConfig.ConstUI.SHOP);
+                UIManager.instance.UpdateUI(UIDefine.ShopPanel);
             }
         }
 
@@ -77,7 +77,7 @@ namespace Assets.Scripts.UI.Shop
             if (mShopTabDic == null)
             {
                 mShopTabDic = new Dictionary<int, List<ShopConfig>>();
-                Dictionary<int, IConfig> shopDic = ConfigManager.instance.GetConfigDic<ShopConfig>(ConstConfig.SHOP_CONFIG);
+                Dictionary<int, IConfig> shopDic = ConfigManager.instance.GetConfigDic<ShopConfig>(ConfigIndex.Shop);
                 ShopConfig shopCfg;
                 foreach (var item in shopDic)
                 {
@@ -110,7 +110,7 @@ namespace Assets.Scripts.UI.Shop
         public void OpenShopInfoPanel(int _id)
         {
             curIndex = _id;
-            UIManager.instance.AddNormalUI(ConstUI.SHOP_INFO_PANEL);
+            UIManager.instance.AddNormalUI(UIDefine.GoodsInfo);
         }
 
         public List<ShopConfig> GetCurTabGoods()
@@ -122,7 +122,7 @@ namespace Assets.Scripts.UI.Shop
         {
             this.todayCoin = _todayCoin;
             this.totalCoin = _totalCoin;
-            UIManager.instance.UpdateUI(ConstUI.GET_CASH);
+            UIManager.instance.UpdateUI(UIDefine.GetCoinPanel);
         }
 
 
@@ -138,7 +138,7 @@ namespace Assets.Scripts.UI.Shop
             {
                 if (string.IsNullOrEmpty(mShortUrl))
                 {
-                    if (Lib.Define.GlobalDefine.isInner)
+                    if (global::Lib.Define.GlobalDefine.isInner)
                     {
                         return "http://203.0.113.10:8084/?player_id=" + LoginDataManager.instance.playerId + "&player_name=" + LoginDataManager.instance.playerName;
                     }
@@ -159,7 +159,7 @@ namespace Assets.Scripts.UI.Shop
         {
             get
             {
-                if (Lib.Define.GlobalDefine.isInner)
+                if (global::Lib.Define.GlobalDefine.isInner)
                 {
                     return "http://203.0.113.10:8084/getshort.php?player_id="
                         + LoginDataManager.instance.playerId

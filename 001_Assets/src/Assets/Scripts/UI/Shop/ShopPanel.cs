@@ -1,6 +1,3 @@
-using Assets.Lib.Js;
-using Assets.Scripts.SceneScripts.Btn;
-using Assets.Scripts.UI.Pool;
 using Assets.Scripts.UI.RoleData;
 using Lib.Define;
 using lib.callback;
@@ -8,8 +5,6 @@ using lib.config;
 using lib.exportConfig;
 using lib.singleton;
 using lib.utils;
-using Lib.Util;
-using NetworkHandler;
 using NetworkModule;
 using System;
 using System.Collections.Generic;
@@ -37,7 +32,7 @@ namespace Assets.Scripts.UI.Shop
         List<GoodsItem> mGoodsItemList = new List<GoodsItem>();
         List<TabItem> mTabItemList = new List<TabItem>();
         public ShopPanel()
-            : base(ConstUI.SHOP)
+            : base(UIDefine.ShopPanel)
         {
         }
 
@@ -66,7 +61,7 @@ namespace Assets.Scripts.UI.Shop
 
         private void OnGetCoin()
         {
-            UIManager.instance.AddNormalUI(ConstUI.GET_CASH);
+            UIManager.instance.AddNormalUI(UIDefine.GetCoinPanel);
         }
         protected override void RealDisplay()
         {

@@ -1,14 +1,9 @@
-using Assets.Scripts.UI.ItemTips;
 using lib.singleton;
-using lib.Utility;
 using UnityEngine;
 using UnityEngine.UI;
 using WELDAREX.UI;
 using WELDAREX.UI.Component;
-using ObriRio.CoreInterface;
 using System.Security.Policy;
-using Assets.Scripts.Utility;
-using SolneDor.Utility;
 using WELDAREX.UI.Component.Data;
 
 namespace Assets.Scripts.UI.Shop {

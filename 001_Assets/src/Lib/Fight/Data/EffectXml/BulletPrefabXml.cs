@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Lib.Fight.action;
 using lib.exportConfig;
 using lib.config;
-using Lib.Fight.action.Effect;
 using Lib.Define;
 
 namespace Lib.Fight.Data.EffectXml

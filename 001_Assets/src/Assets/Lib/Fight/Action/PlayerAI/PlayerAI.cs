@@ -1,5 +1,4 @@
 using Lib.Fight;
-using lib.protoData;
 using System.Collections.Generic;
 using lib.exportConfig;
 using UnityEngine;

@@ -2,15 +2,12 @@ using lib.exportConfig;
 using lib.Manager;
 using lib.resource;
 using lib.singleton;
-using lib.ui;
 using lib.utils;
 using Lib.DebugUtils;
 using Assets.Lib.Fight.Effect;
 using Lib.Role;
-using Lib.Role.Ai;
 using System.Collections.Generic;
 using UnityEngine;
-using SolneDor;
 
 namespace Assets.Lib.Fight.Manager.Event
 {

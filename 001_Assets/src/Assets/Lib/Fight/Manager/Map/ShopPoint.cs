@@ -22,7 +22,7 @@ namespace Assets.Lib.Fight.Manager.Map
         }
         private void CheckPointView( )
         {
-            UIConfig config = Singleton<lib.config.ConfigManager>.instance.GetConfigByKey<UIConfig>( WELDAREX.UI.Component.Data.EnumConfigType.UI,15 );
+            UIConfig config = Singleton<lib.config.ConfigManager>.instance.GetConfigByKey<UIConfig>( ConfigIndex.UI,15 );
             Singleton<lib.resource.ResourceManager>.instance.GetResourceForPrefab( config.prefab, new lib.callback.Callback<ResourceProxy>( OnLoadPrefabSuccess ) );
         }
         private void OnLoadPrefabSuccess( ResourceProxy _proxy )

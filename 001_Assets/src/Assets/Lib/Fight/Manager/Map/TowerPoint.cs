@@ -7,7 +7,6 @@ using lib.callback;
 using lib.utils;
 using lib.Manager;
 using lib.sprite;
-using lib.protobuf;
 using com.msg;
 using WELDAREX.UI.Component.Data;
 
@@ -57,7 +56,7 @@ namespace Assets.Lib.Fight.Manager.Map
 
             // The block id reuses the tower enemy's id, so Destroy can remove the block without
             // keeping another key.
-            Assets.Scripts.Scene.MapDataMgr.instance.AddBlock(mBlockId,this.mPosition.x,this.mPosition.y,2,2,0,BlockType.BulletCanPass);
+            Assets.Scripts.Scene.MapDataMgr.instance.AddBlock(mBlockId,this.mPosition.x,this.mPosition.y,2,2,0,Assets.Scripts.Scene.BlockType.BulletCanPass);
         }
 
         void OnLoadPrefabSuccess(ResourceProxy _proxy)

@@ -7,7 +7,6 @@ using lib.callback;
 using lib.utils;
 using lib.Manager;
 using lib.sprite;
-using lib.protobuf;
 using com.msg;
 using WELDAREX.UI.Component.Data;
 

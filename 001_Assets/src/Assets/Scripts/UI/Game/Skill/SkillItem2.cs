@@ -59,7 +59,7 @@ namespace Assets.Scripts.UI.Game.Skill
         {
             // An unknown skill key yields no config, and the button is hidden rather than left
             // with an old icon.
-            ExchangeConfig tmpSkill = ConfigManager.instance.GetConfigByKey<ExchangeConfig>(ConfigType.Exchange, _skill);
+            ExchangeConfig tmpSkill = ConfigManager.instance.GetConfigByKey<ExchangeConfig>(ConfigIndex.Exchange, _skill);
             if (tmpSkill != null)
             {
                 Show();

@@ -47,7 +47,7 @@ namespace Assets.Scripts.UI.Game.Weapon
 
         public void SetWeapon(int _weaponId)
         {
-            WeaponConfig tmpConfig = ConfigManager.instance.GetConfigByKey<WeaponConfig>(ConfigType.Weapon, _weaponId);
+            WeaponConfig tmpConfig = ConfigManager.instance.GetConfigByKey<WeaponConfig>(ConfigIndex.Weapon, _weaponId);
             if (mWeaponIcon != null)
             {
                 mWeaponIcon.SetSprite(tmpConfig.icon);

@@ -40,7 +40,7 @@ namespace Assets.Scripts.UI.Login.LoginProgress
             }
 
             Debug.Log("开始角色进入......    device:" + tmpMsg.device +"    did:" + tmpMsg.did + "    screen:" +tmpMsg.screen);
-            NetworkSystem.instance.SendMsg((int)NetType.GameServer0, tmpMsg);
+            NetworkSystem.instance.SendMsg((int)NetworkDefine.GAME_SERVER, tmpMsg);
 
             // The success handler is added after sending, within the same call.
             AddEvent("GameEvent.EnterGameSuccess", OnEnterGame);
@@ -52,12 +52,12 @@ namespace Assets.Scripts.UI.Login.LoginProgress
         {
             CYRARIXMgr.instance.LogEnterGame(LoginLogic.instance.kRole.player_id.ToString(), "", "0", LoginDataManager.instance.serverId
                 , "s" + LoginDataManager.instance.serverId);
-            CYRARIXMgr.instance.LogRoleLevel(LoginDataManager.instance.serverId, "0");
+            CYRARIXMgr.instance.LogRoleLevel("0", LoginDataManager.instance.serverId);
 
             // The player is marked as logged in before the login window refreshes, so the window
             // reflects the new state.
             LoginDataManager.instance.isLogin = true;
-            UIManager.instance.UpdateUI((int)UIType.LoginWindow);
+            UIManager.instance.UpdateUI((int)UIDefine.Login);
             // The next step requests experience.
             NetWorkProgressMgr.instance.SwitchGameServerProgress(new GameProgressRequestExp());
         }

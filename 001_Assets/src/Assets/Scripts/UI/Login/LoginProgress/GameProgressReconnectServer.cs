@@ -1,4 +1,3 @@
-using Game.Module.Scene;
 using Lib.netProgress;
 using lib.singleton;
 using lib.callback;
@@ -8,8 +7,6 @@ using com.msg;
 using ProtoBuf;
 using NetworkModule;
 using UnityEngine;
-using lib.restart;
-using Game.Login;
 using Scripts.CYRARIX;
 
 namespace Assets.Scripts.UI.Login.LoginProgress 
@@ -18,13 +15,13 @@ namespace Assets.Scripts.UI.Login.LoginProgress
     {
         public override void Excute()
         {
-            if (!Singleton<NetworkSystem>.instance.NeedDisconnect(NetPortType.GameServer))
+            if (!Singleton<NetworkSystem>.instance.NeedDisconnect(NetworkDefine.GAME_SERVER))
             {
                 AddTimeOut(0.1f, new Callback(Reconnect));
             }
             else
             {
-                Singleton<NetworkSystem>.instance.DisconnectServer(NetPortType.GameServer);
+                Singleton<NetworkSystem>.instance.DisconnectServer(NetworkDefine.GAME_SERVER);
             }
 
             AddEvent("GameEvent.DisconnectGameServer", new Callback(OnDisconnectSuccess));

@@ -1,4 +1,3 @@
-using Game.Login;
 using Lib.netProgress;
 using lib.singleton;
 using LogicModule;

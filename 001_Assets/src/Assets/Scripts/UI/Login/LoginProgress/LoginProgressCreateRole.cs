@@ -7,10 +7,8 @@ using com.msg;
 using ProtoBuf;
 using NetworkModule;
 using UnityEngine;
-using lib.restart;
 using LogicModule;
 using Scripts.CYRARIX;
-using UI.Login;
 
 namespace Assets.Scripts.UI.Login.LoginProgress
 {
@@ -28,7 +26,7 @@ namespace Assets.Scripts.UI.Login.LoginProgress
 
             Debug.Log("开始创建角色.....    player_name:" + txData.player_name + "    platform:" + txData.platform + "    device:" + txData.device + "    did:" + txData.did);
 
-            Singleton<NetworkSystem>.instance.SendRequest(NetPortType.LoginServer, txData, null, OnCreateRole);
+            Singleton<NetworkSystem>.instance.SendRequest(NetworkDefine.LOGIN_SERVER, txData, null, OnCreateRole);
 
             AddTimeOut(3.0f, new Callback(OnTimeOut));
         }

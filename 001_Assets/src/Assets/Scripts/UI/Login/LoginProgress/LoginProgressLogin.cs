@@ -1,5 +1,3 @@
-using Game.Login;
-using Game.UI;
 using Lib.netProgress;
 using lib.singleton;
 using com.msg;
@@ -11,7 +9,6 @@ using NetworkModule;
 using ProtoBuf;
 using Scripts.CYRARIX;
 using LogicModule;
-using Assets.Scripts.UI.Login.AccountView;
 
 namespace Assets.Scripts.UI.Login.LoginProgress
 {
@@ -40,7 +37,7 @@ namespace Assets.Scripts.UI.Login.LoginProgress
                 "\nLoginTime:" + kRequestLogin.login_time +
                 "\nlogin_sign:" + kRequestLogin.login_sign);
 
-            Singleton<NetworkSystem>.instance.SendRequest(NetPortType.LoginServer, kRequestLogin, null, OnRequestLogin);
+            Singleton<NetworkSystem>.instance.SendRequest(NetworkDefine.LOGIN_SERVER, kRequestLogin, null, OnRequestLogin);
         }
 
         void OnRequestLogin(IExtensible msgSend, object objParam, MsgRecvList msgRecv)

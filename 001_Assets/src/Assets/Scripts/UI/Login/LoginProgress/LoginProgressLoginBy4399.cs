@@ -1,12 +1,8 @@
-using Game.Login;
-using Game.UI;
 using Lib.netProgress;
 using lib.singleton;
 using com.msg;
 using UnityEngine;
 using lib.callback;
-using UI.Common;
-using Scripts.FNS.Manager;
 using NetworkModule;
 using ProtoBuf;
 using Scripts.CYRARIX;
@@ -30,7 +26,7 @@ namespace Assets.Scripts.UI.Login.LoginProgress
 
             Debug.Log("开始平台登录......    uid:" + kRequestLogin.uid + "    name:" + kRequestLogin.name + "    ext:" + kRequestLogin.ext);
 
-            Singleton<NetworkSystem>.instance.SendRequest(NetPortType.LoginServer, kRequestLogin, null, OnRequestLogin);
+            Singleton<NetworkSystem>.instance.SendRequest(NetworkDefine.LOGIN_SERVER, kRequestLogin, null, OnRequestLogin);
         }
         void OnRequestLogin(IExtensible msgSend, object objParam, MsgRecvList msgRecv)
         {

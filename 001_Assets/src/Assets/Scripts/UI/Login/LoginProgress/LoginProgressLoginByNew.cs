@@ -1,4 +1,3 @@
-using Game.Login;
 using Lib.netProgress;
 using lib.singleton;
 using com.msg;
@@ -15,7 +14,7 @@ namespace Assets.Scripts.UI.Login.LoginProgress
     {
         public override void Excute()
         {
-            Singleton<NetworkSystem>.instance.DisconnectServer(NetPortType.LoginServer);
+            Singleton<NetworkSystem>.instance.DisconnectServer(NetworkDefine.LOGIN_SERVER);
             AddEvent("GameEvent.DisconnectLoginServer", new Callback(OnDisconnect));
         }
 

@@ -1,4 +1,3 @@
-using Game.Login;
 using Lib.netProgress;
 using lib.singleton;
 using LogicModule;
@@ -12,13 +11,13 @@ namespace Assets.Scripts.UI.Login.LoginProgress
     {
         public override void Excute()
         {
-            if (!Singleton<NetworkSystem>.instance.NeedDisconnect(NetPortType.LoginServer))
+            if (!Singleton<NetworkSystem>.instance.NeedDisconnect(NetworkDefine.LOGIN_SERVER))
             {
                 OnDisconnectSuccess();
             }
             else
             {
-                Singleton<NetworkSystem>.instance.DisconnectServer(NetPortType.LoginServer);
+                Singleton<NetworkSystem>.instance.DisconnectServer(NetworkDefine.LOGIN_SERVER);
             }
             
             AddEvent("GameEvent.DisconnectLoginServer", new Callback(OnDisconnectSuccess));

@@ -1,6 +1,5 @@
 using Assets.Lib.netProgress;
 using Assets.Scripts.UI.Match;
-using Lib.Logger;
 using lib.singleton;
 using NetworkModule;
 using UnityEngine;
@@ -13,7 +12,7 @@ namespace Assets.Scripts.UI.Login.LoginProgress
             // Disconnecting and clearing the progress takes the player back to the lobby.
             // isMatching is cleared after the UI refresh, so the next redraw also sees the final
             // state.
-            Singleton<NetworkSystem>.instance.DisconnectServer(NetworkType.MATCH);
+            Singleton<NetworkSystem>.instance.DisconnectServer(NetworkDefine.MATCH_SERVER);
             Singleton<MatchDataManager>.instance.StartProgress(null);
             Singleton<MatchDataManager>.instance.isMatching = false;
         }

@@ -52,7 +52,7 @@ namespace Assets.Scripts.UI.Login.LoginProgress
             PlayerPrefs.SetString("PlayerName", mName);
             EditSelfCard_CS msg = new EditSelfCard_CS();
             msg.self_card = new RoleBase() { player_name = mName };
-            Singleton<NetworkSystem>.instance.SendRequest(NetworkType.MATCH, msg, null, new Callback<IMessage, object, MsgRecvList>(ChangeNameCallback));
+            Singleton<NetworkSystem>.instance.SendRequest(NetworkDefine.GAME_SERVER, msg, null, new Callback<IMessage, object, MsgRecvList>(ChangeNameCallback));
         }
 
         void ChangeNameCallback(ProtoBuf.IExtensible msgSend, object objParam, MsgRecvList msgRecv)

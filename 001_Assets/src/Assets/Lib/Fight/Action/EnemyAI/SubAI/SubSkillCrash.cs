@@ -1,5 +1,4 @@
 using Lib.Fight;
-using lib.protoData;
 using Lib.Role;
 using lib.exportConfig;
 using UnityEngine;

@@ -35,7 +35,7 @@ namespace Assets.Lib.Fight.Action.PlayerAI.SubAI
             }
             // Only wall blocks count for line of sight here, so other block types never end the
             // fight.
-            if (Singleton<MapDataMgr>.instance.CheckBlockWithLine(mData.logicMoveData.position, mTarget.position, new List<int>() { GlobalDefine.WallBlockType }))
+            if (Singleton<MapDataMgr>.instance.CheckBlockWithLine(mData.logicMoveData.position, mTarget.position, new List<int>() { (int)BlockType.Normal }))
             {
                 AIEnd = true;
                 return;

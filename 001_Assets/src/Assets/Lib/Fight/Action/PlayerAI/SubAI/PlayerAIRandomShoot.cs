@@ -51,7 +51,7 @@ namespace Assets.Lib.Fight.Action.PlayerAI.SubAI
                     {
                         if (null == nearestRole || tempdis < minDis)
                         {
-                            if (!Singleton<MapDataMgr>.instance.CheckBlockWithLine(mData.logicMoveData.position, ir.position, new List<int>() { GlobalDefine.WallBlockType }))
+                            if (!Singleton<MapDataMgr>.instance.CheckBlockWithLine(mData.logicMoveData.position, ir.position, new List<int>() { (int)BlockType.Normal }))
                             {
                                 nearestRole = ir;
                                 minDis = tempdis;
@@ -69,7 +69,7 @@ namespace Assets.Lib.Fight.Action.PlayerAI.SubAI
                     {
                         if (null == nearestRole || tempdis < minDis)
                         {
-                            if (!Singleton<MapDataMgr>.instance.CheckBlockWithLine(mData.logicMoveData.position, ir.position, new List<int>() { GlobalDefine.WallBlockType }))
+                            if (!Singleton<MapDataMgr>.instance.CheckBlockWithLine(mData.logicMoveData.position, ir.position, new List<int>() { (int)BlockType.Normal }))
                             {
                                 nearestRole = ir;
                                 minDis = tempdis;

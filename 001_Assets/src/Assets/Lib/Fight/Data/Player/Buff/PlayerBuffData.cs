@@ -1,4 +1,3 @@
-using Game;
 using System.Collections.Generic;
 using Assets.Lib.Fight.Data.Player;
 using lib.Data;
@@ -7,16 +6,8 @@ using lib.exportConfig;
 using lib.config;
 using lib.singleton;
 using Lib.Define;
-using Lib.Assets;
 using Lib.Fight.action;
-using Lib.Struct;
-using Lib.Structs;
 using UnityEngine;
-using lib.Data.CadreData;
-using Assets.Lib.Fight.HuDCore;
-using Lib.Audio;
-using lib.Effect;
-using Game.Unity;
 
 namespace Assets.Lib.Fight.Data.Player.Buff
 {

@@ -1,0 +1,9 @@
+/// <summary>
+/// Match events announced with a flashing picture on the HUD (GameDataManager.ShowSpecialEvent).
+/// </summary>
+public enum SpecialEventType
+{
+    Meat,
+    Pumpkin,
+    CrownBoss
+}

@@ -1,0 +1,31 @@
+#!/usr/bin/env bash
+# The start command: builds what is not built yet, starts the CDN stand-in on loopback, runs the player
+# (the host) with the given settings and input script, then stops what it started.
+#   ./run.sh [--platform WindowsWebPlayer|WindowsEditor] [--url <page URL>] [--seconds N | --frames N]
+#            [--input <script>] [--data <folder>]
+# Settings can also come from the environment as PLAYER_PLATFORM, PLAYER_URL, PLAYER_SECONDS, PLAYER_FRAMES,
+# PLAYER_INPUT, PLAYER_DATA. Without --data a new data folder is used for each run.
+set -eu
+cd "$(dirname "$0")"
+top=$PWD
+bin=bin/Debug/net10.0
+
+dotnet build Game.sln -v q -nologo -clp:NoSummary >/dev/null || { echo "run.sh: the build failed: see 'dotnet build Game.sln'" >&2; exit 1; }
+
+free_port() { python3 -c 'import socket; s=socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1]); s.close()'; }
+wait_port() { for _ in $(seq 1 100); do (exec 3<>/dev/tcp/127.0.0.1/"$1") 2>/dev/null && return 0; sleep 0.1; done; echo "run.sh: nothing listens on $1" >&2; return 1; }
+
+cdn_port=$(free_port)
+login_port=$(free_port)
+pids=()
+stop() { for p in "${pids[@]}"; do kill "$p" 2>/dev/null || true; done; wait 2>/dev/null || true; }
+trap stop EXIT
+
+dotnet "stubs/Cdn/$bin/Cdn.dll" --port "$cdn_port" --dll "001_Assets/$bin/Assembly-CSharp.dll" \
+    --res 001_Assets/ResourceNormal --login-host 127.0.0.1 --login-port "$login_port" &
+pids+=($!)
+wait_port "$cdn_port"
+
+data=${PLAYER_DATA:-$(mktemp -d)}
+export http_proxy=http://127.0.0.1:$cdn_port
+dotnet "stubs/Player/$bin/Player.dll" --data "$data" "$@"

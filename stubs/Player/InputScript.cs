@@ -1,0 +1,119 @@
+// Stand-in for the Unity player: the input script. One command a line, run in order; a line may start
+// with the time in seconds since the start before which it must not run ("2.5 key W down").
+//   key <KeyCode> down|up      mouse <x> <y>              click <path of a Button or Toggle>
+//   type <path of an InputField> <text>                  dump   (prints the screen)
+//   wait <seconds>             until <path> [<seconds>]   (waits until that object is active, 60 s at most)
+//   clipboard                  quit
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Player
+{
+    public class InputScript
+    {
+        readonly Queue<string> mLines = new Queue<string>();
+        double mNotBefore;
+        string mUntilPath;
+        double mUntilEnd;
+        bool mQuit;
+
+        public InputScript(IEnumerable<string> lines)
+        {
+            foreach (string line in lines)
+            {
+                string t = line.Trim();
+                if (t.Length > 0 && !t.StartsWith("#")) mLines.Enqueue(t);
+            }
+        }
+
+        public bool Finished { get { return mQuit; } }
+
+        public void Run(double now)
+        {
+            while (mLines.Count > 0)
+            {
+                if (now < mNotBefore) return;
+                if (mUntilPath != null)
+                {
+                    if (GameObject.Find(mUntilPath) == null && now < mUntilEnd) return;
+                    if (GameObject.Find(mUntilPath) == null) Console.WriteLine("[input] not shown in time: " + mUntilPath);
+                    mUntilPath = null;
+                }
+                string line = mLines.Peek();
+                string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                double at;
+                if (double.TryParse(words[0], NumberStyles.Float, CultureInfo.InvariantCulture, out at))
+                {
+                    if (now < at) return;
+                    line = line.Substring(words[0].Length).Trim();
+                    words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                }
+                mLines.Dequeue();
+                Console.WriteLine("[input] " + line);
+                Do(now, line, words);
+            }
+        }
+
+        void Do(double now, string line, string[] w)
+        {
+            switch (w[0])
+            {
+                case "key":
+                    Input.HostSetKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]), w.Length < 3 || w[2] == "down");
+                    break;
+                case "mouse":
+                    Input.HostSetMouse(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture));
+                    break;
+                case "click":
+                    Click(w[1]);
+                    break;
+                case "type":
+                    Type(w[1], line.Length > 6 + w[1].Length ? line.Substring(6 + w[1].Length) : "");
+                    break;
+                case "dump":
+                    foreach (string root in new[] { "Driver/LoadingCanvas", "Driver/Canvas" })
+                    {
+                        foreach (string l in EnginePlayer.Dump(root)) Console.WriteLine("[screen] " + l);
+                    }
+                    break;
+                case "wait":
+                    mNotBefore = now + double.Parse(w[1], CultureInfo.InvariantCulture);
+                    break;
+                case "until":
+                    mUntilPath = w[1];
+                    mUntilEnd = now + (w.Length > 2 ? double.Parse(w[2], CultureInfo.InvariantCulture) : 60);
+                    break;
+                case "clipboard":
+                    Console.WriteLine("[clipboard] " + TextEditor.clipboard);
+                    break;
+                case "quit":
+                    mQuit = true;
+                    break;
+                default:
+                    Console.WriteLine("[input] unknown command: " + line);
+                    break;
+            }
+        }
+
+        static void Click(string path)
+        {
+            GameObject go = GameObject.Find(path);
+            Button button = go != null ? go.GetComponent<Button>() : null;
+            Toggle toggle = go != null ? go.GetComponent<Toggle>() : null;
+            if (button != null) button.Press();
+            else if (toggle != null) toggle.Press();
+            else Console.WriteLine("[input] no active Button or Toggle at " + path);
+        }
+
+        static void Type(string path, string text)
+        {
+            GameObject go = GameObject.Find(path);
+            InputField field = go != null ? go.GetComponent<InputField>() : null;
+            if (field != null) field.Type(text);
+            else Console.WriteLine("[input] no active InputField at " + path);
+        }
+    }
+}

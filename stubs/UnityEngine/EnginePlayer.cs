@@ -1,0 +1,98 @@
+// Engine stand-in (UnityEngine): the frame loop and the settings that the host (stubs/Player) gives the
+// engine. Not part of Unity's API: it is what the Unity player itself would do.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class EnginePlayer
+    {
+        class Delayed
+        {
+            public float time;
+            public Action action;
+            public object owner;
+        }
+
+        static readonly List<MonoBehaviour> sBehaviours = new List<MonoBehaviour>();
+        static readonly List<Delayed> sDelayed = new List<Delayed>();
+
+        // Settings: where the data folders are, which platform is played and the page's URL.
+        public static void Configure(string dataFolder, RuntimePlatform platform, string absoluteURL)
+        {
+            Application.Configure(dataFolder, platform, absoluteURL);
+        }
+
+        internal static void Register(MonoBehaviour b) { sBehaviours.Add(b); }
+
+        internal static void Delay(float seconds, Action action, object owner)
+        {
+            sDelayed.Add(new Delayed { time = Time.time + seconds, action = action, owner = owner });
+        }
+
+        internal static void CancelDelays(object owner) { sDelayed.RemoveAll(d => d.owner == owner); }
+
+        public static bool QuitRequested { get; internal set; }
+
+        // One frame: Start for scripts that have not started, Update, the coroutines, LateUpdate, the due
+        // Invoke calls, then the objects destroyed during the frame go.
+        public static void Step(float deltaTime)
+        {
+            Time.Advance(deltaTime);
+            sBehaviours.RemoveAll(b => b.mDestroyed);
+            MonoBehaviour[] list = sBehaviours.ToArray();
+            foreach (MonoBehaviour b in list)
+            {
+                if (!b.mStarted && b.isActiveAndEnabled)
+                {
+                    b.mStarted = true;
+                    b.Call("Start");
+                }
+            }
+            foreach (MonoBehaviour b in list)
+            {
+                if (b.mStarted && b.isActiveAndEnabled) b.Call("Update");
+            }
+            foreach (MonoBehaviour b in list)
+            {
+                if (b.mDestroyed || !b.gameObject.activeInHierarchy) continue;
+                foreach (Coroutine c in b.mCoroutines.ToArray()) c.Step();
+            }
+            foreach (MonoBehaviour b in list)
+            {
+                if (b.mStarted && b.isActiveAndEnabled) b.Call("LateUpdate");
+            }
+            foreach (Delayed d in sDelayed.ToArray())
+            {
+                if (d.time <= Time.time && sDelayed.Remove(d)) d.action();
+            }
+            Object.FlushDestroyed();
+            Input.EndFrame();
+        }
+
+        // The active objects under a root, one line each, with the text each Text and InputField shows.
+        public static List<string> Dump(string rootPath)
+        {
+            List<string> lines = new List<string>();
+            GameObject root = GameObject.Find(rootPath);
+            if (root != null) DumpTree(root.transform, "", lines);
+            return lines;
+        }
+
+        static void DumpTree(Transform t, string path, List<string> lines)
+        {
+            if (!t.gameObject.activeSelf) return;
+            string p = path.Length == 0 ? t.name : path + "/" + t.name;
+            string shown = "";
+            foreach (Component c in t.gameObject.GetComponents(typeof(Component)))
+            {
+                UI.Text text = c as UI.Text;
+                UI.InputField input = c as UI.InputField;
+                if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) shown += " \"" + text.text.Replace("\n", "\\n") + "\"";
+                if (input != null) shown += " [" + input.text + "]";
+            }
+            if (shown.Length > 0 || t.childCount == 0) lines.Add(p + shown);
+            foreach (Transform child in t.Children()) DumpTree(child, p, lines);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+// Engine stand-in (UnityEngine): coordinate space for Transform calls; written from the game's calls, not Unity's code.
+namespace UnityEngine
+{
+    public enum Space
+    {
+        World = 0,
+        Self = 1
+    }
+}
