@@ -1,8 +1,8 @@
 // Stand-in for the game's CDN: makes the resource map and the bundles from the project's data folder
-// (001_Assets/ResourceNormal), one bundle a folder. A bundle is the engine stand-in's format: a zip whose
-// entries are the folder's files, named by their asset path "Assets/ResourceNormal/<path>". Each file is
-// one AssetBundleItem of the map, found by that asset path and by its resPath "ResourceNormal/<path>";
-// so is each folder, by "ResourceNormal/<folder>".
+// (001_Assets/ResourceNormal): a bundle for each file and one for each folder. A bundle is the engine
+// stand-in's format: a zip whose entries are files named by their asset path
+// "Assets/ResourceNormal/<path>". Each bundle is one AssetBundleItem of the map, found by that asset path
+// and by its resPath "ResourceNormal/<path>" (a folder's: "ResourceNormal/<folder>").
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,18 +30,13 @@ namespace Cdn
                 Array.Sort(inDir, StringComparer.Ordinal);
                 if (inDir.Length == 0) continue;
                 string rel = Path.GetRelativePath(root, dir).Replace('\\', '/');
-                string bundleName = (top + (rel == "." ? "" : "/" + rel)).ToLowerInvariant();
-                byte[] zip = Zip(root, top, inDir);
-                string md5 = Program.Md5(zip);
-                files[md5] = zip;
-                // The folder itself is an item too: "ResourceNormal/cfg" names the config bundle.
-                List<string> paths = new List<string> { top + (rel == "." ? "" : "/" + rel) };
-                foreach (string f in inDir) paths.Add(top + "/" + Path.GetRelativePath(root, f).Replace('\\', '/'));
-                foreach (string path in paths)
+                // The folder's bundle holds all its files ("ResourceNormal/cfg" names the config bundle).
+                Item(items, files, root, top, top + (rel == "." ? "" : "/" + rel), inDir);
+                // Each file is a bundle of its own too: the game shares one loader for one md5, and
+                // reads from it the asset named by the first request.
+                foreach (string f in inDir)
                 {
-                    items.Append("<AssetBundleItem><name>").Append(Esc(bundleName)).Append("</name><assetsPath>Assets/")
-                        .Append(Esc(path)).Append("</assetsPath><resPath>").Append(Esc(path)).Append("</resPath><md5>")
-                        .Append(md5).Append("</md5><size>").Append(zip.Length).Append("</size><dependencies /></AssetBundleItem>");
+                    Item(items, files, root, top, top + "/" + Path.GetRelativePath(root, f).Replace('\\', '/'), new[] { f });
                 }
             }
             string xml = "<?xml version=\"1.0\" encoding=\"utf-8\"?><AssetBundleMap><resStyle>" + Esc(top) + "</resStyle><version>1</version><list>"
@@ -52,6 +47,16 @@ namespace Cdn
             files["AssetsVersion"] = map;
             files["version"] = Encoding.UTF8.GetBytes(mapName);
             return files;
+        }
+
+        static void Item(StringBuilder items, Dictionary<string, byte[]> files, string root, string top, string path, string[] content)
+        {
+            byte[] zip = Zip(root, top, content);
+            string md5 = Program.Md5(zip);
+            files[md5] = zip;
+            items.Append("<AssetBundleItem><name>").Append(Esc(path.ToLowerInvariant())).Append("</name><assetsPath>Assets/")
+                .Append(Esc(path)).Append("</assetsPath><resPath>").Append(Esc(path)).Append("</resPath><md5>")
+                .Append(md5).Append("</md5><size>").Append(zip.Length).Append("</size><dependencies /></AssetBundleItem>");
         }
 
         static string Esc(string s) { return System.Security.SecurityElement.Escape(s); }

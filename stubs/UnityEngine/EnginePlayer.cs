@@ -34,11 +34,12 @@ namespace UnityEngine
 
         public static bool QuitRequested { get; internal set; }
 
-        // One frame: Start for scripts that have not started, Update, the coroutines, LateUpdate, the due
+        // One frame: the loads' state, Start for scripts that have not started, Update, the coroutines, LateUpdate, the due
         // Invoke calls, then the objects destroyed during the frame go.
         public static void Step(float deltaTime)
         {
             Time.Advance(deltaTime);
+            WWW.UpdateAll();
             sBehaviours.RemoveAll(b => b.mDestroyed);
             MonoBehaviour[] list = sBehaviours.ToArray();
             foreach (MonoBehaviour b in list)
@@ -70,13 +71,32 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
-        // The active objects under a root, one line each, with the text each Text and InputField shows.
+        // The active objects under a root (a path from a scene root), one line each, with the text each
+        // Text and InputField shows. A root that is hidden shows as one line marked "(hidden)".
         public static List<string> Dump(string rootPath)
         {
             List<string> lines = new List<string>();
-            GameObject root = GameObject.Find(rootPath);
-            if (root != null) DumpTree(root.transform, "", lines);
+            int slash = rootPath.IndexOf('/');
+            foreach (GameObject top in GameObject.Roots())
+            {
+                if (top.name != (slash < 0 ? rootPath : rootPath.Substring(0, slash))) continue;
+                Transform root = slash < 0 ? top.transform : top.transform.Find(rootPath.Substring(slash + 1));
+                if (root == null) continue;
+                if (!root.gameObject.activeInHierarchy) lines.Add(rootPath + Shown(root) + " (hidden)");
+                else DumpTree(root, rootPath.Substring(0, rootPath.Length - root.name.Length).TrimEnd('/'), lines);
+                break;
+            }
             return lines;
+        }
+
+        static string Shown(Transform t)
+        {
+            string shown = "";
+            foreach (UI.Text text in t.GetComponentsInChildren<UI.Text>(true))
+            {
+                if (text.enabled && !string.IsNullOrEmpty(text.text)) shown += " \"" + text.text.Replace("\n", "\\n") + "\"";
+            }
+            return shown;
         }
 
         static void DumpTree(Transform t, string path, List<string> lines)

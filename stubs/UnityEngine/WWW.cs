@@ -23,8 +23,12 @@ namespace UnityEngine
     {
         static readonly HttpClient sClient = new HttpClient();
 
+        static readonly List<WWW> sLoading = new List<WWW>();
+
         readonly string mUrl;
-        volatile bool mDone;
+        volatile bool mFetched;
+        bool mDone;
+        float mProgress;
         byte[] mBytes;
         string mError;
         long mLength = -1;
@@ -40,6 +44,7 @@ namespace UnityEngine
         WWW(string url, HttpContent post)
         {
             mUrl = url;
+            lock (sLoading) sLoading.Add(this);
             if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase)) ReadFile(url);
             else ThreadPool.QueueUserWorkItem(_ => Fetch(post));
         }
@@ -56,7 +61,7 @@ namespace UnityEngine
             {
                 mError = "Couldn't open file " + url + ": " + e.Message;
             }
-            mDone = true;
+            mFetched = true;
         }
 
         void Fetch(HttpContent post)
@@ -86,22 +91,36 @@ namespace UnityEngine
             {
                 mError = e.InnerException != null ? e.InnerException.Message : e.Message;
             }
-            mDone = true;
+            mFetched = true;
+        }
+
+        // As in the engine, what a request shows changes only between frames: within one frame every
+        // script sees the same state. Requests end in the order they were made, as on one connection,
+        // so that runs repeat.
+        internal static void UpdateAll()
+        {
+            lock (sLoading)
+            {
+                bool inOrder = true;
+                foreach (WWW w in sLoading.ToArray())
+                {
+                    long length = Interlocked.Read(ref w.mLength);
+                    w.mProgress = length > 0 ? Math.Min(0.99f, (float)Interlocked.Read(ref w.mReceived) / length) : 0f;
+                    inOrder = inOrder && w.mFetched;
+                    if (inOrder)
+                    {
+                        w.mDone = true;
+                        sLoading.Remove(w);
+                    }
+                }
+            }
         }
 
         public string url { get { return mUrl; } }
         public bool isDone { get { return mDone; } }
         public string error { get { return mDone ? mError : null; } }
 
-        public float progress
-        {
-            get
-            {
-                if (mDone) return 1f;
-                long length = Interlocked.Read(ref mLength);
-                return length > 0 ? (float)Interlocked.Read(ref mReceived) / length : 0f;
-            }
-        }
+        public float progress { get { return mDone ? 1f : mProgress; } }
 
         public byte[] bytes { get { return mDone && mBytes != null ? mBytes : new byte[0]; } }
 

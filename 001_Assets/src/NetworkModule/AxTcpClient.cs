@@ -139,8 +139,15 @@ namespace NetworkModule
 			{
 				return;
 			}
-			NetworkStream stream = m_tcpClient.GetStream();
-			iNetworkRead.m_iOffSet += stream.EndRead(ar);
+			try
+			{
+				iNetworkRead.m_iOffSet += m_tcpClient.GetStream().EndRead(ar);
+			}
+			catch (Exception)
+			{
+				// DisConnect closed the stream under the pending read (after the check above): reading ends here
+				return;
+			}
 			if (iNetworkRead.m_iOffSet <= 0 && (iNetworkRead.m_iState != EReadState.READ_STATE_MSG || iNetworkRead.m_iMsgLength != 0))
 			{
 				Debug.LogError("Read msg length error!! " + m_strAddr + ":" + m_iPort);

@@ -123,7 +123,16 @@ namespace NetworkModule
 		private void ReadCallback(IAsyncResult ar)
 		{
 			IPEndPoint remoteEP = null;
-			byte[] recData = m_kUdpClient.EndReceive(ar, ref remoteEP);
+			byte[] recData;
+			try
+			{
+				recData = m_kUdpClient.EndReceive(ar, ref remoteEP);
+			}
+			catch (Exception)
+			{
+				// DisConnect closed the socket under the pending receive: reading ends here
+				return;
+			}
 			uint num = IPAddressToUint(m_IPESock.Address);
 			uint num2 = IPAddressToUint(remoteEP.Address);
 			if (recData.Length > 4 && num == num2)

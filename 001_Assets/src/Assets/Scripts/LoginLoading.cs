@@ -375,9 +375,9 @@ namespace Assets.Scripts
         private static void OnLoadedCompleted()
         {
             Debug.Log("OnCompleted:"+GetProgress());
-            // Only reaches 100 after all preload stages and all prefabs are done. mCallback is
-            // cleared so it runs only once.
-            if ( mProgress > 100 )
+            // A prefab's progress reaches 1 a frame before its callback has run, so the prefabs are
+            // also checked to be done. mCallback is cleared so it runs only once.
+            if ( mProgress > 100 && mLoadingPrefabs.TrueForAll(p => p.IsDone()) )
             {
                 if ( mCallback != null )
                     mCallback();

@@ -34,9 +34,8 @@ namespace WELDAREX.UI.Component
             {
                 _align = defaultAlign;
             }
-            // XMAlignDirect has no member with value 0, so this branch is taken only for an unset
-            // or cast value. verticle (1) and horizon (2) both go to the horizontal branch below.
-            if (_align.direct == 0)//竖直对齐
+            // An unset direction (0) counts as vertical; horizon and clone go to the horizontal branch.
+            if (_align.direct == 0 || _align.direct == XMAlignDirect.verticle)//竖直对齐
             {
                 switch (_align.alignType)
                 {

@@ -16,7 +16,7 @@ namespace WELDAREX.UI.Component
     public enum XMAlignDirect
     {
         /// <summary>
-        /// Layout treats every non-zero value, clone included, as horizontal.
+        /// Layout treats verticle and an unset value (0) as vertical, horizon and clone as horizontal.
         /// </summary>
         verticle = 1, horizon = 2, clone = 3,
     }
