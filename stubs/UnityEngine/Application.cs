@@ -62,7 +62,5 @@ namespace UnityEngine
         public static void ExternalEval(string script) { Debug.Log("ExternalEval: " + script); }
 
         public static AsyncOperation LoadLevelAsync(string name) { return new AsyncOperation { isDone = true }; }
-
-        public static AsyncOperation LoadLevelAsync(int index) { return new AsyncOperation { isDone = true }; }
     }
 }

@@ -44,10 +44,6 @@ namespace UnityEngine
         // The older name of LoadFromFile.
         public static AssetBundle CreateFromFile(string path) { return LoadFromFile(path); }
 
-        public string[] GetAllAssetNames() { return new List<string>(mEntries.Keys).ToArray(); }
-
-        public bool Contains(string name) { return Resolve(name) != null; }
-
         // An asset is named by its whole path, or by its file name with or without the extension.
         string Resolve(string name)
         {
@@ -84,17 +80,6 @@ namespace UnityEngine
             return o;
         }
 
-        public Object[] LoadAllAssets()
-        {
-            List<Object> list = new List<Object>();
-            foreach (string key in mEntries.Keys)
-            {
-                Object o = LoadAsset(key, null);
-                if (o != null) list.Add(o);
-            }
-            return list.ToArray();
-        }
-
         public void Unload(bool unloadAllLoadedObjects)
         {
             if (unloadAllLoadedObjects)
@@ -108,7 +93,6 @@ namespace UnityEngine
 
     public sealed class AssetBundleManifest : Object
     {
-        public string[] GetAllAssetBundles() { return new string[0]; }
         public string[] GetAllDependencies(string assetBundleName) { return new string[0]; }
     }
 

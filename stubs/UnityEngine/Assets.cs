@@ -12,13 +12,9 @@ namespace UnityEngine
     {
         readonly byte[] mBytes;
 
-        public TextAsset() : this("") { }
-
         public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text ?? "")) { }
 
         internal TextAsset(byte[] bytes) { mBytes = bytes; }
-
-        public byte[] bytes { get { return mBytes; } }
 
         public string text
         {
@@ -32,18 +28,12 @@ namespace UnityEngine
         public override string ToString() { return text; }
     }
 
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-
-    public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
+    public enum TextureFormat { RGBA32 = 4, ARGB32 = 5 }
 
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; }
-        public TextureWrapMode wrapMode { get; set; }
     }
 
     public sealed class Texture2D : Texture
@@ -56,33 +46,13 @@ namespace UnityEngine
         {
             this.width = width;
             this.height = height;
-            this.format = format;
             mPixels = new Color[Math.Max(0, width * height)];
         }
-
-        public TextureFormat format { get; private set; }
 
         public void SetPixel(int x, int y, Color color)
         {
             if (x >= 0 && y >= 0 && x < width && y < height) mPixels[y * width + x] = color;
         }
-
-        public Color GetPixel(int x, int y)
-        {
-            if (width == 0 || height == 0) return new Color(0f, 0f, 0f, 0f);
-            x = Mathf.Clamp(x, 0, width - 1);
-            y = Mathf.Clamp(y, 0, height - 1);
-            return mPixels[y * width + x];
-        }
-
-        public Color[] GetPixels() { return (Color[])mPixels.Clone(); }
-
-        public void SetPixels(Color[] colors)
-        {
-            if (colors != null && colors.Length == mPixels.Length) mPixels = (Color[])colors.Clone();
-        }
-
-        public void Apply() { }
 
         // Nothing is rendered, so the pixels read from the screen are blank.
         public void ReadPixels(Rect source, int destX, int destY)
@@ -92,8 +62,6 @@ namespace UnityEngine
                 for (int x = 0; x < (int)source.width; x++) SetPixel(destX + x, destY + y, new Color(0f, 0f, 0f, 1f));
             }
         }
-
-        public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
 
         // A real PNG of the pixels (8-bit RGBA).
         public byte[] EncodeToPNG()
@@ -162,20 +130,14 @@ namespace UnityEngine
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
         public Rect textureRect { get { return rect; } }
-        public Vector2 pivot { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot };
+            return new Sprite { texture = texture, rect = rect };
         }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot); }
     }
 
-    public sealed class AudioClip : Object
-    {
-        public float length { get; internal set; }
-    }
+    public sealed class AudioClip : Object { }
 
     public sealed class Shader : Object
     {
@@ -207,25 +169,11 @@ namespace UnityEngine
 
         public Shader shader { get; set; }
         public int renderQueue { get; set; }
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-
-        T Get<T>(string name)
-        {
-            object v;
-            return mValues.TryGetValue(name, out v) && v is T ? (T)v : default(T);
-        }
 
         public void SetFloat(string name, float value) { mValues[name] = value; }
-        public float GetFloat(string name) { return Get<float>(name); }
         public void SetInt(string name, int value) { mValues[name] = (float)value; }
-        public int GetInt(string name) { return (int)Get<float>(name); }
         public void SetVector(string name, Vector4 value) { mValues[name] = value; }
-        public Vector4 GetVector(string name) { return Get<Vector4>(name); }
-        public void SetColor(string name, Color value) { mValues[name] = value; }
-        public Color GetColor(string name) { return mValues.ContainsKey(name) ? Get<Color>(name) : Color.white; }
         public void SetTexture(string name, Texture value) { mValues[name] = value; }
-        public Texture GetTexture(string name) { return Get<Texture>(name); }
     }
 
     public sealed class Font : Object { }
@@ -239,15 +187,6 @@ namespace UnityEngine
         public int[] triangles { get; set; } = new int[0];
         public Bounds bounds { get; set; }
         public int vertexCount { get { return vertices.Length; } }
-
-        public void Clear()
-        {
-            vertices = new Vector3[0];
-            colors = new Color[0];
-            uv = new Vector2[0];
-            uv2 = new Vector2[0];
-            triangles = new int[0];
-        }
 
         public void RecalculateBounds()
         {

@@ -16,7 +16,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return mGameObject; } }
         public Transform transform { get { return mGameObject != null ? mGameObject.transform : null; } }
-        public string tag { get { return mGameObject.tag; } set { mGameObject.tag = value; } }
 
         public new string name
         {
@@ -25,20 +24,8 @@ namespace UnityEngine
         }
 
         public bool CompareTag(string tag) { return mGameObject.CompareTag(tag); }
-        public Component GetComponent(Type type) { return mGameObject.GetComponent(type); }
         public T GetComponent<T>() { return mGameObject.GetComponent<T>(); }
-        public Component GetComponent(string type) { return mGameObject.GetComponent(type); }
-        public T[] GetComponents<T>() { return mGameObject.GetComponents<T>(); }
-        public Component[] GetComponents(Type type) { return mGameObject.GetComponents(type); }
-        public Component GetComponentInChildren(Type type) { return mGameObject.GetComponentInChildren(type); }
-        public T GetComponentInChildren<T>() { return mGameObject.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return mGameObject.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>() { return mGameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return mGameObject.GetComponentsInChildren(type, includeInactive); }
-        public T GetComponentInParent<T>() { return mGameObject.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName) { mGameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { mGameObject.SendMessage(methodName, value); }
 
         internal override void DestroyNow()
         {
@@ -88,10 +75,6 @@ namespace UnityEngine
         internal bool mAwoken;
         internal bool mStarted;
         internal readonly List<Coroutine> mCoroutines = new List<Coroutine>();
-
-        public bool useGUILayout { get; set; }
-
-        public static void print(object message) { Debug.Log(message); }
 
         internal static MethodInfo FindMessage(Type type, string name)
         {
@@ -168,41 +151,10 @@ namespace UnityEngine
             return c;
         }
 
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo m = FindMessage(GetType(), methodName);
-            if (m == null) throw new MissingMethodException(GetType().Name, methodName);
-            return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine == null) return;
-            routine.Stop();
-            mCoroutines.Remove(routine);
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in mCoroutines.ToArray())
-            {
-                if (c.Routine == routine) StopCoroutine(c);
-            }
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in mCoroutines.ToArray()) c.Stop();
             mCoroutines.Clear();
         }
-
-        public void Invoke(string methodName, float time)
-        {
-            EnginePlayer.Delay(time, () => { if (this) Call(methodName); }, this);
-        }
-
-        public void CancelInvoke() { EnginePlayer.CancelDelays(this); }
     }
 }

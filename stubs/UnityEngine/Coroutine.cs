@@ -1,6 +1,5 @@
 // Engine stand-in (UnityEngine): coroutines and what they can wait on. A yielded value means "go on next
-// frame", but for the waits below: seconds, a WWW or an operation until it is done, a nested routine until
-// it ends. Written from the game's calls, not Unity's code.
+// frame", but for the waits below: a WWW or an operation until it is done, a nested routine until it ends. Written from the game's calls, not Unity's code.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -8,27 +7,9 @@ namespace UnityEngine
 {
     public class YieldInstruction { }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float mSeconds;
-        public WaitForSeconds(float seconds) { mSeconds = seconds; }
-    }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public void Reset() { }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation { get; set; } = true;
     }
 
     public sealed class Coroutine : YieldInstruction
@@ -36,15 +17,11 @@ namespace UnityEngine
         readonly MonoBehaviour mOwner;
         readonly Stack<IEnumerator> mStack = new Stack<IEnumerator>();
         object mWaitFor;
-        float mResumeTime;
         internal bool mDone;
-
-        internal IEnumerator Routine { get; private set; }
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             mOwner = owner;
-            Routine = routine;
             mStack.Push(routine);
         }
 
@@ -56,7 +33,7 @@ namespace UnityEngine
 
         bool Waiting()
         {
-            if (mWaitFor == null) return Time.time < mResumeTime;
+            if (mWaitFor == null) return false;
             WWW www = mWaitFor as WWW;
             if (www != null) return !www.isDone;
             AsyncOperation op = mWaitFor as AsyncOperation;
@@ -71,7 +48,6 @@ namespace UnityEngine
         {
             if (mDone || Waiting()) return;
             mWaitFor = null;
-            mResumeTime = 0f;
             while (mStack.Count > 0)
             {
                 IEnumerator top = mStack.Peek();
@@ -98,9 +74,7 @@ namespace UnityEngine
                     mStack.Push(nested);
                     continue;
                 }
-                WaitForSeconds wait = y as WaitForSeconds;
-                if (wait != null) mResumeTime = Time.time + wait.mSeconds;
-                else if (y is WWW || y is AsyncOperation || y is Coroutine) mWaitFor = y;
+                if (y is WWW || y is AsyncOperation || y is Coroutine) mWaitFor = y;
                 return;
             }
             Finish();

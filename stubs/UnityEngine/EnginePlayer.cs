@@ -1,21 +1,12 @@
 // Engine stand-in (UnityEngine): the frame loop and the settings that the host (stubs/Player) gives the
 // engine. Not part of Unity's API: it is what the Unity player itself would do.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public static class EnginePlayer
     {
-        class Delayed
-        {
-            public float time;
-            public Action action;
-            public object owner;
-        }
-
         static readonly List<MonoBehaviour> sBehaviours = new List<MonoBehaviour>();
-        static readonly List<Delayed> sDelayed = new List<Delayed>();
 
         // Settings: where the data folders are, which platform is played and the page's URL.
         public static void Configure(string dataFolder, RuntimePlatform platform, string absoluteURL)
@@ -25,17 +16,10 @@ namespace UnityEngine
 
         internal static void Register(MonoBehaviour b) { sBehaviours.Add(b); }
 
-        internal static void Delay(float seconds, Action action, object owner)
-        {
-            sDelayed.Add(new Delayed { time = Time.time + seconds, action = action, owner = owner });
-        }
-
-        internal static void CancelDelays(object owner) { sDelayed.RemoveAll(d => d.owner == owner); }
-
         public static bool QuitRequested { get; internal set; }
 
-        // One frame: the loads' state, Start for scripts that have not started, Update, the coroutines, LateUpdate, the due
-        // Invoke calls, then the objects destroyed during the frame go.
+        // One frame: the loads' state, Start for scripts that have not started, Update, the coroutines,
+        // LateUpdate, then the objects destroyed during the frame go.
         public static void Step(float deltaTime)
         {
             Time.Advance(deltaTime);
@@ -62,10 +46,6 @@ namespace UnityEngine
             foreach (MonoBehaviour b in list)
             {
                 if (b.mStarted && b.isActiveAndEnabled) b.Call("LateUpdate");
-            }
-            foreach (Delayed d in sDelayed.ToArray())
-            {
-                if (d.time <= Time.time && sDelayed.Remove(d)) d.action();
             }
             Object.FlushDestroyed();
             Input.EndFrame();

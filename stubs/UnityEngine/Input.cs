@@ -34,15 +34,10 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; private set; }
         public static Vector3 acceleration { get; private set; }
-        public static bool multiTouchEnabled { get; set; }
 
         public static bool GetKey(KeyCode key) { return sHeld.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return sDown.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return sUp.Contains(key); }
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
-        public static bool anyKey { get { return sHeld.Count > 0; } }
         public static int touchCount { get { return sTouches.Count; } }
         public static Touch[] touches { get { return sTouches.ToArray(); } }
         public static Touch GetTouch(int index) { return sTouches[index]; }
@@ -55,8 +50,6 @@ namespace UnityEngine
         }
 
         public static void HostSetMouse(float x, float y) { mousePosition = new Vector3(x, y, 0f); }
-
-        public static void HostSetAcceleration(Vector3 value) { acceleration = value; }
 
         internal static void EndFrame()
         {

@@ -7,8 +7,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
-
     public class Object
     {
         static int sNextId = 1;
@@ -23,10 +21,6 @@ namespace UnityEngine
             get { return mName; }
             set { mName = value ?? ""; }
         }
-
-        public HideFlags hideFlags { get; set; }
-
-        public int GetInstanceID() { return mInstanceId; }
 
         public override string ToString() { return mName + " (" + GetType().FullName + ")"; }
 
@@ -54,16 +48,9 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
 
         // Destroy takes effect at the end of the frame.
-        public static void Destroy(Object obj) { Destroy(obj, 0f); }
-
-        public static void Destroy(Object obj, float t)
+        public static void Destroy(Object obj)
         {
             if (!IsAlive(obj)) return;
-            if (t > 0f)
-            {
-                EnginePlayer.Delay(t, () => Destroy(obj), null);
-                return;
-            }
             lock (sPendingDestroy)
             {
                 if (!sPendingDestroy.Contains(obj)) sPendingDestroy.Add(obj);
@@ -97,41 +84,6 @@ namespace UnityEngine
         internal virtual void DestroyNow() { mDestroyed = true; }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Instantiate((Object)original, position, rotation);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object o = Instantiate(original);
-            Transform t = TransformOf(o);
-            if (t != null)
-            {
-                t.position = position;
-                t.rotation = rotation;
-            }
-            return o;
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            Object o = Instantiate(original);
-            Transform t = TransformOf(o);
-            if (t != null) t.SetParent(parent, false);
-            return o;
-        }
-
-        static Transform TransformOf(Object o)
-        {
-            GameObject go = o as GameObject;
-            if (go != null) return go.transform;
-            Component c = o as Component;
-            return c != null ? c.transform : null;
-        }
 
         // A copy of a hierarchy: its objects, their components and the components' serialized fields.
         // References that point inside the copied hierarchy are pointed at the copies.
@@ -202,18 +154,6 @@ namespace UnityEngine
                 return copy;
             }
             return value;
-        }
-
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (GameObject root in GameObject.Roots())
-            {
-                Component c = root.GetComponentInChildren(type);
-                if (c != null) return c;
-            }
-            return null;
         }
     }
 }

@@ -1,34 +1,19 @@
 // Engine stand-in (UnityEngine): the screen, the device, the on-screen keyboard, the clipboard editor and
-// the Android bridge. The host sets the screen size; there is no Java VM, and the game calls the Android
-// classes only when the platform is Android.
+// the Android bridge. The screen is 960x640; there is no Java VM, and the game calls the Android classes
+// only when the platform is Android.
 using System;
 
 namespace UnityEngine
 {
     public static class Screen
     {
-        public static int width { get; private set; } = 960;
-        public static int height { get; private set; } = 640;
-        public static float dpi { get { return 96f; } }
-        public static int sleepTimeout { get; set; }
-
-        public static void HostSetSize(int w, int h)
-        {
-            width = w;
-            height = h;
-        }
-    }
-
-    public static class SleepTimeout
-    {
-        public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
+        public static int width { get { return 960; } }
+        public static int height { get { return 640; } }
     }
 
     public static class SystemInfo
     {
         public static string deviceName { get { return Environment.MachineName; } }
-        public static string deviceModel { get { return "PC"; } }
         public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
         public static bool supportsImageEffects { get { return false; } }
 
@@ -66,7 +51,6 @@ namespace UnityEngine
     public class TextEditor
     {
         public GUIContent content = new GUIContent();
-        public string text { get { return content.text; } set { content.text = value; } }
 
         public static string clipboard { get; private set; } = "";
 
@@ -85,13 +69,7 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args) { throw NoVm(ClassName + "." + methodName); }
 
-        public T Call<T>(string methodName, params object[] args) { throw NoVm(ClassName + "." + methodName); }
-
         public T GetStatic<T>(string fieldName) { throw NoVm(ClassName + "." + fieldName); }
-
-        public void CallStatic(string methodName, params object[] args) { throw NoVm(ClassName + "." + methodName); }
-
-        public T CallStatic<T>(string methodName, params object[] args) { throw NoVm(ClassName + "." + methodName); }
 
         public void Dispose() { }
     }

@@ -58,7 +58,6 @@ namespace UnityEngine
 
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
         public static void SetInt(string key, int value) { Set(key, value.ToString()); }
-        public static void SetFloat(string key, float value) { Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
 
         public static string GetString(string key) { return GetString(key, ""); }
 
@@ -75,26 +74,6 @@ namespace UnityEngine
             int i;
             string v;
             return Values().TryGetValue(key, out v) && int.TryParse(v, out i) ? i : defaultValue;
-        }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            float f;
-            string v;
-            return Values().TryGetValue(key, out v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f) ? f : defaultValue;
-        }
-
-        public static bool HasKey(string key) { return Values().ContainsKey(key); }
-
-        public static void DeleteKey(string key)
-        {
-            if (Values().Remove(key)) Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Values().Clear();
-            Save();
         }
     }
 }

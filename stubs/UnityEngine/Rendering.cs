@@ -29,12 +29,6 @@ namespace UnityEngine
 
         public bool orthographic { get; set; } = true;
         public float orthographicSize { get; set; } = 5f;
-        public float fieldOfView { get; set; } = 60f;
-        public float depth { get; set; }
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
-        public Color backgroundColor { get; set; }
-        public int cullingMask { get; set; } = -1;
         public RenderTexture targetTexture { get; set; }
 
         float Aspect { get { return Screen.height > 0 ? (float)Screen.width / Screen.height : 1f; } }
@@ -46,17 +40,7 @@ namespace UnityEngine
             return transform.position + transform.right * ux + transform.up * uy + transform.forward * p.z;
         }
 
-        public Vector3 WorldToScreenPoint(Vector3 w)
-        {
-            Vector3 local = Quaternion.Inverse(transform.rotation) * (w - transform.position);
-            float x = (local.x / (orthographicSize * Aspect) + 1f) * 0.5f * Screen.width;
-            float y = (local.y / orthographicSize + 1f) * 0.5f * Screen.height;
-            return new Vector3(x, y, local.z);
-        }
-
         public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0f)), transform.forward); }
-
-        public void Render() { }
     }
 
     public class Renderer : Component
@@ -66,8 +50,6 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
         public Material sharedMaterial { get; set; }
-        public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
 
         // Reading material gives this renderer its own copy, as the engine does.
         public Material material
@@ -83,10 +65,7 @@ namespace UnityEngine
 
     public sealed class MeshRenderer : Renderer { }
 
-    public sealed class SkinnedMeshRenderer : Renderer
-    {
-        public Mesh sharedMesh { get; set; }
-    }
+    public sealed class SkinnedMeshRenderer : Renderer { }
 
     public sealed class MeshFilter : Component
     {
@@ -105,32 +84,21 @@ namespace UnityEngine
         }
     }
 
-    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, Default = 7 }
+    public enum RenderTextureFormat { ARGB32 = 0, Default = 7 }
 
     public sealed class RenderTexture : Texture
     {
-        public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default) { }
-
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
         {
             this.width = width;
             this.height = height;
-            this.format = format;
         }
 
-        public RenderTextureFormat format { get; private set; }
-
         public static RenderTexture active { get; set; }
-
-        public static RenderTexture GetTemporary(int width, int height) { return new RenderTexture(width, height, 0); }
-
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer) { return new RenderTexture(width, height, depthBuffer); }
 
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) { return new RenderTexture(width, height, depthBuffer, format); }
 
         public static void ReleaseTemporary(RenderTexture temp) { }
-
-        public void Release() { }
     }
 
     // No pixels are drawn, so a blit has nothing to copy.
@@ -139,8 +107,6 @@ namespace UnityEngine
         public static void Blit(Texture source, RenderTexture dest) { }
 
         public static void Blit(Texture source, RenderTexture dest, Material mat) { }
-
-        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { }
     }
 
     public class RuntimeAnimatorController : Object { }
@@ -154,33 +120,14 @@ namespace UnityEngine
         public float speed { get; set; } = 1f;
 
         public void SetInteger(string name, int value) { mParams[name] = value; }
-        public int GetInteger(string name) { object v; return mParams.TryGetValue(name, out v) && v is int ? (int)v : 0; }
         public void SetBool(string name, bool value) { mParams[name] = value; }
-        public bool GetBool(string name) { object v; return mParams.TryGetValue(name, out v) && v is bool && (bool)v; }
-        public void SetFloat(string name, float value) { mParams[name] = value; }
-        public float GetFloat(string name) { object v; return mParams.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
         public void SetTrigger(string name) { mParams[name] = true; }
-        public void ResetTrigger(string name) { mParams.Remove(name); }
-        public void Play(string stateName) { mParams["@state"] = stateName; }
     }
 
     public sealed class AudioSource : Behaviour
     {
-        public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
-        public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool isPlaying { get; private set; }
-
-        public void Play() { isPlaying = clip != null; }
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip clip) { }
         public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 
-    public sealed class AudioListener : Behaviour
-    {
-        public static float volume { get; set; } = 1f;
-    }
+    public sealed class AudioListener : Behaviour { }
 }

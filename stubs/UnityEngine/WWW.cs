@@ -14,8 +14,6 @@ namespace UnityEngine
 
         public void AddField(string fieldName, string value) { mFields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
 
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-
         internal HttpContent ToContent() { return new FormUrlEncodedContent(mFields); }
     }
 
@@ -38,8 +36,6 @@ namespace UnityEngine
         public WWW(string url) : this(url, (HttpContent)null) { }
 
         public WWW(string url, WWWForm form) : this(url, form != null ? form.ToContent() : null) { }
-
-        public WWW(string url, byte[] postData) : this(url, postData != null ? new ByteArrayContent(postData) : null) { }
 
         WWW(string url, HttpContent post)
         {
@@ -116,7 +112,6 @@ namespace UnityEngine
             }
         }
 
-        public string url { get { return mUrl; } }
         public bool isDone { get { return mDone; } }
         public string error { get { return mDone ? mError : null; } }
 
@@ -142,10 +137,6 @@ namespace UnityEngine
                 return mBundle;
             }
         }
-
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s.Replace('+', ' ')); }
 
         public static string UnEscapeURL(string s, Encoding e) { return System.Web.HttpUtility.UrlDecode(s, e); }
 

@@ -6,7 +6,6 @@ namespace UnityEngine
         public Vector3 center { get; set; }
         // Half the size.
         public Vector3 extents { get; set; }
-        public Vector3 size { get { return extents * 2f; } set { extents = value * 0.5f; } }
 
         public Bounds(Vector3 center, Vector3 size)
         {

@@ -18,16 +18,6 @@ namespace UnityEngine
         // [0, 1], both ends included.
         public static float value { get { return s_rng.Next(0x1000000 + 1) / (float)0x1000000; } }
 
-        // [min, max], both ends included.
-        public static float Range(float min, float max) { return min + (max - min) * value; }
-
-        // [min, max), max excluded; returns min when max <= min.
-        public static int Range(int min, int max)
-        {
-            if (max <= min) return min;
-            return (int)(min + (long)(s_rng.NextDouble() * ((long)max - min)));
-        }
-
         // Uniform point in the unit ball.
         public static Vector3 insideUnitSphere
         {

@@ -6,21 +6,14 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public enum TextAnchor { UpperLeft = 0, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-
-    public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
-
     [RequireComponent(typeof(RectTransform))]
     public class Graphic : UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
         public virtual Material material { get; set; }
-        public bool raycastTarget { get; set; } = true;
         public RectTransform rectTransform { get { return transform as RectTransform; } }
 
         public virtual void SetNativeSize() { }
-        public void SetAllDirty() { }
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { color = new Color(color.r, color.g, color.b, alpha); }
     }
 
     public class MaskableGraphic : Graphic { }
@@ -37,10 +30,7 @@ namespace UnityEngine.UI
 
         public Font font { get; set; }
         public int fontSize { get; set; } = 14;
-        public FontStyle fontStyle { get; set; }
-        public TextAnchor alignment { get; set; }
         public float lineSpacing { get; set; } = 1f;
-        public bool supportRichText { get; set; } = true;
 
         int LongestLine
         {
@@ -64,16 +54,9 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
-        public enum FillMethod { Horizontal = 0, Vertical = 1, Radial90 = 2, Radial180 = 3, Radial360 = 4 }
-
         float mFillAmount = 1f;
 
         public Sprite sprite { get; set; }
-        public Sprite overrideSprite { get { return sprite; } set { sprite = value; } }
-        public Type type { get; set; }
-        public FillMethod fillMethod { get; set; }
-        public bool preserveAspect { get; set; }
         public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
 
         public override void SetNativeSize()
@@ -82,31 +65,17 @@ namespace UnityEngine.UI
         }
     }
 
-    public class RawImage : MaskableGraphic
-    {
-        public Texture texture { get; set; }
-        public Rect uvRect { get; set; } = new Rect(0f, 0f, 1f, 1f);
-    }
+    public class RawImage : MaskableGraphic { }
 
     public class Mask : UIBehaviour
     {
         public bool showMaskGraphic { get; set; } = true;
     }
 
-    public struct ColorBlock
-    {
-        public Color normalColor { get; set; }
-        public Color highlightedColor { get; set; }
-        public Color pressedColor { get; set; }
-        public Color disabledColor { get; set; }
-    }
-
     public class Selectable : UIBehaviour
     {
         public bool interactable { get; set; } = true;
         public Graphic targetGraphic { get; set; }
-        public ColorBlock colors { get; set; }
-        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
 
         public bool IsInteractable() { return interactable && isActiveAndEnabled; }
     }
@@ -124,10 +93,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class ToggleGroup : UIBehaviour
-    {
-        public bool allowSwitchOff { get; set; }
-    }
+    public class ToggleGroup : UIBehaviour { }
 
     public class Toggle : Selectable
     {
@@ -136,7 +102,6 @@ namespace UnityEngine.UI
         bool mIsOn;
 
         public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
-        public ToggleGroup group { get; set; }
         public Graphic graphic { get; set; }
 
         public bool isOn
@@ -169,8 +134,6 @@ namespace UnityEngine.UI
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
         public int characterLimit { get; set; }
         public Text textComponent { get; set; }
-        public Graphic placeholder { get; set; }
-        public bool isFocused { get; private set; }
 
         public string text
         {
@@ -189,12 +152,8 @@ namespace UnityEngine.UI
         // What typing does: the text changes, then editing ends.
         public void Type(string value)
         {
-            isFocused = true;
             text = value;
-            isFocused = false;
             onEndEdit.Invoke(mText);
         }
-
-        public void ActivateInputField() { isFocused = true; }
     }
 }

@@ -5,21 +5,14 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
-    public abstract class UnityEventBase
-    {
-        public abstract int GetPersistentEventCount();
-    }
+    public abstract class UnityEventBase { }
 
     public class UnityEvent : UnityEventBase
     {
         readonly List<UnityAction> mListeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { mListeners.Add(call); }
-        public void RemoveListener(UnityAction call) { mListeners.Remove(call); }
-        public void RemoveAllListeners() { mListeners.Clear(); }
-        public override int GetPersistentEventCount() { return 0; }
 
         public void Invoke()
         {
@@ -32,28 +25,10 @@ namespace UnityEngine.Events
         readonly List<UnityAction<T0>> mListeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) { mListeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { mListeners.Remove(call); }
-        public void RemoveAllListeners() { mListeners.Clear(); }
-        public override int GetPersistentEventCount() { return 0; }
 
         public void Invoke(T0 arg0)
         {
             foreach (UnityAction<T0> a in mListeners.ToArray()) a(arg0);
-        }
-    }
-
-    public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        readonly List<UnityAction<T0, T1>> mListeners = new List<UnityAction<T0, T1>>();
-
-        public void AddListener(UnityAction<T0, T1> call) { mListeners.Add(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { mListeners.Remove(call); }
-        public void RemoveAllListeners() { mListeners.Clear(); }
-        public override int GetPersistentEventCount() { return 0; }
-
-        public void Invoke(T0 arg0, T1 arg1)
-        {
-            foreach (UnityAction<T0, T1> a in mListeners.ToArray()) a(arg0, arg1);
         }
     }
 }
