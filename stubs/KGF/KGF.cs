@@ -36,8 +36,6 @@ public class KGFDebugGUI : MonoBehaviour
 
     readonly List<LogEntry> mEntries = new List<LogEntry>();
 
-    public IList<LogEntry> Entries { get { return mEntries.AsReadOnly(); } }
-
     public void Log(string theMessage, string theCategory, LogType theType)
     {
         mEntries.Add(new LogEntry { itsMessage = theMessage, itsCategory = theCategory, itsType = theType });
