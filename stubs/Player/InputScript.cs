@@ -4,6 +4,8 @@
 //   type <path of an InputField> <text>                  dump   (prints the screen)
 //   wait <seconds>             until <path> [<seconds>]   (waits until that object is active, 60 s at most)
 //   clipboard                  quit
+// A path segment "Name#N" is the Nth active object of that name among its siblings (1-based, in sibling
+// order, as dump lists them). A handler's exception is logged, as the player does, and the frame goes on.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -38,8 +40,8 @@ namespace Player
                 if (now < mNotBefore) return;
                 if (mUntilPath != null)
                 {
-                    if (GameObject.Find(mUntilPath) == null && now < mUntilEnd) return;
-                    if (GameObject.Find(mUntilPath) == null) Console.WriteLine("[input] not shown in time: " + mUntilPath);
+                    if (Find(mUntilPath) == null && now < mUntilEnd) return;
+                    if (Find(mUntilPath) == null) Console.WriteLine("[input] not shown in time: " + mUntilPath);
                     mUntilPath = null;
                 }
                 string line = mLines.Peek();
@@ -53,7 +55,14 @@ namespace Player
                 }
                 mLines.Dequeue();
                 Console.WriteLine("[input] " + line);
-                Do(now, line, words);
+                try
+                {
+                    Do(now, line, words);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
             }
         }
 
@@ -98,9 +107,38 @@ namespace Player
             }
         }
 
+        // GameObject.Find, but a segment "Name#N" takes the Nth active object of that name among its siblings.
+        static GameObject Find(string path)
+        {
+            if (path.IndexOf('#') < 0) return GameObject.Find(path);
+            List<GameObject> level = EnginePlayer.Roots();
+            GameObject go = null;
+            foreach (string part in path.Trim('/').Split('/'))
+            {
+                string name = part;
+                int hash = part.LastIndexOf('#');
+                int n;
+                if (hash < 0 || !int.TryParse(part.Substring(hash + 1), out n)) n = 1;
+                else name = part.Substring(0, hash);
+                go = null;
+                foreach (GameObject o in level)
+                {
+                    if (o && o.activeSelf && o.name == name && --n == 0)
+                    {
+                        go = o;
+                        break;
+                    }
+                }
+                if (go == null) return null;
+                level = new List<GameObject>();
+                foreach (Transform child in go.transform) level.Add(child.gameObject);
+            }
+            return go;
+        }
+
         static void Click(string path)
         {
-            GameObject go = GameObject.Find(path);
+            GameObject go = Find(path);
             Button button = go != null ? go.GetComponent<Button>() : null;
             Toggle toggle = go != null ? go.GetComponent<Toggle>() : null;
             if (button != null) button.Press();
@@ -110,7 +148,7 @@ namespace Player
 
         static void Type(string path, string text)
         {
-            GameObject go = GameObject.Find(path);
+            GameObject go = Find(path);
             InputField field = go != null ? go.GetComponent<InputField>() : null;
             if (field != null) field.Type(text);
             else Console.WriteLine("[input] no active InputField at " + path);

@@ -3,7 +3,7 @@
 // input script's keys, mouse, clicks and typing to the engine stand-in, and prints the screen on "dump".
 // Settings, from arguments (--name value) or the environment (PLAYER_NAME):
 //   platform  WindowsWebPlayer (default) or WindowsEditor ...   url      the page URL (Application.absoluteURL)
-//   data      the player's data folder                          seconds  how long to run (default 30)
+//   data      the player's data folder and current directory    seconds  how long to run (default 30)
 //   frames    how many frames to run (instead of seconds)       input    the input script file
 using System;
 using System.Collections.Generic;
@@ -20,10 +20,13 @@ namespace Player
         {
             Dictionary<string, string> settings = ReadSettings(args);
             RuntimePlatform platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), Get(settings, "platform", "WindowsWebPlayer"));
-            string data = Get(settings, "data", Path.Combine(Path.GetTempPath(), "player-data"));
+            string data = Path.GetFullPath(Get(settings, "data", Path.Combine(Path.GetTempPath(), "player-data")));
             EnginePlayer.Configure(data, platform, Get(settings, "url", ""));
             string input = Get(settings, "input", "");
             InputScript script = new InputScript(input.Length > 0 ? File.ReadAllLines(input) : new string[0]);
+            // A file the game writes by a relative path lands in the player's data folder.
+            Directory.CreateDirectory(data);
+            Directory.SetCurrentDirectory(data);
             int frames = int.Parse(Get(settings, "frames", "0"));
             double seconds = double.Parse(Get(settings, "seconds", "30"), System.Globalization.CultureInfo.InvariantCulture);
 

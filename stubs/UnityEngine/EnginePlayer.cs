@@ -18,6 +18,9 @@ namespace UnityEngine
 
         public static bool QuitRequested { get; internal set; }
 
+        // The scene's root objects, for the host's paths that pick one of several of a name.
+        public static List<GameObject> Roots() { return GameObject.Roots(); }
+
         // One frame: the loads' state, Start for scripts that have not started, Update, the coroutines,
         // LateUpdate, then the objects destroyed during the frame go.
         public static void Step(float deltaTime)
