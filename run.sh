@@ -1,8 +1,9 @@
 #!/usr/bin/env bash
-# The start command: builds what is not built yet, starts the CDN stand-in on loopback, runs the player
-# (the host) with the given settings and input script, then stops what it started.
+# The start command: builds what is not built yet, starts the CDN and game-server stand-ins on loopback,
+# runs the player (the host) with the given settings and input script, then stops what it started.
 #   ./run.sh [--platform WindowsWebPlayer|WindowsEditor] [--url <page URL>] [--seconds N | --frames N]
-#            [--input <script>] [--data <folder>]
+#            [--input <script>] [--data <folder>] [game-server settings: --match-delay S, --coins N,
+#            --hold-reply <message>, --hold-seconds S, --close-game-after S, --pause-match-after S, --pause-match-for S]
 # Settings can also come from the environment as PLAYER_PLATFORM, PLAYER_URL, PLAYER_SECONDS, PLAYER_FRAMES,
 # PLAYER_INPUT, PLAYER_DATA. Without --data a new data folder is used for each run.
 set -eu
@@ -15,6 +16,21 @@ dotnet build Game.sln -v q -nologo -clp:NoSummary >/dev/null || { echo "run.sh: 
 free_port() { python3 -c 'import socket; s=socket.socket(); s.bind(("127.0.0.1", 0)); print(s.getsockname()[1]); s.close()'; }
 wait_port() { for _ in $(seq 1 100); do (exec 3<>/dev/tcp/127.0.0.1/"$1") 2>/dev/null && return 0; sleep 0.1; done; echo "run.sh: nothing listens on $1" >&2; return 1; }
 
+# The game servers' settings go to the stand-in, the rest to the player; --data goes to both.
+data=${PLAYER_DATA:-}
+server_args=()
+player_args=()
+while [ $# -gt 0 ]; do
+    case "$1" in
+        --data) data=$2; shift 2 ;;
+        --match-delay|--coins|--hold-reply|--hold-seconds|--close-game-after|--pause-match-after|--pause-match-for)
+            server_args+=("$1" "$2"); shift 2 ;;
+        *) player_args+=("$1"); shift ;;
+    esac
+done
+[ -n "$data" ] || data=$(mktemp -d)
+mkdir -p "$data"
+
 cdn_port=$(free_port)
 login_port=$(free_port)
 pids=()
@@ -26,6 +42,10 @@ dotnet "stubs/Cdn/$bin/Cdn.dll" --port "$cdn_port" --dll "001_Assets/$bin/Assemb
 pids+=($!)
 wait_port "$cdn_port"
 
-data=${PLAYER_DATA:-$(mktemp -d)}
+dotnet "stubs/GameServer/$bin/GameServer.dll" --port "$login_port" --data "$data" --res 001_Assets/ResourceNormal \
+    ${server_args[@]+"${server_args[@]}"} &
+pids+=($!)
+wait_port "$login_port"
+
 export http_proxy=http://127.0.0.1:$cdn_port
-dotnet "stubs/Player/$bin/Player.dll" --data "$data" "$@"
+dotnet "stubs/Player/$bin/Player.dll" --data "$data" ${player_args[@]+"${player_args[@]}"}
