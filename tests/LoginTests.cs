@@ -42,7 +42,7 @@ namespace Tests
                 string output = run.Play(StartPage
                     + "type " + NameInput + " 外挂\nclick $L/BgFrame/BtnLogin\nuntil Driver/Canvas/UIComponentNormal/HintWindow(Clone) 10\ndump\n"
                     + "click Driver/Canvas/UIComponentNormal/HintWindow(Clone)/Bg/ConfirmBtn\n"
-                    + "type " + NameInput + " 小明\nclick $L/BgFrame/BtnLogin\nwait 1\nclick $L/LoadingObj/BackBtn\nwait 4\ndump\n"
+                    + "type " + NameInput + " 小明\nclick $L/BgFrame/BtnLogin\nwait 1\ndump\nclick $L/LoadingObj/BackBtn\nwait 4\ndump\n"
                     + "click $L/BgFrame/BtnLogin\nwait 5");
                 Assert.Contains("HintWindow(Clone)/Bg/Text \"名字中不能包含敏感词\"", output);
                 Assert.DoesNotContain("外挂", run.ServerLog);
