@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using Assets.Scripts;
 using Assets.Scripts.Data;
 using Assets.Scripts.UI;
@@ -24,7 +25,7 @@ using Xunit;
 namespace Tests
 {
     // Issue 13: the client's rules under the lobby's jobs (the shop's coin check, dress items, the hidden key
-    // codes), each through the game's own code.
+    // codes), each through the game's own code; then the jobs themselves through the whole program.
     public class LobbyTests : IDisposable
     {
         const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
@@ -146,6 +147,81 @@ namespace Tests
             Assert.True(debugUI.activeSelf);
             LoginLoading.isMapDataLoaded = mapLoaded;
             camera.SetActive(false);
+        }
+
+        // ---- the jobs through the whole program (ProgramRun): my info, the shop, the key codes ----
+
+        const string StartPage = "until $L/BgFrame/StartObj 60\nwait 1\n";
+        const string Shop = "Driver/Canvas/UIComponentNormal/ShopPanel(Clone)/Frame/";
+        const string GoodsInfo = "Driver/Canvas/UIComponentNormal/GoodsInfoPanel(Clone)/";
+        const string Hint = "Driver/Canvas/UIComponentNormal/HintWindow(Clone)/Bg/";
+
+        [Fact]
+        public void MyInfoShowsTheLevelAndWeaponSkillsFromTheServersExpAndBackReturnsToTheStartPage()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                // The editor's lobby has the GM buttons: exp 0 -> 200 on the server.
+                string output = run.Play(StartPage + "click $L/BgFrame/AddExp\nwait 1\nclick $L/BgFrame/AddExp\nwait 1\n"
+                    + "click $L/BgFrame/StartObj/BtnMyInfo\nwait 0.5\ndump\nclick $L/PlayerInfo/BtnBack\nwait 0.5\ndump", "WindowsEditor");
+                Assert.Contains("exp = 200", run.ServerLog);
+                string info = "[screen] " + ProgramRun.Lobby + "/PlayerInfo/Bg/";
+                Assert.Contains(info + "LevelItem/Image/Level \"2\"", output);
+                Assert.Contains(info + "LevelItem/ProgressItem/Text \"50 %\"", output);
+                Assert.Contains(info + "WeaponSkillItem4/WeaponName \"狙击枪\"", output);
+                Assert.Contains(info + "WeaponSkillItem4/Skilled/Progress/Text \"0/100\"", output);
+                Assert.Matches("PlayerInfo/BtnBack[\\s\\S]*\\[input\\] dump\\s+(?:(?!PlayerInfo)[\\s\\S])*BgFrame/StartObj/BtnMyInfo", output);
+                Assert.DoesNotContain("[Exception]", output);
+            }
+        }
+
+        [Fact]
+        public void ShopSellsTheCapeForCoinsThenASecondPurchaseLeadsToTheGetCoinPageWhoseLinkIsCopied()
+        {
+            using (ProgramRun run = new ProgramRun("--coins 15"))
+            {
+                string goods = "click " + Shop + "ItemContainer/Container/ContentView/GoodsItem(Clone)\nuntil " + GoodsInfo + "Frame 10\nwait 0.5\n";
+                string output = run.Play(StartPage + "click $L/BtnShop\nuntil " + Shop + "TabBar 10\nwait 0.5\n" + goods
+                    + "click " + GoodsInfo + "Frame/ConfirmItem/ConfirmBtn\nwait 1\ndump\n"
+                    + "click " + GoodsInfo + "Frame/ConfirmItem/BtnUse\nwait 1\n" + goods + "dump\nclick " + GoodsInfo + "Bg\n"
+                    + "click " + Shop + "TabBar/TabItem(Clone)#2\nwait 0.5\n" + goods + "click " + GoodsInfo + "Frame/ConfirmItem/ConfirmBtn\n"
+                    + "until " + Hint + "CancelBtn 10\ndump\nclick " + Hint + "CancelBtn\n"
+                    + "until Driver/Canvas/UIComponentNormal/GetCoinPanel(Clone) 10\nwait 0.5\n"
+                    + "click Driver/Canvas/UIComponentNormal/GetCoinPanel(Clone)/Frame/MyLink/Button\nclipboard");
+                Assert.Matches("bought 2 for 10 coins \\(coins 5\\)[\\s\\S]*dress part 2 = 2001", run.ServerLog);
+                Assert.Contains("[screen] " + Shop + "Coin/Text \"5\"", output);
+                Assert.Contains("[screen] " + Shop + "ItemContainer/Container/ContentView/GoodsItem(Clone)/HasIt", output);
+                Assert.Contains("[screen] " + GoodsInfo + "Frame/ConfirmItem/InUse", output);
+                Assert.Contains("[screen] " + Hint + "Text \"你的猫币不足\"", output);
+                Assert.Contains("[clipboard] http://share.example/shooting_share/?player_id=10001", output);
+                Assert.Equal(1, Regex.Matches(run.ServerLog, "bought").Count);
+                Assert.DoesNotContain("[Exception]", output);
+            }
+        }
+
+        [Fact]
+        public void GmCodeOpensTheGmPanelWhoseAddMoneyRaisesTheCoinsAndTheDebugCodeHidesAndShowsTheDebugPanel()
+        {
+            using (ProgramRun run = new ProgramRun("--coins 15"))
+            {
+                string output = run.Play(StartPage + "click $L/BtnShop\nuntil " + Shop + "TabBar 10\n" + Keys("5214399110")
+                    + "until Driver/Canvas/UIComponentNormal/GMView(Clone) 10\nclick Driver/Canvas/UIComponentNormal/GMView(Clone)/AddMoney\n"
+                    + "wait 1\ndump\n" + Keys("1111111111") + "until DebugTool/KGFDebugGUI 1\n" + Keys("1111111111")
+                    + "until DebugTool/KGFDebugGUI 1");
+                Assert.Contains("coin = 1015", run.ServerLog);
+                Assert.Contains("[screen] " + Shop + "Coin/Text \"1015\"", output);
+                Assert.Equal(1, Regex.Matches(output, "not shown in time").Count);
+                Assert.Contains("not shown in time: DebugTool/KGFDebugGUI\n", output.Replace("\r", ""));
+                Assert.DoesNotContain("[Exception]", output);
+            }
+        }
+
+        // The digits on the keypad, one press each, well within the code's 2 s.
+        static string Keys(string digits)
+        {
+            string script = "";
+            foreach (char d in digits) script += "key Keypad" + d + " down\nwait 0.05\nkey Keypad" + d + " up\nwait 0.05\n";
+            return script;
         }
 
         // The game server's connection as NetworkSystem holds it, keeping each frame the client sends.
