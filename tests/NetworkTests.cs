@@ -12,8 +12,10 @@ using System.Threading;
 using Assets.Lib.Event;
 using Assets.Lib.Fight.Manager;
 using Assets.Scripts.UI.Login;
+using Assets.Scripts.UI.ReconnectNet;
 using com.msg;
 using lib.singleton;
+using Lib.netProgress;
 using NetworkModule;
 using ProtoBuf;
 using UnityEngine;
@@ -21,12 +23,12 @@ using Xunit;
 
 namespace Tests
 {
-    // The protocol and network layer (NetworkModule): TCP frames, request/reply groups, reply time-outs and the
-    // match server's UDP session, each against a real socket on a free loopback port. NetworkSystem, ResponseCheck,
+    // The protocol and network layer (NetworkModule): TCP frames, request/reply groups, reply time-outs, the reconnect
+    // that follows one and the match server's UDP session, each against a real socket on a free loopback port. NetworkSystem, ResponseCheck,
     // NetworkResponse and AxUdpClient are internal to the game DLL, so they are reached by name.
     public class NetworkTests
     {
-        const int GAME_SERVER = 2, MATCH_SERVER = 4;   // NetworkDefine.GAME_SERVER, MATCH_SERVER
+        const int LOGIN_SERVER = 1, GAME_SERVER = 2, MATCH_SERVER = 4;   // NetworkDefine's ids
         const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
         static readonly Assembly Game = typeof(GMPrint).Assembly;
 
@@ -81,12 +83,17 @@ namespace Tests
         {
             object net = Fresh("NetworkModule.NetworkSystem");
             Call(net, "ConnectServer", GAME_SERVER, "127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, false);
-            var accept = listener.AcceptSocketAsync();
-            Assert.True(accept.Wait(5000), "no connection");
-            peer = accept.Result;
-            peer.ReceiveTimeout = 5000;
+            peer = Accept(listener);
             Until(() => { Call(net, "RunLoop"); return (bool)Call(net, "CheckConnect", GAME_SERVER); }, "connect");
             return net;
+        }
+
+        static Socket Accept(TcpListener listener)
+        {
+            var accept = listener.AcceptSocketAsync();
+            Assert.True(accept.Wait(5000), "no connection");
+            accept.Result.ReceiveTimeout = 5000;
+            return accept.Result;
         }
 
         static BaseClient Client(object net, int idServer) { return (BaseClient)((IDictionary)Field(net, "m_dicClient"))[idServer]; }
@@ -108,6 +115,20 @@ namespace Tests
             MemoryStream s = new MemoryStream();
             Serializer.Serialize<IMessage>(s, m);
             return s.ToArray();
+        }
+
+        // One frame as the server writes it: [uint id][int len][body], in one write.
+        static void Send(Socket s, IMessage m)
+        {
+            byte[] body = Body(m);
+            s.Send(BitConverter.GetBytes(m.MsgID).Concat(BitConverter.GetBytes(body.Length)).Concat(body).ToArray());
+        }
+
+        static T Receive<T>(Socket s) where T : IMessage, new()
+        {
+            byte[] head = Read(s, 8);
+            Assert.Equal(new T().MsgID, BitConverter.ToUInt32(head, 0));
+            return Serializer.Deserialize<T>(new MemoryStream(Read(s, BitConverter.ToInt32(head, 4))));
         }
 
         static TcpListener Listen()
@@ -262,6 +283,115 @@ namespace Tests
                 if (net != null) Call(net, "CloseSystem");
                 if (peer != null) peer.Close();
                 listener.Stop();
+            }
+        }
+
+        // One frame as Driver and NetworkObject run it, with the delays the reconnect states wait on.
+        static Action Frame(object net, object check)
+        {
+            return () => { EnginePlayer.Step(0.5f); Call(net, "RunLoop"); DelayerManager.instance.Update(); Call(check, "Update"); };
+        }
+
+        // A request is left unanswered: the reconnect chain closes the connection, connects again 1 s later to the
+        // login's line (the same listener) and, once connected, sends MsgPlayerEnterAgain with the role and login
+        // code. Gives back the server's end of the new connection.
+        static Socket EnterAgain(TcpListener listener, object net, object check)
+        {
+            object login = Fresh("LogicModule.LoginLogic");
+            login.GetType().GetField("kRole").SetValue(login, new RoleInfo { player_id = 7 });
+            login.GetType().GetField("kLoginCode").SetValue(login, new LoginCode { login_code = "c7" });
+            login.GetType().GetField("kLineInfo").SetValue(login, new LineInfo { line_addr = "127.0.0.1", line_port = ((IPEndPoint)listener.LocalEndpoint).Port });
+            Action frame = Frame(net, check);
+            Until(() => { frame(); return Field(check, "mCurState") is CheckStateConnect; }, "the connect state");
+            Socket peer = Accept(listener);
+            Until(() => { Call(net, "RunLoop"); return Field(check, "mCurState") is CheckStateEnterGame; }, "the connection");
+            frame();
+            MsgPlayerEnterAgain enter = Receive<MsgPlayerEnterAgain>(peer);
+            Assert.Equal(7, enter.player_id);
+            Assert.Equal("c7", enter.login_code);
+            return peer;
+        }
+
+        [Fact]
+        public void OnceOnlineAgainThePendingRequestIsResentWithItsClientMsgAndItsLateReplyReachesItsCallback()
+        {
+            TcpListener listener = Listen();
+            object net = null, login = LoggedIn(true);
+            Socket peer = null, again = null;
+            try
+            {
+                Fresh(typeof(GlobalDispatcher));
+                Fresh(typeof(DelayerManager));
+                object check = Fresh("NetworkModule.ResponseCheck");
+                net = ConnectGame(listener, out peer);
+                List<string> answered = new List<string>();
+                Call(net, "SendRequest", GAME_SERVER, new MsgBuyItem_CS { shop_id = 240 }, "buy", ReplyCallback((sent, param, list) =>
+                    answered.Add(param + "#" + ((MsgBuyItem_CS)sent).shop_id + ":" + ((GMPrint)Call(list, "GetOneMsg", GMPrint.__msg_id, 0)).print)));
+                Assert.Equal(1, Receive<MsgBuyItem_CS>(peer).client_msg);
+                again = EnterAgain(listener, net, check);
+
+                Send(again, new MsgPlayerOnline { player_id = 7 });
+                Until(() => { Call(net, "RunLoop"); return Field(check, "mCurState") == null; }, "online");
+                Frame(net, check)();                                                         // 0.1 s later: the resend
+                MsgBuyItem_CS resent = Receive<MsgBuyItem_CS>(again);
+                Assert.Equal(new[] { 1, 240 }, new[] { resent.client_msg, resent.shop_id });
+                foreach (IMessage m in Reply(1, "late")) Send(again, m);
+                Until(() => { Call(net, "RunLoop"); return answered.Count > 0; }, "the reply");
+                Assert.Equal(new[] { "buy#240:late" }, answered);
+                for (int i = 0; i < 6; i++) Frame(net, check)();                             // answered: no time-out again
+                Assert.Null(Field(check, "mCurState"));
+            }
+            finally
+            {
+                Swap(typeof(LoginDataManager), login);
+                Fresh(typeof(DelayerManager));
+                if (net != null) Call(net, "CloseSystem");
+                if (peer != null) peer.Close();
+                if (again != null) again.Close();
+                listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void TheGameServerClosingWhileThePlayerEntersAgainFallsBackToAFullLogin()
+        {
+            TcpListener listener = Listen(), loginServer = Listen();
+            FieldInfo addr = Game.GetType("NetworkModule.NetworkDefine", true).GetField("LOGIN_SERVER_ADDR");
+            FieldInfo port = addr.DeclaringType.GetField("LOGIN_SERVER_PORT");
+            object net = null, login = LoggedIn(true), oldAddr = addr.GetValue(null), oldPort = port.GetValue(null);
+            Socket peer = null, again = null, relogin = null;
+            try
+            {
+                addr.SetValue(null, "127.0.0.1");
+                port.SetValue(null, ((IPEndPoint)loginServer.LocalEndpoint).Port);
+                Fresh(typeof(GlobalDispatcher));
+                Fresh(typeof(DelayerManager));
+                Fresh(typeof(NetWorkProgressMgr));
+                Fresh(typeof(ReconnectManager));
+                object check = Fresh("NetworkModule.ResponseCheck");
+                net = ConnectGame(listener, out peer);
+                Call(net, "SendRequest", GAME_SERVER, new MsgBuyItem_CS(), null, null);
+                again = EnterAgain(listener, net, check);
+
+                // Closed before MsgPlayerOnline: the client's reader starts ReconnectGameServer, which closes the client's
+                // end too, and that disconnect reaches the entering state.
+                again.Close();
+                Until(() => { Call(net, "RunLoop"); return Field(check, "mCurState") is CheckStateRelogin; }, "the relogin");
+                Assert.False(LoginDataManager.instance.isLogin);
+                relogin = Accept(loginServer);
+                // Its connect callback comes in before the close below: one after it would start a reconnect.
+                Until(() => ((IList)Field(net, "m_listConnect")).Contains(LOGIN_SERVER), "the login connection");
+            }
+            finally
+            {
+                addr.SetValue(null, oldAddr);
+                port.SetValue(null, oldPort);
+                Swap(typeof(LoginDataManager), login);
+                Fresh(typeof(DelayerManager));
+                if (net != null) Call(net, "CloseSystem");
+                foreach (Socket s in new[] { peer, again, relogin }) if (s != null) s.Close();
+                listener.Stop();
+                loginServer.Stop();
             }
         }
 
