@@ -4,6 +4,7 @@
 //   type <path of an InputField> <text>                  dump   (prints the screen)
 //   wait <seconds>             until <path> [<seconds>]   (waits until that object is active, 60 s at most)
 //   clipboard                  quit
+//   set <Namespace.Type>.<static field or property> <value>   (e.g. the logic clock, to reach a match's end)
 // A path segment "Name#N" is the Nth active object of that name among its siblings (1-based, in sibling
 // order, as dump lists them). A handler's exception is logged, as the player does, and the frame goes on.
 using System;
@@ -95,6 +96,9 @@ namespace Player
                     mUntilPath = w[1];
                     mUntilEnd = now + (w.Length > 2 ? double.Parse(w[2], CultureInfo.InvariantCulture) : 60);
                     break;
+                case "set":
+                    Set(w[1], w[2]);
+                    break;
                 case "clipboard":
                     Console.WriteLine("[clipboard] " + TextEditor.clipboard);
                     break;
@@ -134,6 +138,26 @@ namespace Player
                 foreach (Transform child in go.transform) level.Add(child.gameObject);
             }
             return go;
+        }
+
+        // Sets a static field or property of a type in any loaded assembly (the game's too).
+        static void Set(string member, string value)
+        {
+            int dot = member.LastIndexOf('.');
+            string typeName = member.Substring(0, dot), name = member.Substring(dot + 1);
+            foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type t = a.GetType(typeName);
+                if (t == null) continue;
+                System.Reflection.PropertyInfo p = t.GetProperty(name);
+                System.Reflection.FieldInfo f = t.GetField(name);
+                Type type = p != null ? p.PropertyType : f.FieldType;
+                object v = Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+                if (p != null) p.SetValue(null, v);
+                else f.SetValue(null, v);
+                return;
+            }
+            Console.WriteLine("[input] no type " + typeName);
         }
 
         static void Click(string path)
