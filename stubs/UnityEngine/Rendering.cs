@@ -49,7 +49,8 @@ namespace UnityEngine
 
         public bool enabled { get; set; } = true;
         public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
-        public Material sharedMaterial { get; set; }
+        // A renderer of a view has the material it was saved with; the view text names none, so it is a default one.
+        public Material sharedMaterial { get; set; } = new Material(Shader.Find("Standard"));
 
         // Reading material gives this renderer its own copy, as the engine does.
         public Material material

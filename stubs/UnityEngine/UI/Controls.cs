@@ -9,8 +9,17 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(RectTransform))]
     public class Graphic : UIBehaviour
     {
+        static Material sDefaultMaterial;
+        Material mMaterial;
+
         public virtual Color color { get; set; } = Color.white;
-        public virtual Material material { get; set; }
+
+        // Without a material of its own a graphic uses the default UI material, shared by all.
+        public virtual Material material
+        {
+            get { return mMaterial ?? (sDefaultMaterial ?? (sDefaultMaterial = new Material(Shader.Find("UI/Default")))); }
+            set { mMaterial = value; }
+        }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
 
         public virtual void SetNativeSize() { }
