@@ -12,6 +12,7 @@ namespace UnityEngine
         internal readonly List<Component> mComponents = new List<Component>();
         bool mActiveSelf = true;
         bool mIsAsset;
+        bool mDestroying;
         Transform mTransform;
 
         public GameObject() : this("New Game Object") { }
@@ -243,7 +244,9 @@ namespace UnityEngine
 
         internal override void DestroyNow()
         {
-            if (mDestroyed) return;
+            // Its transform destroys it too: the second call is ignored.
+            if (mDestroyed || mDestroying) return;
+            mDestroying = true;
             if (activeInHierarchy) NotifyActive(false);
             foreach (Transform child in mTransform.Children()) child.gameObject.DestroyNow();
             foreach (Component c in mComponents.ToArray())
