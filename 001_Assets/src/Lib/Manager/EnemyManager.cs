@@ -97,10 +97,11 @@ namespace lib.Manager
             {
                 FightLog.StartPath( "EnemyLogic" );
                 ChangeState( );
-                for ( int i = 0; i < mEnemyList.Count; i++ )
+                // A dead boss or a mine destroys itself here and leaves the list: walk a copy.
+                foreach ( Enemy enemy in mEnemyList.ToArray( ) )
                 {
-                    mEnemyList[i].OnLogicFrame( _deltaTime );
-                    mTreeManager.AddEnemy( mEnemyList[i] );
+                    enemy.OnLogicFrame( _deltaTime );
+                    if ( mEnemyList.Contains( enemy ) ) mTreeManager.AddEnemy( enemy );
                 }
                 FightLog.EndPath( );
             }
