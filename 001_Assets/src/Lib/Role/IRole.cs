@@ -10,7 +10,8 @@ namespace Lib.Role
     {
         Player,
         Enemy,
-        Monster,
+        // Monsters attack as Enemy and the death hint asks for Monster: one kind under two names.
+        Monster = Enemy,
     }
 
     /// <summary>
