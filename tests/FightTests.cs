@@ -1,14 +1,18 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using Assets.Lib.config;
+using Assets.Lib.Fight.Data;
+using Assets.Lib.Fight.Effect;
 using Assets.Scripts.Data;
 using Assets.Scripts.Scene;
 using Assets.Scripts.Scene.Vo;
 using Assets.Scripts.UI;
+using Assets.Scripts.UI.Dead;
 using Assets.Scripts.UI.Login;
 using Assets.Scripts.UI.RoleData;
 using com.msg;
@@ -20,6 +24,7 @@ using lib.resource;
 using lib.utils;
 using lib.view;
 using Lib.Fight.action;
+using Lib.Fight.Data;
 using Lib.Fight.Manager;
 using Lib.Role;
 using UnityEngine;
@@ -195,17 +200,99 @@ namespace Tests
             }
         }
 
+        // Issues 11 and 12: the rules the fight and its end rest on.
+
+        [Fact]
+        public void AKilledMonsterDropsItsBuffAndMaterialsAndTheNearPlayerPicksThemUp()
+        {
+            Player me = Fight();
+            Table<MonsterConfig>("id|HP|DropRate|Drop|RewardArr|RewardDrop|range|monsterView|imgSize\n7|10|100|1|2|3,4|500|Boss1|1000\n");
+            Table<BuffConfig>("id|type|param|icon|weight\n1|1|3|b.png|1\n");
+            Table<MaterialConfig>("id|miniIcon\n2|m.png\n");
+            Enemy enemy = new Enemy(new EnemyData(ConfigManager.instance.GetConfigByKey<MonsterConfig>(ConfigIndex.Monster, 7)));
+            enemy.SetOrigionState(new Vector3(0.5f, 0, 0), Vector3.right); // a buff is picked up within 1
+            EnemyManager.instance.AddEnemy(enemy);
+
+            enemy.Attacked(10, RoleType.Player, Me);
+            List<DropItem> drops = DropItemManager.instance.GetDropItemList();
+            Assert.Single(drops, d => d.data is DropItemWeapon);
+            Assert.Equal(3, drops.Count(d => d.data is DropItemMaterial)); // RewardDrop 3,4: from 3 to below 4
+
+            me.Hp = 1000; // a dead player picks nothing up
+            for (int i = 0; i < 10; i++)
+            {
+                DropItemManager.instance.OnLogicFrame(50);
+                DropItemManager.instance.RoleGetDetDropItem(me.GetData());
+            }
+            Assert.Empty(DropItemManager.instance.GetDropItemList());
+            Assert.Equal(3, me.GetData().curWeapon);
+            Assert.Equal(3, me.GetData().GetMaterial(2));
+        }
+
+        [Fact]
+        public void AnExchangeWithTooFewMaterialsChangesNothingAndWithEnoughPaysForTheSkill()
+        {
+            Player me = Fight();
+            Table<ExchangeConfig>("id|material|effect|param\n2|1,40|1|2\n");
+            BattlePlayerData data = me.GetData();
+
+            GameLogic.instance.PlayerBuySkill(Me, 2); // 30 of material 1 at the start
+            Assert.Equal(30, data.GetMaterial(1));
+            Assert.Equal(0, data.curSkill);
+
+            me.AddMaterial(1, 10);
+            GameLogic.instance.PlayerBuySkill(Me, 2);
+            Assert.Equal(0, data.GetMaterial(1));
+            Assert.Equal(2, data.curSkill);
+        }
+
+        [Fact]
+        public void AShotPlayerSeesHisKillerLosesAThirdOfHisScoreToHimAndRelivesOnABornPoint()
+        {
+            Player me = Fight();
+            Player killer = Alive(6);
+            PlayerDataManager.instance.SetPlayerName(6, "Killer");
+            me = Alive(Me);
+            Assert.Equal(Vector3.zero, me.position); // the test map's born point
+
+            Shoot(1000, 6);
+            Assert.True(me.GetData().isDead);
+            Assert.Contains("Killer", DeadUIDataManager.instance.killHint);
+            Assert.Equal(20, me.GetData().GetMaterial(1));
+            Assert.Equal(40, killer.GetData().GetMaterial(1));
+
+            me = Alive(Me);
+            Assert.False(me.GetData().isDead);
+            Assert.Equal(1000, me.Hp);
+            me.Attacked(1000, RoleType.Enemy, 99); // a monster's hit
+            Assert.Contains("小怪", DeadUIDataManager.instance.killHint);
+        }
+
+        [Fact]
+        public void AfterAKillPlayersRankByScoreAndEqualScoresShareARank()
+        {
+            Fight();
+            PlayerManager.instance.AddPlayer(8, Vector3.zero);
+            Alive(6);
+            Alive(7);
+            Shoot(1000, 6); // 7 gives a third of his 30 to 6
+
+            PlayerDataManager.instance.ResetPlayerRank();
+            Assert.Equal(new[] { 1, 2, 2, 4 }, new[] { 6, Me, 8, 7 }.Select(PlayerDataManager.instance.GetPlayerRank));
+            Assert.Equal(6, PlayerDataManager.instance.GetPlayerList()[0].id);
+        }
+
         // ---- the state a fight runs on, built as Driver.Init and the match start build it ----
 
         static Player Fight()
         {
             Table<LevelConfig>("id|titleLevel|TotalExp\n1|1|0\n");
             Table<RankConfig>("id|Star\n1|-1,-1\n");
-            Table<WeaponConfig>("id|name|bulletType|BulletCount\n3|fist|TestNormalLv1|10\n");
+            Table<WeaponConfig>("id|name|bulletType|BulletCount\n1|gun|TestNormalLv1|10\n3|fist|TestNormalLv1|10\n");
             Table<BulletConfig>("id|prefab|damage|speed|range\n5|Bullet/b|10|30|200\n");
             Table<MonsterConfig>("id|HP|reward|range|monsterView|imgSize\n7|30|5|500|Boss1|1000\n");
             Table<ViewConfig>("id|Idle\n1|1\n2|1\n");
-            Table<SequenceConfig>("id|frame|action|heightScale\n1|1|0,0|1\n");
+            Table<SequenceConfig>("id|frame|action|heightScale\n1|1|0,0|1\n13|1|0,3|1\n");
             Table<GameEventConfig>("id|time\n");
             Table<MonsterTeamConfig>("id\n");
             Dictionary<int, List<string>> names = new Dictionary<int, List<string>>();
@@ -232,6 +319,15 @@ namespace Tests
             LoginDataManager.instance.playerId = Me;
             PlayerManager.instance.AddPlayer(Me, Vector3.zero);
             return PlayerManager.instance.m_mainPlayer;
+        }
+
+        // A player of the fight relived through the game (a new one starts dead), past his spawn shield.
+        static Player Alive(int id)
+        {
+            if (PlayerManager.instance.GetPlayer(id) == null) PlayerManager.instance.AddPlayer(id, Vector3.zero);
+            GameLogic.instance.PlayerRelive(id);
+            ActionManager.instance.OnLogicFrame(4000);
+            return PlayerManager.instance.GetPlayer(id);
         }
 
         // The scene objects Driver holds, found by path as the game finds them.
@@ -304,19 +400,20 @@ namespace Tests
             return new CombatActionInfo { action_id = InputActionDefine.SetMoveTo, player_id = Me, x_pos = x };
         }
 
-        // One bullet from the main player flying through the enemies, on a frame where the quad tree
-        // holds them as EnemyManager puts them there.
-        static void Shoot(int damage)
+        // One bullet from a player (the main one by default) flying through the enemies and players, on a
+        // frame where the quad tree holds them as EnemyManager and PlayerManager put them there.
+        static void Shoot(int damage, int shooter = Me)
         {
             EnemyTreeManager.instance.ClearQuadTree();
             foreach (IRole role in EnemyManager.instance.GetEnemyArr()) EnemyTreeManager.instance.AddEnemy((AbsRole)role);
-            BulletData bullet = new BulletData(Me, 3)
+            foreach (IRole role in PlayerManager.instance.GetPlayerList()) EnemyTreeManager.instance.AddEnemy((AbsRole)role);
+            BulletData bullet = new BulletData(shooter, 3)
             {
                 damage = damage,
                 speed = 0.5f,
                 subEmitterOnHit = new List<int>(),
                 emitterPosition = new Vector3(-2, 0, 0),
-                logicMoveData = new MoveData { position = new Vector3(1, 0, 0) },
+                logicMoveData = new MoveData { position = new Vector3(1, 0, 0), speed = new Vector3(0.5f, 0, 0) },
                 displayMoveData = new MoveData()
             };
             BulletHit hit = new BulletHit();
