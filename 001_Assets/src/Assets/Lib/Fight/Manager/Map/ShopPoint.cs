@@ -64,6 +64,8 @@ namespace Assets.Lib.Fight.Manager.Map
         public void Destroy( )
         {
             mDestroyed = true;
+            // A match that ends beside the point must not leave its panel open over the lobby.
+            if ( mHasOpen ) Singleton<Assets.Scripts.UI.Exchange.ExchangePanelDataManager>.instance.ClosePanel();
             if ( mPointView != null )
             {
                 GameObject.Destroy( mPointView );

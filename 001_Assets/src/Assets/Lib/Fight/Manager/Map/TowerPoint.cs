@@ -80,6 +80,7 @@ namespace Assets.Lib.Fight.Manager.Map
         public void Destroy()
         {
             mDestroyed = true;
+            if (mHasOpen) Assets.Scripts.UI.Exchange.ExchangePanelDataManager.instance.HideBuildTower();
             Assets.Scripts.Scene.MapDataMgr.instance.RemoveBlock(mBlockId);
             if (mTower != null)
             {
