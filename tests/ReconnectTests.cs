@@ -23,5 +23,22 @@ namespace Tests
                 Assert.Matches("匹配中\\(\\d+秒\\)", output);
             }
         }
+
+        [Fact]
+        public void ALostMatchConnectionReconnectsAndTheFightGoesOnFromWhereItWas()
+        {
+            using (ProgramRun run = new ProgramRun("--match-delay 1 --pause-match-after 5"))
+            {
+                string output = run.Play("until $L/BgFrame/StartObj 60\nclick $L/BgFrame/BtnLogin\n"
+                    + "until Driver/Canvas/UIComponentNormal/DeadUI(Clone) 30\nwait 7\ndump\nwait 8\ndump");
+                Assert.Matches("stops answering[\\s\\S]*answers again[\\s\\S]*online again in combat 1 at frame", run.ServerLog);
+                Assert.Matches("closeSelf导致开始重连MatchServer[\\s\\S]*发送重新上线消息[\\s\\S]*重新上线成功", output);
+                // the fight's clock went on after the reconnect: the frames kept their order
+                MatchCollection shown = Regex.Matches(output, "TimeBg/Text \"05:(\\d\\d)\"");
+                Assert.Equal(2, shown.Count);
+                Assert.True(int.Parse(shown[0].Groups[1].Value) - int.Parse(shown[1].Groups[1].Value) >= 5, output);
+                Assert.DoesNotContain("[Exception]", output);
+            }
+        }
     }
 }

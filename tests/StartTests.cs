@@ -6,14 +6,15 @@ namespace Tests
     // updates the resources and shows the lobby.
     public class StartTests
     {
+        // The shown progress stops at 99 until Init; a slow frame may step past 101 and hide it before 100 shows.
         [Fact]
-        public void LoaderLoadsTheGameFromTheCdnAndDriverShowsTheLobbyAfterLoadingTo100()
+        public void LoaderLoadsTheGameFromTheCdnAndDriverShowsTheLobbyWhenTheLoadingEnds()
         {
             using (ProgramRun run = new ProgramRun())
             {
                 string output = run.Play("until Driver/Canvas/UIComponent 60\nwait 1\ndump", seconds: 80);
                 Assert.Contains("DllName:Assembly-CSharp_", output);
-                Assert.Matches("\\[screen\\] Driver/LoadingCanvas[^\\n]*\"Loading  100%\"", output);
+                Assert.Matches("\\[screen\\] Driver/LoadingCanvas \"Loading  (9\\d|100)%\" \\(hidden\\)", output);
                 Assert.Contains("[screen] $L/Version".Replace("$L", ProgramRun.Lobby), output);
                 Assert.DoesNotContain("[Exception]", output);
             }

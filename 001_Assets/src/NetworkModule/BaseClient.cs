@@ -58,7 +58,10 @@ namespace NetworkModule
 			{
 				obj = ProtoUtils.Deserialize(MessageType.GetMsgType(idMsg), memoryStream);
 			}
-			m_listRecv.Add(obj as IMessage);
+			lock (m_listRecv)
+			{
+				m_listRecv.Add(obj as IMessage);
+			}
 		}
 	}
 }

@@ -172,8 +172,12 @@ namespace NetworkModule
                 // Drains the queue front first, so messages are dispatched in arrival order.
                 while (m_dicClient[idServer].recv.Count > 0)
                 {
-                    msgRecv = m_dicClient[idServer].recv[0];
-                    m_dicClient[idServer].recv.RemoveAt(0);
+                    // The socket thread adds to the list meanwhile (BaseClient.ParseMessage): take the front under its lock.
+                    lock (m_dicClient[idServer].recv)
+                    {
+                        msgRecv = m_dicClient[idServer].recv[0];
+                        m_dicClient[idServer].recv.RemoveAt(0);
+                    }
                     DispatchOneMsg(msgRecv,idServer);
                 }
             }
