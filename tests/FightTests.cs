@@ -14,6 +14,8 @@ using Assets.Scripts.Scene.Vo;
 using Assets.Scripts.UI;
 using Assets.Scripts.UI.Dead;
 using Assets.Scripts.UI.Login;
+using Assets.Scripts.UI.Login.LoginProgress;
+using Assets.Scripts.UI.Match;
 using Assets.Scripts.UI.RoleData;
 using com.msg;
 using lib.config;
@@ -282,6 +284,37 @@ namespace Tests
             Assert.Equal(6, PlayerDataManager.instance.GetPlayerList()[0].id);
         }
 
+        [Fact]
+        public void EachEndReportIsResentEvery5sUntilAnsweredAndTheChainGivesUpPast15sAfterTheEnd()
+        {
+            Fight();
+            using (UdpClient match = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            {
+                ConnectMatchServer(match);
+                Action second = () => { EnginePlayer.Step(1f); Assets.Lib.Fight.Manager.DelayerManager.instance.Update(); };
+                MatchDataManager.instance.startTime = Time.time;
+                MatchDataManager.instance.StartProgress(new MatchProgressSendExp());
+                Assert.Equal(1, Sent(match, MsgCombatExp_CS.__msg_id));
+                for (int i = 0; i < 4; i++) second();
+                Assert.Equal(0, Sent(match, MsgCombatExp_CS.__msg_id));
+                second();                                                          // 5 s: no answer, sent again
+                Assert.Equal(1, Sent(match, MsgCombatExp_CS.__msg_id));
+
+                Assets.Lib.Event.GlobalDispatcher.instance.Dispatch("GameEvent.ReceiveExpInfo"); // the answer: the count goes
+                Assert.Equal(1, Sent(match, MsgCombatCount_CS.__msg_id));
+                for (int t = 10; t <= 15; t += 5)                                 // 10 s, 15 s: sent again
+                {
+                    for (int i = 0; i < 5; i++) second();
+                    Assert.Equal(1, Sent(match, MsgCombatCount_CS.__msg_id));
+                }
+                for (int i = 0; i < 5; i++) second();                             // 20 s, past 15: given up, the match server closed
+                Assert.Equal(0, Sent(match, MsgCombatCount_CS.__msg_id));
+                Assert.Null(MatchDataManager.instance.curProgress);
+                Net("RunLoop");
+                Assert.False((bool)Net("CheckConnect", 4));
+            }
+        }
+
         // ---- the state a fight runs on, built as Driver.Init and the match start build it ----
 
         static Player Fight()
@@ -461,8 +494,9 @@ namespace Tests
             Assert.True((bool)Net("CheckConnect", 4));
         }
 
-        // Counts the combat actions that reach the match server within 200 ms: [int 0][uint id][int len][body].
-        static int Sent(UdpClient match)
+        // Counts the combat actions (or messages of the id) that reach the match server within 200 ms:
+        // [int 0][uint id][int len][body].
+        static int Sent(UdpClient match, uint msgId = 0)
         {
             int count = 0;
             while (match.Client.Poll(200000, SelectMode.SelectRead))
@@ -470,7 +504,7 @@ namespace Tests
                 IPEndPoint from = null;
                 byte[] data = match.Receive(ref from);
                 Assert.Equal(0, BitConverter.ToInt32(data, 0));
-                Assert.Equal(MsgCombatAction_CS.__msg_id, BitConverter.ToUInt32(data, 4));
+                Assert.Equal(msgId == 0 ? MsgCombatAction_CS.__msg_id : msgId, BitConverter.ToUInt32(data, 4));
                 count++;
             }
             return count;
