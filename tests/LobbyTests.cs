@@ -194,7 +194,7 @@ namespace Tests
                 Assert.Contains("[screen] " + GoodsInfo + "Frame/ConfirmItem/InUse", output);
                 Assert.Contains("[screen] " + Hint + "Text \"你的猫币不足\"", output);
                 Assert.Contains("[clipboard] http://share.example/shooting_share/?player_id=10001", output);
-                Assert.Equal(1, Regex.Matches(run.ServerLog, "bought").Count);
+                Assert.Single(Regex.Matches(run.ServerLog, "bought"));
                 Assert.DoesNotContain("[Exception]", output);
             }
         }
@@ -210,7 +210,7 @@ namespace Tests
                     + "until DebugTool/KGFDebugGUI 1");
                 Assert.Contains("coin = 1015", run.ServerLog);
                 Assert.Contains("[screen] " + Shop + "Coin/Text \"1015\"", output);
-                Assert.Equal(1, Regex.Matches(output, "not shown in time").Count);
+                Assert.Single(Regex.Matches(output, "not shown in time"));
                 Assert.Contains("not shown in time: DebugTool/KGFDebugGUI\n", output.Replace("\r", ""));
                 Assert.DoesNotContain("[Exception]", output);
             }

@@ -48,7 +48,7 @@ namespace Tests
                 Assert.DoesNotContain("外挂", run.ServerLog);
                 Assert.Matches("renamed to \"小明\"[\\s\\S]*searches a match[\\s\\S]*stopped searching[\\s\\S]*searches a match"
                     + "[\\s\\S]*match found[\\s\\S]*match: handshake", run.ServerLog);
-                Assert.Equal(1, Regex.Matches(run.ServerLog, "match found").Count);
+                Assert.Single(Regex.Matches(run.ServerLog, "match found"));
                 Assert.Matches("匹配中\\(\\d+秒\\)", output);
                 Assert.Contains("[screen] " + ProgramRun.Lobby + "/BgFrame/StartObj/NameObj/PlayerName/Input [小明]", output);
             }

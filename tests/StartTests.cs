@@ -12,7 +12,7 @@ namespace Tests
         {
             using (ProgramRun run = new ProgramRun())
             {
-                string output = run.Play("until Driver/Canvas/UIComponent 60\nwait 1\ndump", seconds: 80);
+                string output = run.Play("until $L/BgFrame/StartObj 60\nwait 1\ndump", seconds: 80);
                 Assert.Contains("DllName:Assembly-CSharp_", output);
                 Assert.Matches("\\[screen\\] Driver/LoadingCanvas \"Loading  (9\\d|100)%\" \\(hidden\\)", output);
                 Assert.Contains("[screen] $L/Version".Replace("$L", ProgramRun.Lobby), output);
