@@ -72,7 +72,7 @@ namespace Assets.Scripts.UI.Game.Material
                                 // Zero-delay repeat drives CountAdd1 every tick until the
                                 // animation reports isOver; the null check stops a second ticker
                                 // stacking on the first.
-                                mCurDelayItem1 = Singleton<DelayerManager>.instance.AddDelayer(0, new Callback(CountAdd1));
+                                mCurDelayItem1 = Singleton<DelayerManager>.instance.AddDelayer(0, new Callback(CountAdd1), -1);
                             }
                             // Cleared inside the callback so the next rise can schedule a fresh
                             // delay.
@@ -99,7 +99,7 @@ namespace Assets.Scripts.UI.Game.Material
                             mCountAnimationItem2.SetTargetCount(mCurCount2);
                             if (mCurDelayItem2 == null)
                             {
-                                mCurDelayItem2 = Singleton<DelayerManager>.instance.AddDelayer(0, new Callback(CountAdd2));
+                                mCurDelayItem2 = Singleton<DelayerManager>.instance.AddDelayer(0, new Callback(CountAdd2), -1);
                             }
                             mCurDelayItem21 = null;
                         }),1);
