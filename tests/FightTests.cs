@@ -42,6 +42,12 @@ namespace Tests
 
         readonly Dictionary<string, Dictionary<int, IConfig>> mTables = new Dictionary<string, Dictionary<int, IConfig>>(Tables());
 
+        // What the fight loads is looked for in an empty folder here, never at the CDN address that the code names.
+        public FightTests()
+        {
+            ResPath.CDNPath = "file://" + System.IO.Path.GetTempPath() + "no-cdn";
+        }
+
         // The tables here are tiny: put the parsed tables back and forget what was built from them.
         public void Dispose()
         {

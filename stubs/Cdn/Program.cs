@@ -49,19 +49,26 @@ namespace Cdn
                 HttpListenerContext ctx = listener.GetContext();
                 string path = ctx.Request.Url.AbsolutePath;
                 byte[] body;
-                if (files.TryGetValue(path, out body))
+                try
                 {
-                    ctx.Response.StatusCode = 200;
-                    ctx.Response.ContentLength64 = body.Length;
-                    ctx.Response.OutputStream.Write(body, 0, body.Length);
-                    Console.WriteLine("[cdn] 200 " + path + " (" + body.Length + " bytes)");
+                    if (files.TryGetValue(path, out body))
+                    {
+                        ctx.Response.StatusCode = 200;
+                        ctx.Response.ContentLength64 = body.Length;
+                        ctx.Response.OutputStream.Write(body, 0, body.Length);
+                        Console.WriteLine("[cdn] 200 " + path + " (" + body.Length + " bytes)");
+                    }
+                    else
+                    {
+                        ctx.Response.StatusCode = 404;
+                        Console.WriteLine("[cdn] 404 " + path);
+                    }
+                    ctx.Response.Close();
                 }
-                else
+                catch (HttpListenerException e) // the player went away before the answer was written
                 {
-                    ctx.Response.StatusCode = 404;
-                    Console.WriteLine("[cdn] 404 " + path);
+                    Console.WriteLine("[cdn] " + path + ": " + e.Message);
                 }
-                ctx.Response.Close();
             }
         }
 
