@@ -40,12 +40,12 @@ namespace Tests
             using (ProgramRun run = new ProgramRun("--match-delay 3"))
             {
                 string output = run.Play(StartPage
-                    + "type " + NameInput + " 外挂\nclick $L/BgFrame/BtnLogin\nuntil Driver/Canvas/UIComponentNormal/HintWindow(Clone) 10\ndump\n"
+                    + "type " + NameInput + " 我是GM\nclick $L/BgFrame/BtnLogin\nuntil Driver/Canvas/UIComponentNormal/HintWindow(Clone) 10\ndump\n"
                     + "click Driver/Canvas/UIComponentNormal/HintWindow(Clone)/Bg/ConfirmBtn\n"
                     + "type " + NameInput + " 小明\nclick $L/BgFrame/BtnLogin\nwait 1\ndump\nclick $L/LoadingObj/BackBtn\nwait 4\ndump\n"
                     + "click $L/BgFrame/BtnLogin\nwait 5");
                 Assert.Contains("HintWindow(Clone)/Bg/Text \"名字中不能包含敏感词\"", output);
-                Assert.DoesNotContain("外挂", run.ServerLog);
+                Assert.DoesNotContain("我是GM", run.ServerLog);
                 Assert.Matches("renamed to \"小明\"[\\s\\S]*searches a match[\\s\\S]*stopped searching[\\s\\S]*searches a match"
                     + "[\\s\\S]*match found[\\s\\S]*match: handshake", run.ServerLog);
                 Assert.Single(Regex.Matches(run.ServerLog, "match found"));

@@ -11,20 +11,28 @@ namespace Tests
         const string Weapons = Normal + "/DeadUI(Clone)/UIChangeWeapon/WeaponContainer/Container/WeaponItem(Clone)";
         const string Exchange = Normal + "/ExchangePanel(Clone)/Exchange/ItemContainer/ExchangeItem(Clone)/ShopItem";
         const string End = "Driver/Canvas/UIComponent/GameEndUI(Clone)";
+        const string Emotion = "Driver/Canvas/UIComponent/GameUI(Clone)/Emotion";
+        const string OverPlayers = "Driver/GameCanvas2/ItemOnPlayer";
 
         // From the lobby into the fight: the select-weapon screen, then relive with the chosen weapon.
         const string ToFight = "until $L/BgFrame/StartObj 60\nclick $L/BgFrame/BtnLogin\nuntil " + Weapons + " 30\ndump\n"
             + "click " + Weapons + "#2/SelectItem\nclick " + Normal + "/DeadUI(Clone)/UIChangeWeapon/ReliveItem/BtnRelive\nwait 3.5\n";
 
         [Fact]
-        public void TheFightStartsWalkingReachesAShopPointWhoseSkillIsBoughtWithTheScoreAndUsedWithSpace()
+        public void TheFightStartsAnEmoteShowsOverThePlayerWalkingReachesAShopPointWhoseSkillIsBoughtWithTheScoreAndUsedWithSpace()
         {
             using (ProgramRun run = new ProgramRun("--match-delay 1"))
             {
+                // then the emote bar opened, emote 2 sent: shown over the player, gone after its 2 s
                 string output = run.Play(ToFight + "key W down\nuntil " + Exchange + "/Button 8\nkey W up\n"
-                    + "click " + Exchange + "/Button\nwait 0.5\ndump\nkey Space down\nwait 0.2\nkey Space up\nwait 0.5\ndump", seconds: 60);
+                    + "click " + Exchange + "/Button\nwait 0.5\ndump\nkey Space down\nwait 0.2\nkey Space up\nwait 0.5\ndump\n"
+                    + "click " + Emotion + "/Button\nwait 0.5\ndump " + Emotion + "/List\n"
+                    + "click " + Emotion + "/List/Emotion2\nwait 0.5\ndump " + OverPlayers + "\nwait 3\ndump " + OverPlayers, seconds: 60);
                 Assert.Matches("online in combat 1", run.ServerLog);
                 Assert.Equal(4, Regex.Matches(output, "WeaponItem\\(Clone\\)/Name").Count);
+                Assert.Equal(3, Regex.Matches(output, "Emotion/List/Emotion\\d/Emotion\\d\\(Clone\\)").Count);
+                Assert.Matches("PlayerItemUp\\(Clone\\)/ChatItem/Emotion2\\(Clone\\)\n[^\n]*PlayerItemUp\\(Clone\\)/Name/Text \"No\\.\\d+ no_nam", output);
+                Assert.Single(Regex.Matches(output, "ChatItem/Emotion"));
                 Assert.Contains("ExchangeItem(Clone)/ShopItem/HasExchange \"已兑换\"", output);   // weapon 2, chosen
                 // 12 players (the AIs fill the match); the skill costs 10 of the 30 points
                 Assert.Contains("RankItem(Clone)/PlayerName \"No.12 no_nam\"", output);

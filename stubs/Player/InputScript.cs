@@ -1,7 +1,7 @@
 // Stand-in for the Unity player: the input script. One command a line, run in order; a line may start
 // with the time in seconds since the start before which it must not run ("2.5 key W down").
 //   key <KeyCode> down|up      mouse <x> <y>              click <path of a Button or Toggle>
-//   type <path of an InputField> <text>                  dump   (prints the screen)
+//   type <path of an InputField> <text>                  dump [<root>]   (prints the screen, or what is under root)
 //   wait <seconds>             until <path> [<seconds>]   (waits until that object is active, 60 s at most)
 //   clipboard                  quit
 //   set <Namespace.Type>.<static field or property> <value>   (e.g. the logic clock, to reach a match's end)
@@ -84,7 +84,7 @@ namespace Player
                     Type(w[1], line.Length > 6 + w[1].Length ? line.Substring(6 + w[1].Length) : "");
                     break;
                 case "dump":
-                    foreach (string root in new[] { "Driver/LoadingCanvas", "Driver/Canvas" })
+                    foreach (string root in w.Length > 1 ? new[] { w[1] } : new[] { "Driver/LoadingCanvas", "Driver/Canvas" })
                     {
                         foreach (string l in EnginePlayer.Dump(root)) Console.WriteLine("[screen] " + l);
                     }
