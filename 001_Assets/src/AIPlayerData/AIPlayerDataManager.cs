@@ -42,8 +42,10 @@ namespace AIPlayerData
 
             if (_data1.Exp < _data2.Exp) {
                 return 1;
-            } else {
+            } else if (_data1.Exp > _data2.Exp) {
                 return -1;
+            } else {
+                return 0;
             }
         }
 
@@ -86,7 +88,7 @@ namespace AIPlayerData
             if (_unxtime <= _utcDay) {
                 return 15;
             } else {
-                _randomCoin = (int)((_utcDay - _unxtime) * 15f / 86400f);
+                _randomCoin = (int)((_unxtime - _utcDay) * 15f / 86400f);
 
                 if (_randomCoin < 15) {
                     _randomCoin = 15;
