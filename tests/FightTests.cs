@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using Assets.Lib.config;
+using Assets.Lib.Fight.Action.EnemyAI.SubAI;
 using Assets.Lib.Fight.Data;
 using Assets.Lib.Fight.Effect;
 using Assets.Scripts.Data;
@@ -274,6 +275,27 @@ namespace Tests
             Assert.Equal(1000, me.Hp);
             me.Attacked(1000, RoleType.Enemy, 99); // a monster's hit
             Assert.Contains("小怪", DeadUIDataManager.instance.killHint);
+        }
+
+        [Fact]
+        public void AMonsterThatKilledAPlayerHitsTheNextOneInItsNextAttack()
+        {
+            Fight();
+            Player first = Alive(6);
+            Player me = Alive(Me);
+            EnemyData monster = new EnemyData(ConfigManager.instance.GetConfigByKey<MonsterConfig>(ConfigIndex.Monster, 7)) { damage = 1000 };
+
+            SubAIAttack attack = new SubAIAttack { _myTarget = first };
+            attack.SetData(monster);
+            attack.OnLogicFrame(150); // past damageTime: the hit lands
+            Assert.True(first.GetData().isDead);
+            attack.OnLogicFrame(50);  // the target is dead: the cycle ends early
+            Assert.True(attack.AIEnd);
+
+            attack = new SubAIAttack { _myTarget = me };
+            attack.SetData(monster);
+            attack.OnLogicFrame(150);
+            Assert.True(me.GetData().isDead);
         }
 
         [Fact]

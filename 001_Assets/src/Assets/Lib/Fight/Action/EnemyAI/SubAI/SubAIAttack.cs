@@ -14,13 +14,14 @@ namespace Assets.Lib.Fight.Action.EnemyAI.SubAI
             {
                 _myTarget = null;
                 bp = 0;
+                mData.hasDealDamage = false;
                 AIEnd = true;
                 return;
             }
 
             bp += _deltaTime;
             // hasDealDamage is stored on the shared data and cleared only when the cycle
-            // completes, so one hit lands per cycle.
+            // completes or ends early, so one hit lands per cycle.
             if(bp > mData.damageTime && !mData.hasDealDamage)
             {
                 _myTarget.Attacked(mData.damage, global::Lib.Role.RoleType.Enemy, mData.id);
