@@ -223,9 +223,9 @@ namespace Assets.Lib.Fight.Effect
             {
                 Vector3 _playerTargetPos = mTargetPlayer.position;
                 Vector3 _moveDelta = MOVE_ANGLE * (_playerTargetPos - mPosition).normalized;
-                // Once the remaining distance is less than one frame's step, the reward is
+                // Once the remaining distance is no more than one frame's step, the reward is
                 // granted. RealAddToPlayer must run before Destroy.
-                if (Vector3.Distance(_playerTargetPos, mPosition) < (_moveDelta * _deltaTime / 1000f).magnitude)
+                if (Vector3.Distance(_playerTargetPos, mPosition) <= MOVE_ANGLE * _deltaTime / 1000f)
                 {
                     RealAddToPlayer();
                     Destroy();
