@@ -229,14 +229,15 @@ namespace Assets.Lib.Fight.Effect
 			{
 				return;
 			}
-			this.mTexture2D = _resourceProxy.GetTexture();
 			// A later SetTexture may have changed the path while this load was pending; stale
-			// results are kept in mTexture2D but not applied.
+			// results are ignored.
 			if(_resourceProxy.GetResPath()!=this.mUrl)
 			{
 				return;
 			}
+			this.mTexture2D = _resourceProxy.GetTexture();
 			mTextureRect = new Rect(0,0,1,1);
+			SetUV(mUV.x,mUV.y,mUV.z,mUV.w);
 			if(m_obj!=null)
 			{
 				SetTexture(mTexture2D);
