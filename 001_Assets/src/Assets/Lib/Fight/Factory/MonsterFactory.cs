@@ -31,9 +31,13 @@ namespace Assets.Lib.Fight.Factory
             }
             else
             {
-                // CreateLeader returns null when the name does not resolve, and the leader
-                // overload of CreateFollow then reads _leader.position without a check.
+                // CreateLeader returns null when the name does not resolve, and then no
+                // followers are spawned.
                 Enemy _leader = CreateLeader(_config.Leader, _position, _face);
+                if (_leader == null)
+                {
+                    return;
+                }
                 CreateFollow(_config.Follow, _config.FollowType, _config.posType, _config.count, _config.param1, _config.param2, _leader, _face);
             }
     	}
@@ -46,6 +50,10 @@ namespace Assets.Lib.Fight.Factory
                 return null;
             }
             EnemyData _data = GetOneMonsterData(_define, _position, _face);
+            if (_data == null)
+            {
+                return null;
+            }
             Enemy _mine = new Enemy(_data);
             // The facing is in degrees and is turned into a unit direction in the XY plane, e.g.
             // 90 gives (0, 1, 0).
@@ -181,11 +189,15 @@ namespace Assets.Lib.Fight.Factory
     	
     	/// <summary>
     	/// An _AI of zero or less keeps the AI from the monster config. GetOneMonsterData may
-    	/// return null, and _data is dereferenced here unchecked.
+    	/// return null, and then nothing is spawned and null is returned.
     	/// </summary>
     	public Enemy CreateMonster(int _id, Vector3 _position, float _face, int _AI = -1, IRole _leader = null)
         {
             EnemyData _data = GetOneMonsterData(_id, _position, _face);
+            if (_data == null)
+            {
+                return null;
+            }
     		_data.leader=_leader;
             if (_AI > 0)
             {
