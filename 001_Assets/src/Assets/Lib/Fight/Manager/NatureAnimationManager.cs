@@ -40,6 +40,7 @@ namespace Assets.Lib.Fight.Manager
 			{
 				_item.OnNatureFrame(_deltaTime);
 			}
+			mAnimations.isUpdate = false;
 		}
 	}
 }
