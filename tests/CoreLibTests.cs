@@ -88,13 +88,14 @@ namespace Tests
             ForbiddenWord.mWordList = new List<string> { "坏蛋" };
             Assert.False(ForbiddenWord.CheckHasForbiddenWord("坏蛋"));
 
-            LoadConfigBundle("Forbidden", "坏蛋、傻 瓜\r\nfuck\r\n");
+            LoadConfigBundle("Forbidden", "坏蛋、傻 瓜\r\nfuck\r\n混蛋\n");
             ForbiddenWord.ReadConfig();
             Assert.True(SpinWait.SpinUntil(() => ForbiddenWord.ReadComplete, 5000));
 
             Assert.True(ForbiddenWord.CheckHasForbiddenWord("我是坏蛋啊"));
             Assert.True(ForbiddenWord.CheckHasForbiddenWord("傻瓜"));
             Assert.True(ForbiddenWord.CheckHasForbiddenWord("fuck"));
+            Assert.True(ForbiddenWord.CheckHasForbiddenWord("混蛋")); // the last word, ended by a bare line feed
             Assert.False(ForbiddenWord.CheckHasForbiddenWord("好人"));
         }
 

@@ -23,7 +23,7 @@ namespace Assets.Lib.Thread
         /// </summary>
         public void Run() {
             UnityEngine.Debug.Log("读取屏蔽词开始");
-            string word = mWord.Replace("\r\n", "、");
+            string word = mWord.Replace("\r\n", "、").Replace("\n", "、").Replace("\r", "、");
             string[] arr = word.Split('、');
             ForbiddenWord.mWordList = new List<string>();
             foreach (string s  in arr){
