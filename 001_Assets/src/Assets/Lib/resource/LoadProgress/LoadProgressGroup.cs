@@ -37,10 +37,10 @@ namespace Assets.Lib.resource.LoadProgress
             }
             else
             {
-                // All sources failed or none were added; OnLoadComplete is not raised on this
-                // path.
+                // All sources failed or none were added; OnLoadComplete is raised as a failure.
                 loadEnd = true;
                 success = false;
+                OnLoadComplete();
             }
         }
 

@@ -42,14 +42,13 @@ namespace Assets.Lib.resource.ResourceItem
             if(null==content)
             {
                 Debug.LogError("加载prefab失败：" + mPrefabName);
-                return;
             }
 
             foreach (var onEvent in mCallbackList)
             {
                 if(null!=onEvent)
                 {
-                    onEvent(GameObject.Instantiate(content));
+                    onEvent(null == content ? null : GameObject.Instantiate(content));
                 }                
             }
             mCallbackList.Clear();
