@@ -45,7 +45,6 @@ namespace Assets.Lib.resource.ResourceItem
             if (string.IsNullOrEmpty(content))
             {
                 Debug.LogError("加载text结果为空：" + mResourceName);
-                return;
             }
             
             foreach (var onEvent in mCallbackList)
