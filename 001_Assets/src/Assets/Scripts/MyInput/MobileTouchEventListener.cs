@@ -43,6 +43,7 @@ namespace Assets.Scripts.MyInput
                 if (_currentTouch.phase == TouchPhase.Began)
                 {
                     rundownTime = 0;
+                    currentState = InputState.Ended;
                     Singleton<MyInput>.instance.OnBegan(_currentTouch.position);
                 }
                 else if (_currentTouch.phase == TouchPhase.Moved)
@@ -68,8 +69,8 @@ namespace Assets.Scripts.MyInput
                 else if (_currentTouch.phase == TouchPhase.Ended)
                 {
                     Singleton<MyInput>.instance.OnEnded(_currentTouch.position);
-                    // A tap counts only if no Moved was seen since the last Ended. currentState is
-                    // not reset on Began, so the state from the previous touch applies.
+                    // A tap counts only if no Moved was seen since this touch began. currentState is
+                    // reset on Began, so the state from the previous touch does not apply.
                     if (currentState != InputState.Moved)
                         Singleton<MyInput>.instance.OnNoMoveOnClickEvent(_currentTouch.position);
                     currentState = InputState.Ended;
