@@ -28,10 +28,12 @@ namespace Assets.Scripts.Scene.Item
         private Image imgItem;
         private DelayItem curDelayItem;        
         private bool isUp = true;
+        private bool isLeft;
         private int curAlpha = 255;
 
         public void EnterWorld()
         {
+            isLeft = false;
             // Sprite path is built from the current map name and this overlay's resource name.
             Singleton<ResourceManager>.instance.GetResourceForSprite(
                 "Scene/" + Singleton<MapDataMgr>.instance.mapData.mapName + "/" + m_upObjectVo.resName + ".png",
@@ -41,6 +43,7 @@ namespace Assets.Scripts.Scene.Item
 
         private void LoadItemBack(ResourceProxy _resourceProxy)
         {
+            if (isLeft) return;
             goItem = new GameObject();
             goItem.name = "UpObjectItem";
             imgItem = goItem.AddComponent<Image>();
@@ -56,6 +59,12 @@ namespace Assets.Scripts.Scene.Item
 
         public void LeaveWorld()
         {
+            isLeft = true;
+            if (curDelayItem != null)
+            {
+                Singleton<DelayerManager>.instance.RemoveDelayer(curDelayItem);
+                curDelayItem = null;
+            }
             Object.Destroy(goItem);
             goItem = null;
         }
