@@ -186,8 +186,8 @@ namespace Assets.Scripts.Scene
         }
 
         /// <summary>
-        /// Adds or replaces a runtime block by id. On replace only the dictionary entry changes:
-        /// the old BlockVo stays in the cell map, and the new one is not added to it.
+        /// Adds or replaces a runtime block by id. On replace the old BlockVo is swapped for the
+        /// new one in both the dictionary and the cell map.
         /// </summary>
         public void AddBlock(int id, float posX, float posY, float sizeX, float sizeY, float angle, BlockType type = BlockType.Normal)
         {
@@ -205,7 +205,9 @@ namespace Assets.Scripts.Scene
             blockVo.Init();
             if (this.dicBlockDynamic.ContainsKey(id))
             {
+                this.mBlockCeilMap.RemoveBlock(this.dicBlockDynamic[id]);
                 this.dicBlockDynamic[id] = blockVo;
+                this.mBlockCeilMap.AddBlock(blockVo);
             }
             else
             {
