@@ -24,7 +24,7 @@ namespace Assets.Scripts.UI.Game
         int mHP;
         float mScale = 1f;
 
-        Color mColor;
+        Color mColor = Color.white;
 
         Image mProgress;
         Image mHpBg;
