@@ -45,10 +45,11 @@ namespace Assets.Scripts.UI.Game.PlayerPoint
             mImage = mItem.transform.FindChild("ThePoint/Image").GetComponent<Image>();
             mText = mItem.transform.FindChild("ThePoint/Text").GetComponent<Text>();
 
+            bool _active = mActiveSelf;
             SetColor(mColor);
             SetText(mContent);
             SetPosition(mPos);
-            SetActive(mActiveSelf);
+            SetActive(_active);
         }
 
         public void SetColor(Color _color)
