@@ -206,11 +206,11 @@ public class GameInputManager : Singleton<GameInputManager>
 		if(mInputMode == 3)
 		{
 			Vector3 dir = Input.acceleration;
-			float x = Mathf.Asin(dir.x) / Mathf.PI * 180;
+			float x = Mathf.Asin(Mathf.Clamp(dir.x, -1f, 1f)) / Mathf.PI * 180;
 			// Tilt steering: each axis is the tilt angle in degrees, with 35 added to y so a
 			// device held about 35 degrees back counts as neutral. Dividing by 25 then makes 25
 			// degrees of tilt a full-strength axis, e.g. asin(0.2) ≈ 11.5°, so x ≈ 0.46.
-			float y = Mathf.Asin(dir.y) / Mathf.PI * 180 - (float)-35;
+			float y = Mathf.Asin(Mathf.Clamp(dir.y, -1f, 1f)) / Mathf.PI * 180 - (float)-35;
 			Vector2 moveDir = new Vector2(x/25, y/25);
 			if(moveDir.x > 1f)
 			{
