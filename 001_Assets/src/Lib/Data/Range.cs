@@ -41,9 +41,13 @@ namespace lib.Data
 				if (Mathf.Abs (position.z - center.z) > rectRange.z / 2 + radius) {
 					return false;
 				}
-				// Final test compares the centre distance to sqrt(half-extents² + radius²); for
-				// example a 2x2x2 box with radius 1 gives a limit of sqrt(1+1+1+1) = 2.
-				if (Vector3.Distance (position, center) < Mathf.Sqrt (Mathf.Pow (rectRange.x / 2, 2) + Mathf.Pow (rectRange.y / 2, 2) + Mathf.Pow (rectRange.z / 2, 2) + Mathf.Pow (radius, 2))) {
+				// Final test compares the distance from the centre to the closest point of the box
+				// with the radius.
+				Vector3 closest = new Vector3 (
+					Mathf.Clamp (center.x, position.x - rectRange.x / 2, position.x + rectRange.x / 2),
+					Mathf.Clamp (center.y, position.y - rectRange.y / 2, position.y + rectRange.y / 2),
+					Mathf.Clamp (center.z, position.z - rectRange.z / 2, position.z + rectRange.z / 2));
+				if (Vector3.Distance (closest, center) < radius) {
 					return true;
 				}
 				return false;
