@@ -157,6 +157,7 @@ namespace Tests
 
             Shoot(20);
             Assert.Equal(10, enemy.Hp);
+            Assert.Equal(20, StatisticManager.instance.GetWeaponScoreList(Me).Sum(score => score.damage)); // the hp it took
             Assert.Single(EnemyManager.instance.GetEnemyArr());
             PlayerData shooter = PlayerDataManager.instance.GetOrAddPlayer(Me);
             Assert.Equal(0, shooter.realScore);

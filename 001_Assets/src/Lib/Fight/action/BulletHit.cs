@@ -61,7 +61,7 @@ namespace Lib.Fight.action
 
                 if (role != null)
                 {
-                    // Reads hp before and after, so hpDamage is the change in hp, negative when hp
+                    // Reads hp before and after, so hpDamage is the hp lost, positive when hp
                     // drops.
                     int preHp = role.Hp;
                     {
@@ -69,7 +69,7 @@ namespace Lib.Fight.action
                         role.Attacked(mData.damage,RoleType.Player, mData.shooterId, checkPos,
                             mData.logicMoveData.speed);
                     }
-                    int hpDamage = role.Hp - preHp;
+                    int hpDamage = preHp - role.Hp;
                     if (role.Hp > 0 && mData.pierce != 2)
                         continueHit = true;
                     
