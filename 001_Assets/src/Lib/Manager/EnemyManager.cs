@@ -252,6 +252,7 @@ namespace lib.Manager
         public void ClearCache( )
         {
             mEnemyCache = null;
+            mEnemyDic.Clear( );
         }
         #endregion
         public void Reset( )
