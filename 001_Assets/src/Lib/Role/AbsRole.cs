@@ -140,8 +140,11 @@ namespace Lib.Role
                     PlayerData _killer = PlayerDataManager.instance.GetOrAddPlayer(lastKillId);
 
 					Player player = PlayerManager.instance.GetPlayer(lastKillId);
-					// player is dereferenced here before the null check below.
-					_killer.AddWeaponScore(player.GetData().curWeapon, 1);
+					// The weapon score is only added while the killer's Player object is present.
+					if (player != null)
+					{
+						_killer.AddWeaponScore(player.GetData().curWeapon, 1);
+					}
                     _killer.killCount+=1;
                     _killer.totalKill+=1;
                     StatisticManager.instance.AddWeaponScore(_killer.id,1);

@@ -801,11 +801,14 @@ namespace Lib.Role
                 // This runs only when lastAttackType is Player, and it uses lastKillId to look the
                 // killer up.
                 Player player = Singleton<PlayerManager>.instance.GetPlayer(lastKillId);
-                player.AddMaterial(1, removeMoney);
+                if (player != null)
+                {
+                    player.AddMaterial(1, removeMoney);
+                }
 
                 mData.RemoveMaterial(1, removeMoney);
 
-                for (int i = 0; i < removeMoney; i++)
+                for (int i = 0; player != null && i < removeMoney; i++)
                 {
                     Singleton<ExpPointManager>.instance.AddExpPoint(position, lastKillId);
                 }
