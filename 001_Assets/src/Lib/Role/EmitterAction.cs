@@ -96,12 +96,12 @@ namespace Lib.Role
                 bullet.lifeTime = lifeTime;
                 bullet.distance = _data.distance;
 
-                // Mode 0 fans bullets evenly. Slots sit at angle*(i+1) - angleRange, so with 3
-                // bullets, angleRange 30 gives -10, 10 and 30, one slot off-centre. Bullets shrink
+                // Mode 0 fans bullets evenly. Slots sit at angle*(i+0.5) - angleRange, so with 3
+                // bullets, angleRange 30 gives -20, 0 and 20, centred on the face. Bullets shrink
                 // with distance from the centre index.
                 if (_data.distribution == 0)
                 {
-                    bullet.face = _face + angle * (i + 1) - _data.angleRange + changeRange + changeRange3;
+                    bullet.face = _face + angle * (i + 0.5f) - _data.angleRange + changeRange + changeRange3;
                     bullet.size = _size + _sizeRange - sizeDistribute * (int)Mathf.Abs(startAngle - i);
                 }
                 else if (_data.distribution == 1)
@@ -117,7 +117,7 @@ namespace Lib.Role
                     // Any other mode uses the even fan with per-slot jitter of ± half a slot, plus
                     // size jitter of ± half a falloff step.
                     float d2 = RandomUtils.value * angle - angle / 2;
-                    bullet.face = _face + (angle * (i + 1) - _data.angleRange) + d2 + changeRange + changeRange3;
+                    bullet.face = _face + (angle * (i + 0.5f) - _data.angleRange) + d2 + changeRange + changeRange3;
                     bullet.size = _size + _sizeRange - sizeDistribute * (int)Mathf.Abs(startAngle - i);
                     bullet.size += RandomUtils.value * sizeDistribute - sizeDistribute / 2;
                 }
