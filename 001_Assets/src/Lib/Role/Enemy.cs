@@ -148,9 +148,14 @@ namespace Lib.Role
                     else// 如果掉落的类型为大A或者大D，则说明该怪物为精英怪，大A代表武器，大D代表升级包
                     {
                         // Only the first entry of cfg.Drop decides the class, and it is used as a
-                        // key into config table 9; an empty Drop list throws here, and cfg is read
-                        // without a null check even though the constructor allows a null cfg.
+                        // key into config table 9; an empty Drop list counts as a normal enemy, and
+                        // cfg is read without a null check even though the constructor allows a null cfg.
                         List<int> dropIds = mEnemyData.cfg.Drop;
+                        if (dropIds.Count == 0)
+                        {
+                            mType = EnemyType.NormalEnemy;
+                            return mType;
+                        }
                         int id = dropIds[0];
 
                         // 让精英怪的类型判断根据奖励类型来判断，这样无论掉落道具是多少，都可以掉落指定的怪物
