@@ -43,7 +43,7 @@ namespace Lib.Role
         private bool mHasAddGoBackItem;
         private bool mHasOpenDeadUI;
 
-        private int mFlyTime;
+        private int mFlyTime = 500;
         private int mOpenDeadTime;
         private float mPreSpeed;
         private PlayerViewType mPreViewType;
@@ -253,8 +253,8 @@ namespace Lib.Role
             {
                 mData.deadCountDown += _deltaTime;
 
-                // mFlyTime and mOpenDeadTime are never assigned here, so they are 0. Both stages
-                // then fire on the first logic frame after Die.
+                // mFlyTime matches the 0.5 s death animation, so the player is hidden only after
+                // it has played. mOpenDeadTime is 0, so the dead UI opens on the first frame.
                 if (mData.deadCountDown > mFlyTime && !mHasAddGoBackItem)
                 {
                     mHasAddGoBackItem = true;
