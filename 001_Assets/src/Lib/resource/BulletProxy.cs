@@ -89,10 +89,15 @@ namespace lib.resource
                     else
                     {
                         mBulletXml = XmlHelper.Deserialize(_xml, typeof(BulletPrefabXml)) as BulletPrefabXml;
+                        if (mBulletXml == null)
+                        {
+                            mIsSuccess = false;
+                            this.OnCompleted();
+                        }
                     }
 
-                    // If deserialization returns null, this branch skips the prefab and
-                    // OnCompleted is not raised.
+                    // If deserialization returns null, this branch skips the prefab; the
+                    // failed completion is raised above.
                     if (mBulletXml != null)
                     {
                         mABLoader = LoaderManager.instance.LoadAssetBundle(this.mPrefabUrl, null, typeof(GameObject));
