@@ -155,7 +155,7 @@ namespace lib.resource
             mCacheFullPath = ResPath.LocalPath + "/" + mResName;
             mSteamingFullPath = ResPath.StreamingPath + "/" + mResName;
             
-            if (!Application.isWebPlayer && File.Exists(mCacheFullPath))
+            if (!mForceLoadFromCDN && !Application.isWebPlayer && File.Exists(mCacheFullPath))
             {
                 Debug.Log("从Loal加载:" + mResPath);
                 Game.instance.StartCoroutine(LoadFromWWW(ResPath.GetWWWCacheFullPath(mResName), mType));
@@ -209,6 +209,8 @@ namespace lib.resource
                 {
                     Debug.LogError("加载错误:" + mWWW.error + "   " + _url);
                     mRetry--;
+                    if (!mLoadFromCDN && !mLoadFromStreamingAssets)
+                        mForceLoadFromCDN = true;
 
                     StartLoad();
                 }
@@ -275,7 +277,7 @@ namespace lib.resource
 
             mCallbacks.Clear();
 
-            if (mLoadFromCDN || mLoadFromStreamingAssets)
+            if (mIsSuccess && (mLoadFromCDN || mLoadFromStreamingAssets))
             {
                 GetBytes();
                 if (null != mBytes)
@@ -305,6 +307,7 @@ namespace lib.resource
             mIsStart = false;
             mLoadFromStreamingAssets = false;
             mLoadFromCDN = false;
+            mForceLoadFromCDN = false;
 
             mAsset = null;
 
