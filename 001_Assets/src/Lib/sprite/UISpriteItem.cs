@@ -156,7 +156,14 @@ namespace lib.sprite
             }
             m_spriteName = _name;
            
-            ResourceManager.instance.GetResourceForSprite(m_spriteName, LoadSpriteEnd);
+            string requestedName = m_spriteName;
+            ResourceManager.instance.GetResourceForSprite(m_spriteName, _proxy =>
+            {
+                if(requestedName == m_spriteName)
+                {
+                    LoadSpriteEnd(_proxy);
+                }
+            });
         }
 
         private void SetLoadingSprite()
@@ -184,18 +191,18 @@ namespace lib.sprite
         private void LoadSpriteEnd(ResourceProxy _resourceProxy)
         {
             Sprite sp = _resourceProxy.GetSpriteFromAtlas();
+            // The load can finish after the Image is destroyed; then the sprite, the resize and
+            // the callback are all skipped.
+            if(m_img.IsDestroyed())
+            {
+                return;
+            }
             // One-shot: the first completed load makes the image opaque white, not whatever colour
             // it had before.
             if(m_hideBeforeLoad)
             {
                 m_hideBeforeLoad = false;
                 m_img.color = new Color(1f, 1f, 1f, 1f);
-            }
-            // The load can finish after the Image is destroyed; then the sprite, the resize and
-            // the callback are all skipped.
-            if(m_img.IsDestroyed())
-            {
-                return;
             }
             
             m_img.sprite = sp;
@@ -240,6 +247,7 @@ namespace lib.sprite
                             {
                                 ratio = m_limitSize.y / sp.rect.height;
                             }
+                            ratio = Mathf.Min(ratio, 1f);
 
                             m_img.rectTransform.sizeDelta = new Vector2(sp.rect.width * ratio, sp.rect.height * ratio);
                         }
