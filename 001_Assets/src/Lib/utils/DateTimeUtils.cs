@@ -202,6 +202,7 @@ namespace lib.utils
 			mResult.Second = 0;
 			mResult.TotalDay = 0;
 			mResult.TotalHour = 0;
+			mResult.TotalSecond = 0;
 		}
 		#endregion
 
