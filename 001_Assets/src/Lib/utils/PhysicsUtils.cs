@@ -122,9 +122,9 @@ namespace lib.utils
             }
             else
             {//击中 求交点
-                // Sign of the x parts tells whether the projection points along the shot. Example:
+                // Sign of the dot product tells whether the projection points along the shot. Example:
                 // start origin, end (10,0,0), target (5,0,0), _tR 3 gives (2,0,0).
-                if(ba.x * v.x >0)
+                if(Vector3.Dot(ba, v) >0)
                 {//同向
                     return _startPos + v.normalized * (v.magnitude - Mathf.Sqrt(_tR * _tR - imp_len * imp_len)); 
                 }
