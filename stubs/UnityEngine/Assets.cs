@@ -54,6 +54,9 @@ namespace UnityEngine
             if (x >= 0 && y >= 0 && x < width && y < height) mPixels[y * width + x] = color;
         }
 
+        // No GPU copy to upload: the pixels stay in the array that is read.
+        public void Apply() { }
+
         // Nothing is rendered, so the pixels read from the screen are blank.
         public void ReadPixels(Rect source, int destX, int destY)
         {

@@ -13,6 +13,7 @@ namespace lib.utils
         {
             Texture2D _tex = new Texture2D(1, 1, TextureFormat.ARGB32, false);
             _tex.SetPixel(0, 0, _color);
+            _tex.Apply();
             return _tex;
         }
     }
