@@ -69,6 +69,7 @@ namespace LoaderLib.Loader
                         listLoading.Remove(item);
                         item.Dispose();
                         item = null;
+                        yield break;
                     }
                     yield return null;
                     continue;
@@ -108,6 +109,7 @@ namespace LoaderLib.Loader
                         listLoading.Remove(item);
                         item.Dispose();
                         item = null;
+                        yield break;
                     }
                 }
             }
