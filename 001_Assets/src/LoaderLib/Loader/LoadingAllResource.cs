@@ -5,6 +5,7 @@ namespace LoaderLib.Loader
 {
     public class LoadingAllResource : MonoBehaviour {
 
+        [SerializeField]
         private string m_cdnServer;
         private string m_language = "ZH_CN";
 
