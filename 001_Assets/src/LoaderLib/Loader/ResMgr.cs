@@ -146,6 +146,14 @@ namespace LoaderLib.Loader
 					// Local files are read from the language folder without a version query.
 					string noVersionUrl = this._verMgr.GetNoVersionUrl(url);
 					AssetBundle assetBundle = AssetBundle.CreateFromFile(noVersionUrl);
+					if (assetBundle == null)
+					{
+						if (loadManifestBack != null)
+						{
+							loadManifestBack.Invoke(null, false);
+						}
+						return;
+					}
 					this._manifest = assetBundle.LoadAsset<AssetBundleManifest>("AssetBundleManifest");
 					if (loadManifestBack != null)
 					{
@@ -208,6 +216,14 @@ namespace LoaderLib.Loader
 					if (!this._resPool.HasBundle(dependencies[0]))
 					{
 						assetBundle = AssetBundle.CreateFromFile(noVersionUrl);
+						if (assetBundle == null)
+						{
+							if (loadFinish != null)
+							{
+								loadFinish.Invoke(null, false);
+							}
+							return;
+						}
 						this._resPool.AddBundle(dependencies[0], assetBundle);
 					}
 					else
