@@ -76,7 +76,10 @@ namespace NetworkModule
         /// </summary>
         public void OnConnect(int idServer)
         {
-            m_listConnect.Add(idServer);
+            lock (m_listConnect)
+            {
+                m_listConnect.Add(idServer);
+            }
         }
 
         public void OnDisconnect(int idServer)
@@ -138,7 +141,13 @@ namespace NetworkModule
         /// </summary>
         public void RunLoop()
         {
-            foreach(int idServer in m_listConnect)
+            List<int> listConnect;
+            lock (m_listConnect)
+            {
+                listConnect = new List<int>(m_listConnect);
+                m_listConnect.Clear();
+            }
+            foreach(int idServer in listConnect)
             {
                 if (m_dicReady.ContainsKey(idServer))
                 {
@@ -152,7 +161,6 @@ namespace NetworkModule
                     }
                 }
             }
-            m_listConnect.Clear();
             // Closes are requested with DisConnect(0) here, while CloseSystem uses DisConnect(1).
             foreach (int idServer in m_dicClose.Keys)
             {
