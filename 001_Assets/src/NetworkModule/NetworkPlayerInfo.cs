@@ -211,8 +211,6 @@ namespace NetworkModule
 
         public static void ChangeOnlyName(string _name)
         {
-            //取消改名数据
-            _name = "王B林";
             MsgChangeOnlyName_CS msgChangeName = new MsgChangeOnlyName_CS();
             Debug.Log("修改玩家唯一名：" + _name);
             msgChangeName.new_name = _name;
