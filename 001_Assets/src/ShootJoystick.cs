@@ -180,9 +180,9 @@ public class ShootJoystick : SyderexJoystick
         }
 
         float dirFace = Mathf.Atan2(_touchPos.y, _touchPos.x) / Mathf.PI * 180;
-        // The angle difference does not wrap, so facing 170° and a touch at -170° (20° apart) are
-        // rejected.
-        if (Mathf.Abs(dirFace - m_face) < 30)
+        // The angle difference wraps, so facing 170° and a touch at -170° (20° apart) are
+        // accepted.
+        if (Mathf.Abs(Mathf.DeltaAngle(m_face, dirFace)) < 30)
         {
             return true;
             
