@@ -77,8 +77,7 @@ namespace WELDAREX
                     }
 
                     /// <summary>
-                    /// If the target is not a child, index is Count and Insert(Count + 1) is out of
-                    /// range.
+                    /// If the target is not a child, index is Count and the new child is appended.
                     /// </summary>
                     public void AddChildAfter(IXMDisplayData _targetObj, IXMDisplayData _obj)
                     {
@@ -91,7 +90,7 @@ namespace WELDAREX
 
                         int index = GetChildIndex(_targetObj);
 
-                        m_childList.Insert(index + 1, _obj);
+                        m_childList.Insert(Mathf.Min(index + 1, m_childList.Count), _obj);
                     }
 
                     /// <summary>
@@ -204,6 +203,10 @@ namespace WELDAREX
                     {
                         get
                         {
+                            if (null == m_obj)
+                            {
+                                return XMDisplayLayout.GetRealPosition(base.position, m_align);
+                            }
                             RectTransform rect = m_obj.GetComponent<RectTransform>();
                             return XMDisplayLayout.GetRealPosition(rect.anchoredPosition, m_align);
                            
