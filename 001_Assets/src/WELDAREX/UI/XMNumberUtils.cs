@@ -28,8 +28,8 @@ namespace WELDAREX.UI
         }
 
         /// <summary>
-        /// Unlike the vertical version, this does not set the listener's orientation, and the end
-        /// position is still placed on the y axis.
+        /// Unlike the vertical version, this does not set the listener's orientation; the end
+        /// position is placed on the x axis.
         /// </summary>
         public static void SetScrollItemHorizon(XMNumberScrollListener _listener, XMNumberViewLinearMove _moveItem)
         {
@@ -41,11 +41,11 @@ namespace WELDAREX.UI
             }
             else
             {
-                _listener.SetDestList(0, (rect.rect.width - viewRect.rect.width) / viewRect.rect.width, 2);
+                _listener.SetDestList((viewRect.rect.width - rect.rect.width) / viewRect.rect.width, 0, 2);
             }
 
             _moveItem.StartPos = new Vector3(0, 0, 0);
-            _moveItem.EndPos = new Vector3(0, viewRect.rect.width, 0);
+            _moveItem.EndPos = new Vector3(viewRect.rect.width, 0, 0);
         }
     }
 }
