@@ -26,6 +26,8 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction<T0> call) { mListeners.Add(call); }
 
+        public void RemoveListener(UnityAction<T0> call) { mListeners.Remove(call); }
+
         public void Invoke(T0 arg0)
         {
             foreach (UnityAction<T0> a in mListeners.ToArray()) a(arg0);

@@ -32,6 +32,12 @@ namespace WELDAREX.UI
             OnCounterValueChange(m_NumberCounter.value);
         }
 
+        protected virtual void OnDestroy()
+        {
+            if (m_NumberCounter != null)
+                m_NumberCounter.onValueChanged.RemoveListener(OnCounterValueChange);
+        }
+
         /// <summary>
         /// Subclasses override this and call base so the registered callback still fires after they
         /// update.
