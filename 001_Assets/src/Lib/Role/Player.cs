@@ -43,7 +43,7 @@ namespace Lib.Role
         private bool mHasAddGoBackItem;
         private bool mHasOpenDeadUI;
 
-        private int mFlyTime;
+        private int mFlyTime = 500;
         private int mOpenDeadTime;
         private float mPreSpeed;
         private PlayerViewType mPreViewType;
@@ -253,8 +253,8 @@ namespace Lib.Role
             {
                 mData.deadCountDown += _deltaTime;
 
-                // mFlyTime and mOpenDeadTime are never assigned here, so they are 0. Both stages
-                // then fire on the first logic frame after Die.
+                // mFlyTime matches the 0.5 s death animation, so the player is hidden only after
+                // it has played. mOpenDeadTime is 0, so the dead UI opens on the first frame.
                 if (mData.deadCountDown > mFlyTime && !mHasAddGoBackItem)
                 {
                     mHasAddGoBackItem = true;
@@ -801,11 +801,14 @@ namespace Lib.Role
                 // This runs only when lastAttackType is Player, and it uses lastKillId to look the
                 // killer up.
                 Player player = Singleton<PlayerManager>.instance.GetPlayer(lastKillId);
-                player.AddMaterial(1, removeMoney);
+                if (player != null)
+                {
+                    player.AddMaterial(1, removeMoney);
+                }
 
                 mData.RemoveMaterial(1, removeMoney);
 
-                for (int i = 0; i < removeMoney; i++)
+                for (int i = 0; player != null && i < removeMoney; i++)
                 {
                     Singleton<ExpPointManager>.instance.AddExpPoint(position, lastKillId);
                 }
