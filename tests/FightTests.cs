@@ -36,7 +36,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Issue 6: the fight (frames, ticks, hits, resends) and the map.
+    // The fight (frames, ticks, hits, resends) and the map.
     public class FightTests : IDisposable
     {
         const int Me = 5;
@@ -210,7 +210,7 @@ namespace Tests
             }
         }
 
-        // Issues 11 and 12: the rules the fight and its end rest on.
+        // The rules the fight and its end rest on.
 
         [Fact]
         public void AKilledMonsterDropsItsBuffAndMaterialsAndTheNearPlayerPicksThemUp()

@@ -24,7 +24,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Issue 13: the client's rules under the lobby's jobs (the shop's coin check, dress items, the hidden key
+    // The client's rules under the lobby's jobs (the shop's coin check, dress items, the hidden key
     // codes), each through the game's own code; then the jobs themselves through the whole program.
     public class LobbyTests : IDisposable
     {
