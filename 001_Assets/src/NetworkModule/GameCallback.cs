@@ -71,10 +71,10 @@ namespace NetworkModule
 			{
 				return;
 			}
-			CombatFrameInfo cfi = objMsg as CombatFrameInfo;
+			CombatFrameInfo frameInfo = objMsg as CombatFrameInfo;
 			Singleton<GlobalDispatcher>.instance.Dispatch("GameEvent.ReceiveActionInfo");
-			Singleton<GameLogic>.instance.PushFrameAction(cfi);
-			Singleton<FrameMsgManager>.instance.PushFrameAction(cfi);
+			Singleton<GameLogic>.instance.PushFrameAction(frameInfo);
+			Singleton<FrameMsgManager>.instance.PushFrameAction(frameInfo);
 		}
 
 		private void OnMsgSearchCombat_SC(object objMsg, int idServer)

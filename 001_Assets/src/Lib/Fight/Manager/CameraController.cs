@@ -57,12 +57,12 @@ namespace Lib.Fight.Manager
             float orthographicSize = mCamera.orthographicSize;
             Vector4 mapSize = GlobalDefine.CameraRange;
             //计算出当前屏幕能看到的视野
-            float wv = ((float)Screen.width / (float)Screen.height);
+            float aspect = ((float)Screen.width / (float)Screen.height);
             // The map bounds are shrunk by half the visible width and height, so the screen edge
             // never passes the map edge. For example, with orthographicSize 5 at 16:9, x shrinks
             // by about 8.9 on each side.
-            cameraMoveRange.x = mapSize.x + orthographicSize * wv;
-            cameraMoveRange.z = mapSize.z - orthographicSize * wv;
+            cameraMoveRange.x = mapSize.x + orthographicSize * aspect;
+            cameraMoveRange.z = mapSize.z - orthographicSize * aspect;
             cameraMoveRange.y = mapSize.y  + orthographicSize;
             cameraMoveRange.w = mapSize.w - orthographicSize;
             var playerPos = mMainPlayer.GetDisplayMoveData().position;
@@ -72,7 +72,7 @@ namespace Lib.Fight.Manager
             Camera.main.transform.localPosition = limit + mMoveValue;
             // viewRange is stored as (minX, minY, maxX, maxY) of the visible area around the
             // unshaken camera position.
-            viewRange = new Vector4(limit.x - orthographicSize* wv, limit.y - orthographicSize, limit.x + orthographicSize * wv, limit.y + orthographicSize);
+            viewRange = new Vector4(limit.x - orthographicSize* aspect, limit.y - orthographicSize, limit.x + orthographicSize * aspect, limit.y + orthographicSize);
             Camera.main.transform.rotation = Quaternion.identity;
         }
         public void SetFrontDistance(float _value)
@@ -123,8 +123,8 @@ namespace Lib.Fight.Manager
                 mCameraPosition = new Vector3(xValue, zValue, z);
                 mCamera.transform.position = mCameraPosition + mMoveValue;
                 var orthographicSize = mCamera.orthographicSize;
-                var wv = ((float)Screen.width / (float)Screen.height);
-                viewRange = new Vector4(mCameraPosition.x - orthographicSize * wv, mCameraPosition.y - orthographicSize, mCameraPosition.x + orthographicSize * wv, mCameraPosition.y + orthographicSize);
+                var aspect = ((float)Screen.width / (float)Screen.height);
+                viewRange = new Vector4(mCameraPosition.x - orthographicSize * aspect, mCameraPosition.y - orthographicSize, mCameraPosition.x + orthographicSize * aspect, mCameraPosition.y + orthographicSize);
             }
         }
 

@@ -89,12 +89,12 @@ namespace Lib.Fight.action
 
             InitConfigDic();
 
-            Dictionary<int, int> dkp = new Dictionary<int, int>();
+            Dictionary<int, int> rateBounds = new Dictionary<int, int>();
             List<int> keyList = new List<int>();
 
             int rate = 0;
             // Builds cumulative weights. E.g. rates 3 and 5 give bounds 3 and 8, and r in [0,8)
-            // picks the first for r<3. A skill id listed twice would make dkp.Add throw.
+            // picks the first for r<3. A skill id listed twice would make rateBounds.Add throw.
             for (int i = 0; i < EnemyAIBossState.mConfigDic[_state].Count; i++)
             {
                 if (EnemyAIBossState.mConfigDic[_state][i].rate > 0
@@ -103,18 +103,18 @@ namespace Lib.Fight.action
                 {
                     rate += EnemyAIBossState.mConfigDic[_state][i].rate;
                     int key = EnemyAIBossState.mConfigDic[_state][i].id;
-                    dkp.Add(key, rate);
+                    rateBounds.Add(key, rate);
                     keyList.Add(key);
                 }
             }
-            if (dkp.Count <= 0)
+            if (rateBounds.Count <= 0)
             {
                 return 0;
             }
             int r = RandomUtils.Range(0, rate);
             for (int i = 0; i < keyList.Count; i++)
             {
-                if (dkp[keyList[i]] > r)
+                if (rateBounds[keyList[i]] > r)
                 {
                     return keyList[i];
                 }

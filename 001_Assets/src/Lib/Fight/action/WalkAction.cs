@@ -61,10 +61,10 @@ namespace Lib.Fight.action
                 // another.
                 if (resultData!=null&&_moveData.isBlockSmootchMove&&resultData.recheck)
                 {
-                   BlockData xd= Singleton<MapDataMgr>.instance.CheckBlockWithCircle(pos, resultData.endPos, _moveData.range, _moveData.blockList, resultData.hitBlockId);
-                   if (xd!=null&&xd.isBlock)
+                   BlockData hitBlock= Singleton<MapDataMgr>.instance.CheckBlockWithCircle(pos, resultData.endPos, _moveData.range, _moveData.blockList, resultData.hitBlockId);
+                   if (hitBlock!=null&&hitBlock.isBlock)
                    {
-                       resultData.endPos = xd.hitPos;
+                       resultData.endPos = hitBlock.hitPos;
                    }
                 }
                 if (resultData != null && resultData.isBlock)

@@ -79,7 +79,7 @@ namespace Assets.Lib.Fight.Effect
 		/// <summary>
 		/// Size last requested through SetSize; reapplied when a mesh arrives.
 		/// </summary>
-		protected float bq = 1f;
+		protected float mRequestedSize = 1f;
 		/// <summary>
 		/// 颜色
 		/// </summary>
@@ -446,7 +446,7 @@ namespace Assets.Lib.Fight.Effect
 			}
 			this.SetFace(this.mFace);
 			this.SetColor(mColor);
-			this.SetSize(bq);
+			this.SetSize(mRequestedSize);
 			this.SetUV(mUV.x,mUV.y,mUV.z,mUV.w);
 			this.ResetVertices();
 		}
@@ -599,7 +599,7 @@ namespace Assets.Lib.Fight.Effect
 		/// </summary>
 		public void SetSize(float _size)
 		{
-			this.bq = _size;
+			this.mRequestedSize = _size;
 			if(mVertices == null)
 			{
 				return;
