@@ -187,10 +187,10 @@ namespace Lib.Role
                 mShadowCircle.SetPrefabName("");
             }
 
-            int hat = playerData.GetSuitByType(2);
+            int pifengId = playerData.GetSuitByType(2);
             if (m_avatar is PlayerViewWithModel)
             {
-                (m_avatar as PlayerViewWithModel).SetPifeng(hat);
+                (m_avatar as PlayerViewWithModel).SetPifeng(pifengId);
             }
 
         }
