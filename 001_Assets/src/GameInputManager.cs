@@ -315,11 +315,11 @@ public class GameInputManager : Singleton<GameInputManager>
 
 	public void OnKeyDown(KeyCode _code)
 	{
-		GameLogic.instance.SendAction((int)ActionType.KeyDown, (int)_code);
+		GameLogic.instance.SendAction(ActionType.KeyDown, (int)_code);
 	}
 	public void OnKeyUp(KeyCode _code)
 	{
-		GameLogic.instance.SendAction((int)ActionType.KeyUp, (int)_code);
+		GameLogic.instance.SendAction(ActionType.KeyUp, (int)_code);
 	}
 	public void OnSetMoveDir(Vector2 _dir)
 	{
@@ -329,7 +329,7 @@ public class GameInputManager : Singleton<GameInputManager>
 		{
 			mPreMoveDir.x = _dir.x;
 			mPreMoveDir.y = _dir.y;
-			GameLogic.instance.SendAction((int)ActionType.Move, 0, _dir.x, _dir.y);
+			GameLogic.instance.SendAction(ActionType.Move, 0, _dir.x, _dir.y);
 		}
 	}
 	public void OnSetShootDir(Vector2 _faceDir, Vector2 _dir, bool _isShoot)
@@ -349,16 +349,16 @@ public class GameInputManager : Singleton<GameInputManager>
 					if (!_isShoot && isShooting)
 					{
 						_dir = AimingDir(_faceDir);
-						GameLogic.instance.SendAction((int)ActionType.ShootInstantLaunch, 0, _dir.x, _dir.y);
+						GameLogic.instance.SendAction(ActionType.ShootInstantLaunch, 0, _dir.x, _dir.y);
 					}
 					else
 					{
-						GameLogic.instance.SendAction((int)ActionType.Shoot, _isShoot ? 1 : 0, _dir.x, _dir.y);
+						GameLogic.instance.SendAction(ActionType.Shoot, _isShoot ? 1 : 0, _dir.x, _dir.y);
 					}
 				}
 				else
 				{
-					GameLogic.instance.SendAction((int)ActionType.Shoot, _isShoot ? 1 : 0, _dir.x, _dir.y);
+					GameLogic.instance.SendAction(ActionType.Shoot, _isShoot ? 1 : 0, _dir.x, _dir.y);
 				}
 				isShooting = _isShoot;
 			}
@@ -392,7 +392,7 @@ public class GameInputManager : Singleton<GameInputManager>
 		myCamera = Camera.main;
 		Ray ray = myCamera.ScreenPointToRay(_position);
 		Vector3 WorldMousePosition  = ray.origin + (ray.direction * -ray.origin.z);
-		GameLogic.instance.SendAction((int)ActionType.MoveTo, 0, WorldMousePosition.x, WorldMousePosition.y);
+		GameLogic.instance.SendAction(ActionType.MoveTo, 0, WorldMousePosition.x, WorldMousePosition.y);
 	}
 	public void ChangeClientFace(Vector3 _position)
 	{
@@ -414,7 +414,7 @@ public class GameInputManager : Singleton<GameInputManager>
 			BattlePlayerData battlePlayerData = PlayerManager.instance.m_mainPlayer.GetData();
 			if (battlePlayerData.skillCountDown <= 0)
 			{
-				GameLogic.instance.SendAction((int)ActionType.Skill, battlePlayerData.curSkill);
+				GameLogic.instance.SendAction(ActionType.Skill, battlePlayerData.curSkill);
 			}
 		}
 	}
@@ -429,7 +429,7 @@ public class GameInputManager : Singleton<GameInputManager>
 			BattlePlayerData battlePlayerData = PlayerManager.instance.m_mainPlayer.GetData();
 			if(battlePlayerData.emitterDataList.Count > 0 && battlePlayerData.emitterDataList[0].restBullet > 0)
 			{
-				GameLogic.instance.SendAction((int)ActionType.Reload, 0);
+				GameLogic.instance.SendAction(ActionType.Reload, 0);
 			}
 		}
 	}

@@ -45,7 +45,7 @@ public class HintManager : Singleton<HintManager>
         confirmBtn = _confirm;
         cancelBtn = _cancel;
 
-        UIManager.instance.AddNormalUI((int)UIDefine.HintWindow);
+        UIManager.instance.AddNormalUI(UIDefine.HintWindow);
     }
 
     /// <summary>
@@ -87,7 +87,7 @@ public class HintWindow : AbsMainUI
     Vector2 mConfirmPos;
 
     public HintWindow()
-        : base((int)UIDefine.HintWindow)
+        : base(UIDefine.HintWindow)
     {
 
     }
@@ -118,13 +118,13 @@ public class HintWindow : AbsMainUI
     {
         // The callback runs before the window is removed, so it still sees the window open.
         HintManager.instance.OnConfirmCallback();
-        UIManager.instance.RemoveNormalUI((int)UIDefine.HintWindow);
+        UIManager.instance.RemoveNormalUI(UIDefine.HintWindow);
     }
 
     void OnCancel()
     {
         HintManager.instance.OnCancelCallback();
-        UIManager.instance.RemoveNormalUI((int)UIDefine.HintWindow);
+        UIManager.instance.RemoveNormalUI(UIDefine.HintWindow);
     }
 
     protected override void RealDisplay()

@@ -76,7 +76,7 @@ public class RankDataManager : Singleton<RankDataManager>
         // reads them straight away.
         if (preTournament != null && endTournament != null)
         {
-            Singleton<UIManager>.instance.AddNormalUI((int)UIDefine.LevelChangeAnimation);
+            Singleton<UIManager>.instance.AddNormalUI(UIDefine.LevelChangeAnimation);
         }
     }
 }

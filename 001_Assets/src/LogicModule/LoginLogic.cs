@@ -20,15 +20,15 @@ namespace LogicModule
         {
             // Both callbacks are registered once, when the singleton is constructed, before any
             // connect call.
-            NetworkSystem.instance.RegisterConnectFun((int) NetworkDefine.LOGIN_SERVER, OnConnectLogin);
-            NetworkSystem.instance.RegisterConnectFun((int) NetworkDefine.GAME_SERVER, OnConnectGame);
+            NetworkSystem.instance.RegisterConnectFun(NetworkDefine.LOGIN_SERVER, OnConnectLogin);
+            NetworkSystem.instance.RegisterConnectFun(NetworkDefine.GAME_SERVER, OnConnectGame);
         }
 
         //=========大厅流程==================
         //连接大厅服务器
         public void LoginServer()
         {
-            NetworkSystem.instance.ConnectServer((int)NetworkDefine.LOGIN_SERVER, NetworkDefine.LOGIN_SERVER_ADDR, NetworkDefine.LOGIN_SERVER_PORT, false);
+            NetworkSystem.instance.ConnectServer(NetworkDefine.LOGIN_SERVER, NetworkDefine.LOGIN_SERVER_ADDR, NetworkDefine.LOGIN_SERVER_PORT, false);
         }
 
         //连接大厅完成
@@ -50,7 +50,7 @@ namespace LogicModule
             }
 
             UnityEngine.Debug.Log("StartConnectGameServer:" + kLineInfo.line_addr + " _linePort:" + kLineInfo.line_port);
-            NetworkSystem.instance.ConnectServer((int)NetworkDefine.GAME_SERVER, kLineInfo.line_addr, kLineInfo.line_port, false);
+            NetworkSystem.instance.ConnectServer(NetworkDefine.GAME_SERVER, kLineInfo.line_addr, kLineInfo.line_port, false);
         }
 
         //连接游戏服务器

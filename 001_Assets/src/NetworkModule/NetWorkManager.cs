@@ -23,8 +23,8 @@ namespace NetworkModule
         {
             // Only login and game servers track request/reply pairs; requests to any other server
             // id are dropped by SendRequest.
-            m_mapResponse[(int)NetworkDefine.LOGIN_SERVER] = new NetworkResponse();
-            m_mapResponse[(int)NetworkDefine.GAME_SERVER] = new NetworkResponse();
+            m_mapResponse[NetworkDefine.LOGIN_SERVER] = new NetworkResponse();
+            m_mapResponse[NetworkDefine.GAME_SERVER] = new NetworkResponse();
         }
 
         public void ConnectServer(int idServer, string strAddr, int iPort, bool bUdpClient=false)
@@ -84,15 +84,15 @@ namespace NetworkModule
 
         public void OnDisconnect(int idServer)
         {
-            if (idServer == (int)NetworkDefine.LOGIN_SERVER)
+            if (idServer == NetworkDefine.LOGIN_SERVER)
             {
                 GlobalDispatcher.instance.Dispatch("GameEvent.DisconnectLoginServer");
             }
-            if (idServer == (int)NetworkDefine.GAME_SERVER)
+            if (idServer == NetworkDefine.GAME_SERVER)
             {
                 GlobalDispatcher.instance.Dispatch("GameEvent.DisconnectGameServer");
             }
-            if (idServer == (int)NetworkDefine.MATCH_SERVER)
+            if (idServer == NetworkDefine.MATCH_SERVER)
             {
                 GlobalDispatcher.instance.Dispatch("GameEvent.DisconnectMatchServer");
             }
@@ -411,7 +411,7 @@ namespace NetworkModule
             foreach (int _msgTypeId in msgList)
             {
                 UnityEngine.Debug.LogWarning("重新发送验证消息："+_msgTypeId);
-                NetworkSystem.instance.ResendRequest((int)NetworkDefine.GAME_SERVER, _msgTypeId);
+                NetworkSystem.instance.ResendRequest(NetworkDefine.GAME_SERVER, _msgTypeId);
             }
         }
 

@@ -171,7 +171,7 @@ namespace NetworkModule
             Debug.Log("申请玩家等级信息");
             MsgGetSelfRank_CS msg = new MsgGetSelfRank_CS();
 			msg.player_id = LoginDataManager.instance.playerId;
-            NetworkSystem.instance.SendMsg((int)NetworkDefine.GAME_SERVER, msg);
+            NetworkSystem.instance.SendMsg(NetworkDefine.GAME_SERVER, msg);
         }
 
         public static void OnMsgCombatCount_SC(object objMsg, int idServer)
@@ -185,7 +185,7 @@ namespace NetworkModule
             Debug.Log("申请玩家数据");
             MsgGetCombatCount_CS msg = new MsgGetCombatCount_CS();
             msg.player_id = LoginDataManager.instance.playerId;
-            NetworkSystem.instance.SendMsg((int)NetworkDefine.GAME_SERVER, msg);
+            NetworkSystem.instance.SendMsg(NetworkDefine.GAME_SERVER, msg);
         }
 
         static void OnMsgCombatCountInfo_SC(object objMsg, int idServer)
@@ -206,7 +206,7 @@ namespace NetworkModule
         {
             MsgPlayerEvent_CS msg = new MsgPlayerEvent_CS();
             msg.event_id = _event;
-            NetworkSystem.instance.SendMsg((int)NetworkDefine.GAME_SERVER, msg);
+            NetworkSystem.instance.SendMsg(NetworkDefine.GAME_SERVER, msg);
         }
 
         public static void ChangeOnlyName(string _name)
@@ -216,7 +216,7 @@ namespace NetworkModule
             msgChangeName.new_name = _name;
             // Sent as a request, so OnChangeCallback runs with the messages the server returned
             // for it.
-            NetworkSystem.instance.SendRequest((int)NetworkDefine.GAME_SERVER, msgChangeName, null, OnChangeCallback);
+            NetworkSystem.instance.SendRequest(NetworkDefine.GAME_SERVER, msgChangeName, null, OnChangeCallback);
         }
 
         /// <summary>
@@ -261,7 +261,7 @@ namespace NetworkModule
             Debug.LogError("请求玩家自己的经验值信息！");
             MsgGetSelfCombatExp_CS msgGetExp = new MsgGetSelfCombatExp_CS();
             msgGetExp.player_id = LoginDataManager.instance.playerId;
-            NetworkSystem.instance.SendMsg((int)NetworkDefine.GAME_SERVER, msgGetExp);
+            NetworkSystem.instance.SendMsg(NetworkDefine.GAME_SERVER, msgGetExp);
         }
 
         /// <summary>
@@ -273,7 +273,7 @@ namespace NetworkModule
             Debug.LogError("申请玩家具体信息：" + _playerId);
             MsgGetCompertitorInfo_CS msg = new MsgGetCompertitorInfo_CS();
             msg.player_id = _playerId;
-            NetworkSystem.instance.SendMsg((int)NetworkDefine.MATCH_SERVER, msg);
+            NetworkSystem.instance.SendMsg(NetworkDefine.MATCH_SERVER, msg);
         }
 
         /// <summary>
@@ -282,7 +282,7 @@ namespace NetworkModule
         /// </summary>
         public static void RequestChangeDress(int _dressId)
         {
-            ItemConfig dressConfig = ConfigManager.instance.GetConfigByKey<ItemConfig>((int)ConfigIndex.Item, _dressId);
+            ItemConfig dressConfig = ConfigManager.instance.GetConfigByKey<ItemConfig>(ConfigIndex.Item, _dressId);
             if (dressConfig.item_type1 != (int)CanvasType.WEAPON)
             {
                 Debug.LogError("请求穿上非穿着的物品");
@@ -293,7 +293,7 @@ namespace NetworkModule
             msgSend.dress = new DressInfo();
             msgSend.dress.dress_id=_dressId;
             msgSend.dress.dress_part = part;
-            NetworkSystem.instance.SendMsg((int)NetworkDefine.GAME_SERVER, msgSend);
+            NetworkSystem.instance.SendMsg(NetworkDefine.GAME_SERVER, msgSend);
         }
 
         /// <summary>
@@ -307,7 +307,7 @@ namespace NetworkModule
                 Debug.LogError("玩家要卸下没有在使用的物品");
                 return;
             }
-            ItemConfig dressConfig = ConfigManager.instance.GetConfigByKey<ItemConfig>((int)ConfigIndex.Item, _dressId);
+            ItemConfig dressConfig = ConfigManager.instance.GetConfigByKey<ItemConfig>(ConfigIndex.Item, _dressId);
             if (dressConfig.item_type1 != (int)CanvasType.WEAPON)
             {
                 Debug.LogError("请求卸下非穿着的物品");
@@ -318,7 +318,7 @@ namespace NetworkModule
             msgSend.dress = new DressInfo();
             msgSend.dress.dress_id = 0;
             msgSend.dress.dress_part = part;
-            NetworkSystem.instance.SendMsg((int)NetworkDefine.GAME_SERVER, msgSend);
+            NetworkSystem.instance.SendMsg(NetworkDefine.GAME_SERVER, msgSend);
         }
     }
 }

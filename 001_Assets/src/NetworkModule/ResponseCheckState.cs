@@ -44,9 +44,9 @@ namespace NetworkModule
         /// </summary>
         public override void Excute()
         {
-            if (NetworkSystem.instance.NeedDisconnect((int)NetworkDefine.GAME_SERVER))
+            if (NetworkSystem.instance.NeedDisconnect(NetworkDefine.GAME_SERVER))
             {
-                NetworkSystem.instance.DisconnectServer((int)NetworkDefine.GAME_SERVER);
+                NetworkSystem.instance.DisconnectServer(NetworkDefine.GAME_SERVER);
             }
             else
             {
@@ -94,7 +94,7 @@ namespace NetworkModule
             MsgPlayerEnterAgain msg = new MsgPlayerEnterAgain();
             msg.player_id = LoginLogic.instance.kRole.player_id;
             msg.login_code = LoginLogic.instance.kLoginCode.login_code;
-            NetworkSystem.instance.SendMsg((int)NetworkDefine.GAME_SERVER,msg);
+            NetworkSystem.instance.SendMsg(NetworkDefine.GAME_SERVER,msg);
             GlobalDispatcher.instance.AddEventListener("GameEvent.ReEnterGameSuccess", OnEnterGame);
             GlobalDispatcher.instance.AddEventListener("GameEvent.DisconnectGameServer",OnDisconnectGameServer);
 

@@ -233,7 +233,7 @@ namespace Assets.Scripts
             LoadPrefab("UI/Game/EffectView", new Callback<ResourceProxy>(OnLoadEffectView));
 
             //加载登陆界面
-            UIConfig conifg = Singleton<ConfigManager>.instance.GetConfigByKey<UIConfig>((int) ConfigIndex.UI, (int) UIDefine.Login);
+            UIConfig conifg = Singleton<ConfigManager>.instance.GetConfigByKey<UIConfig>(ConfigIndex.UI, UIDefine.Login);
             // Every LoadPrefab call adds one proxy to the progress total. The callback fires only
             // after all of them and the map data report completion.
             LoadPrefab(conifg.prefab, new Callback<ResourceProxy>(OnLoadLogin));

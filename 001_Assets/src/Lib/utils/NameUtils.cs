@@ -157,7 +157,7 @@ namespace lib.utils
                     int id = GameText.GetDefineByName("Hint" + (i + 1));
                     if (id > 0)
                     {
-                        var data = ConfigManager.instance.GetConfigByKey<GameTextConfig>((int)ConfigDefines.PAO_ID_GRAPHIC_WORDS, id);
+                        var data = ConfigManager.instance.GetConfigByKey<GameTextConfig>(ConfigDefines.PAO_ID_GRAPHIC_WORDS, id);
 
                         if (data != null)
                         {

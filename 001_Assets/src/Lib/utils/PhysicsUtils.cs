@@ -94,7 +94,7 @@ namespace lib.utils
 
         public static HitResult CheckHitTest(Vector3 _startPos, Vector3 _endPos, Vector3 _targetPos, float _bR, float _tR, int _type)
         {
-            if (_type == (int)ConfigDefines.CHECK_HIT_LINE)
+            if (_type == ConfigDefines.CHECK_HIT_LINE)
             {
                 return CheckHit(_startPos, _endPos, _targetPos, _bR, _tR);
             }

@@ -34,7 +34,7 @@ namespace Assets.Scripts.NetworkModule.NetworkCallback
         {
             MsgBuyItem_CS msg = new MsgBuyItem_CS();
             msg.shop_id = _shopId;
-            NetworkSystem.instance.SendRequest((int)NetworkDefine.GAME_SERVER, msg, null, RequestBuyCallback);
+            NetworkSystem.instance.SendRequest(NetworkDefine.GAME_SERVER, msg, null, RequestBuyCallback);
         }
 
         /// <summary>
@@ -44,7 +44,7 @@ namespace Assets.Scripts.NetworkModule.NetworkCallback
         static void RequestBuyCallback(ProtoBuf.IMessage _msg, object _obj, MsgRecvList _list)
         {
             MsgBuyItem_CS msgResult = (MsgBuyItem_CS)_msg;
-            ShopConfig config = ConfigManager.instance.GetConfigByKey<ShopConfig>((int)ConfigIndex.Shop, msgResult.shop_id);
+            ShopConfig config = ConfigManager.instance.GetConfigByKey<ShopConfig>(ConfigIndex.Shop, msgResult.shop_id);
             if (config != null)
             {
                 int itemId = config.item_list[0][0];
@@ -60,7 +60,7 @@ namespace Assets.Scripts.NetworkModule.NetworkCallback
         {
             MsgShareReward_CS msg = new MsgShareReward_CS();
             msg.player_id = LoginDataManager.instance.playerId;
-            NetworkSystem.instance.SendMsg((int)NetworkDefine.GAME_SERVER, msg);
+            NetworkSystem.instance.SendMsg(NetworkDefine.GAME_SERVER, msg);
         }
     }
 

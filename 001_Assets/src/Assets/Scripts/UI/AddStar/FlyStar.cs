@@ -29,7 +29,7 @@ namespace Assets.Scripts.UI.AddStar
         {
             mContainer = _container;
             //创建星星
-            var config = Singleton<ConfigManager>.instance.GetConfigByKey<UIConfig>((int)ConfigIndex.UI, 27);
+            var config = Singleton<ConfigManager>.instance.GetConfigByKey<UIConfig>(ConfigIndex.UI, 27);
             Singleton<ResourceManager>.instance.GetResourceForPrefab(config.prefab,OnGetPrefab);
         }
 

@@ -41,7 +41,7 @@ namespace Assets.Scripts.UI.GM
             MsgEditByClient msg = new MsgEditByClient();
             msg.key = _key;
             msg.value = _value.ToString();
-            NetworkSystem.instance.SendRequest((int)NetworkDefine.GAME_SERVER, msg, null, null);
+            NetworkSystem.instance.SendRequest(NetworkDefine.GAME_SERVER, msg, null, null);
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Assets.Scripts.UI.MyDebug
         private Text mText;
 
         public LogUI()
-            : base((int)UIDefine.Log)
+            : base(UIDefine.Log)
         { }
         public LogUI(GameObject _obj)
             : base(_obj)

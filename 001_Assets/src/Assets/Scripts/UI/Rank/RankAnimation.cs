@@ -52,7 +52,7 @@ namespace Assets.Scripts.UI.Rank
         private float mEndTime;
 
         public RankAnimation()
-            : base((int)UIDefine.LevelChangeAnimation)
+            : base(UIDefine.LevelChangeAnimation)
         { }
 
         protected override void InitGameObject()
@@ -71,7 +71,7 @@ namespace Assets.Scripts.UI.Rank
             if (mAnimation != null && mAnimation.AllEnd)
             {
                 Singleton<Assets.Lib.Event.GlobalDispatcher>.instance.Dispatch("GameEvent.ChangeRankAnimationEnd");
-                Singleton<UIManager>.instance.RemoveNormalUI((int)UIDefine.LevelChangeAnimation);
+                Singleton<UIManager>.instance.RemoveNormalUI(UIDefine.LevelChangeAnimation);
                 // Clearing mAnimation stops OnAnimation, and any further click, from closing the
                 // panel a second time.
                 mAnimation = null;

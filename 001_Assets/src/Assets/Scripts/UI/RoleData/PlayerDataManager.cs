@@ -71,7 +71,7 @@ namespace Assets.Scripts.UI.RoleData
             PlayerData player = GetOrAddPlayer(_playerId);
             player.name = _name;
             
-            UIManager.instance.UpdateUI((int)UIDefine.GameUI);
+            UIManager.instance.UpdateUI(UIDefine.GameUI);
         }
         #endregion
 
@@ -133,7 +133,7 @@ namespace Assets.Scripts.UI.RoleData
                 mPlayerDataList.Add(player);
             }
             
-            UIManager.instance.UpdateUI((int)UIDefine.GameUI);
+            UIManager.instance.UpdateUI(UIDefine.GameUI);
         }
         #endregion
 
@@ -251,7 +251,7 @@ namespace Assets.Scripts.UI.RoleData
                     mPlayerDataList[i].rank = curRank;
                 }
             }
-            UIManager.instance.UpdateUI((int)UIDefine.GameUI);
+            UIManager.instance.UpdateUI(UIDefine.GameUI);
             mNeedRecheck = false;
         }
         #endregion

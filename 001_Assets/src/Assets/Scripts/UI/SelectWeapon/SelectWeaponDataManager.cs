@@ -12,7 +12,7 @@ namespace Assets.Scripts.UI.SelectWeapon
     {
         public void OpenPanel()
         {
-            UIManager.instance.AddNormalUI((int)UIID.UI_SelectWeapon);
+            UIManager.instance.AddNormalUI(UIID.UI_SelectWeapon);
         }
     }
 }

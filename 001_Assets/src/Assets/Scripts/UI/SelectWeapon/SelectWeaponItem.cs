@@ -26,7 +26,7 @@ namespace Assets.Scripts.UI.SelectWeapon
         private List<WeaponAttrItem> mAttrList;
         private int mWeaponId;
 
-        public SelectWeaponItem() : base((int)UIID.UI_SelectWeaponItem)
+        public SelectWeaponItem() : base(UIID.UI_SelectWeaponItem)
         {
             // Card size matches the horizontal scroll slot.
             m_size = new Rect(0, 0, 1040, 400);
@@ -56,7 +56,7 @@ namespace Assets.Scripts.UI.SelectWeapon
 
         public void SetWeaponInfo()
         {
-            WeaponConfig config = Singleton<ConfigManager>.instance.GetConfigByKey<WeaponConfig>((int)ConfigIndex.Weapon, mWeaponId);
+            WeaponConfig config = Singleton<ConfigManager>.instance.GetConfigByKey<WeaponConfig>(ConfigIndex.Weapon, mWeaponId);
             // An unknown weapon id leaves the card's previous contents as they are.
             if (config != null)
             {

@@ -32,7 +32,7 @@ namespace Assets.Scripts.UI.SelectWeapon
 
         #region 构造函数
         public SelectWeaponPanel()
-            : base((int)UIID.UI_SelectWeapon)
+            : base(UIID.UI_SelectWeapon)
         {
 
         }
@@ -65,18 +65,18 @@ namespace Assets.Scripts.UI.SelectWeapon
 		{
 			if(!Singleton<Dead.DeadUIDataManager>.instance.isDead)
 			{
-				Singleton<UIManager>.instance.RemoveNormalUI((int)UIID.UI_SelectWeapon);
+				Singleton<UIManager>.instance.RemoveNormalUI(UIID.UI_SelectWeapon);
 				return;
 			}
 			// Closes once logic time reaches 360000 divided by TIME_SCALE.
 			if(DateTimeUtils.logicTime >= 360000f / GlobalDefine.TIME_SCALE)
 			{
-				Singleton<UIManager>.instance.RemoveNormalUI((int)UIID.UI_SelectWeapon);
+				Singleton<UIManager>.instance.RemoveNormalUI(UIID.UI_SelectWeapon);
 				return;
 			}
 			if(!Singleton<GameControl>.instance.isGameStart)
 			{
-				Singleton<UIManager>.instance.RemoveNormalUI((int)UIID.UI_SelectWeapon);
+				Singleton<UIManager>.instance.RemoveNormalUI(UIID.UI_SelectWeapon);
 			}
 		}
 

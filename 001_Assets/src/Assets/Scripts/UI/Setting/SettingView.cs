@@ -27,7 +27,7 @@ namespace Assets.Scripts.UI.Setting
 
         #region 构造函数
         public SettingView()
-            : base((int)UIID.UI_Setting)
+            : base(UIID.UI_Setting)
         {
         }
         public SettingView(GameObject _obj)
@@ -81,7 +81,7 @@ namespace Assets.Scripts.UI.Setting
         private void OnClickBack()
         {
             Hide();
-            UIManager.instance.ShowMainUI((int)UIID.UI_MainView);
+            UIManager.instance.ShowMainUI(UIID.UI_MainView);
         }
 
         private void ToggleChangeWeapon(GameObject _go, bool _isOn)

@@ -20,7 +20,7 @@ namespace Assets.Scripts.UI.Shop
         private Button mCloseBtn;
         private Button mCloseBg;
         public GetCoinPanel()
-            : base((int)UIID.UI_GetCoinPanel)
+            : base(UIID.UI_GetCoinPanel)
         {
 
         }
@@ -41,7 +41,7 @@ namespace Assets.Scripts.UI.Shop
 
         private void OnClose()
         {
-            UIManager.instance.RemoveNormalUI((int)UIID.UI_GetCoinPanel);
+            UIManager.instance.RemoveNormalUI(UIID.UI_GetCoinPanel);
         }
 
         private void OnCopyLink()

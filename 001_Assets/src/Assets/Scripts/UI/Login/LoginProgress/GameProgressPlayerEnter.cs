@@ -40,7 +40,7 @@ namespace Assets.Scripts.UI.Login.LoginProgress
             }
 
             Debug.Log("开始角色进入......    device:" + tmpMsg.device +"    did:" + tmpMsg.did + "    screen:" +tmpMsg.screen);
-            NetworkSystem.instance.SendMsg((int)NetworkDefine.GAME_SERVER, tmpMsg);
+            NetworkSystem.instance.SendMsg(NetworkDefine.GAME_SERVER, tmpMsg);
 
             // The success handler is added after sending, within the same call.
             AddEvent("GameEvent.EnterGameSuccess", OnEnterGame);
@@ -57,7 +57,7 @@ namespace Assets.Scripts.UI.Login.LoginProgress
             // The player is marked as logged in before the login window refreshes, so the window
             // reflects the new state.
             LoginDataManager.instance.isLogin = true;
-            UIManager.instance.UpdateUI((int)UIDefine.Login);
+            UIManager.instance.UpdateUI(UIDefine.Login);
             // The next step requests experience.
             NetWorkProgressMgr.instance.SwitchGameServerProgress(new GameProgressRequestExp());
         }

@@ -59,7 +59,7 @@ namespace Assets.Scripts.UI.Login.LoginProgress
             MsgPlayerEnterAgain msgPlayerEnter = new MsgPlayerEnterAgain();
             msgPlayerEnter.player_id = Singleton<LoginLogic>.instance.kRole.player_id;
             msgPlayerEnter.login_code = Singleton<LoginLogic>.instance.kLoginCode.login_code;
-            Singleton<NetworkSystem>.instance.SendMsg((int)NetworkDefine.GAME_SERVER, msgPlayerEnter);
+            Singleton<NetworkSystem>.instance.SendMsg(NetworkDefine.GAME_SERVER, msgPlayerEnter);
             AddEvent("GameEvent.ReEnterGameSuccess", new Callback(OnEnterGame));
 
             AddTimeOut(5, new Callback(OnTimeOut));
@@ -82,13 +82,13 @@ namespace Assets.Scripts.UI.Login.LoginProgress
         {
             // If there is no live connection to drop, go straight to connecting after a short
             // delay.
-            if (!Singleton<NetworkSystem>.instance.NeedDisconnect((int) NetworkDefine.GAME_SERVER))
+            if (!Singleton<NetworkSystem>.instance.NeedDisconnect(NetworkDefine.GAME_SERVER))
             {
                 AddTimeOut(0.1f, new Callback(Reconnect));
                 return;
             }
             AddEvent("GameEvent.DisconnectGameServer", new Callback(OnDisconnectSuccess));
-            Singleton<NetworkSystem>.instance.DisconnectServer((int) NetworkDefine.GAME_SERVER);
+            Singleton<NetworkSystem>.instance.DisconnectServer(NetworkDefine.GAME_SERVER);
 
         }
 
@@ -200,7 +200,7 @@ namespace Assets.Scripts.UI.Login.LoginProgress
         public override void Excute()
         {
             Debug.LogError("断开Match服务器");
-            Singleton<NetworkSystem>.instance.DisconnectServer((int)NetworkDefine.MATCH_SERVER);
+            Singleton<NetworkSystem>.instance.DisconnectServer(NetworkDefine.MATCH_SERVER);
             // Listens for the disconnect event and removes the listener once it fires; connecting
             // again waits a further 0.1 second.
             Singleton<GlobalDispatcher>.instance.AddEventListener("GameEvent.DisconnectMatchServer", OnDisconnectSuccess);
