@@ -124,7 +124,7 @@ namespace NetworkModule
             }
             // The UI is refreshed and the event raised only after all fields are written, so
             // listeners see the complete update.
-            UIManager.instance.UpdateUI(1);
+            UIManager.instance.UpdateUI(UIDefine.Login);
             GlobalDispatcher.instance.Dispatch("GameEvent.ReceiveEnterExpInfo");
         }
 

@@ -100,7 +100,7 @@ namespace Lib.netProgress
 				_progress.Excute();
 			}
 			// The UI is refreshed on every switch, including a switch to null.
-			Singleton<UIManager>.instance.UpdateUI(1);
+			Singleton<UIManager>.instance.UpdateUI(UIDefine.Login);
 		}
 	}
 }

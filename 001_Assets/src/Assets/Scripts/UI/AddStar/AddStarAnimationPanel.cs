@@ -59,7 +59,7 @@ namespace Assets.Scripts.UI.AddStar
         /// <summary>
         /// UI id 26 is the same id AddStarDataManager opens and closes.
         /// </summary>
-        public AddStarAnimationPanel() : base(26)
+        public AddStarAnimationPanel() : base(UIDefine.AddStarAnimation)
         {
         }
 

@@ -82,7 +82,7 @@ namespace Assets.Scripts.UI.AddStar
         /// </summary>
         public void ShowAddStarAnimation()
         {
-            Singleton<UIManager>.instance.AddNormalUI(26);
+            Singleton<UIManager>.instance.AddNormalUI(UIDefine.AddStarAnimation);
 
             animationTime = 0;
             stopTime = 0;
@@ -121,7 +121,7 @@ namespace Assets.Scripts.UI.AddStar
         /// </summary>
         public void TestAddStarAnimation()
         {
-            Singleton<UIManager>.instance.AddNormalUI(26);
+            Singleton<UIManager>.instance.AddNormalUI(UIDefine.AddStarAnimation);
 
             animationTime = 0;
             stopTime = 0;
@@ -161,7 +161,7 @@ namespace Assets.Scripts.UI.AddStar
         /// </summary>
         public void ClosePanel()
         {
-            Singleton<UIManager>.instance.RemoveNormalUI(26);
+            Singleton<UIManager>.instance.RemoveNormalUI(UIDefine.AddStarAnimation);
             Singleton<GameEndDataManager>.instance.ShowGameEndUI();
         }
     }

@@ -29,7 +29,7 @@ namespace Assets.Scripts.UI.AddStar
         {
             mContainer = _container;
             //创建星星
-            var config = Singleton<ConfigManager>.instance.GetConfigByKey<UIConfig>(ConfigIndex.UI, 27);
+            var config = Singleton<ConfigManager>.instance.GetConfigByKey<UIConfig>(ConfigIndex.UI, UIDefine.StarItem);
             Singleton<ResourceManager>.instance.GetResourceForPrefab(config.prefab,OnGetPrefab);
         }
 

@@ -38,7 +38,7 @@ namespace Assets.Scripts.UI.Dead
 		/// Id 18 is the same id DeadUIDataManager passes to AddNormalUI, RemoveNormalUI and
 		/// UpdateUI, so the two must stay in step.
 		/// </summary>
-		public DeadUI():base(18)
+		public DeadUI():base(UIDefine.DeadUI)
 		{
 
 		}

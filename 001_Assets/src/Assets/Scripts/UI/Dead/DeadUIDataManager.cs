@@ -62,7 +62,7 @@ namespace Assets.Scripts.UI.Dead
 		{
 			selectWeapon = _weapon;
 	        // Redraws UI 18 so the WeaponItem selection highlights follow the new choice.
-	        UIManager.instance.UpdateUI(18);
+	        UIManager.instance.UpdateUI(UIDefine.DeadUI);
 		}
 
 	    /// <summary>
@@ -83,7 +83,7 @@ namespace Assets.Scripts.UI.Dead
 	    {
 			//得到原来的枪械
 			selectWeapon = PlayerManager.instance.m_mainPlayer.GetData().curWeapon;
-			UIManager.instance.AddNormalUI(18);
+			UIManager.instance.AddNormalUI(UIDefine.DeadUI);
 	        ShowSelectWeapon = false;
 	        addTime = 0;
 	        // Must run after selectWeapon is set, because the exp lookup is keyed by that weapon.
@@ -100,7 +100,7 @@ namespace Assets.Scripts.UI.Dead
 			else
 				selectWeapon = PlayerManager.instance.m_mainPlayer.GetData().curWeapon;
 
-			UIManager.instance.AddNormalUI (18);
+			UIManager.instance.AddNormalUI (UIDefine.DeadUI);
 			this.ShowSelectWeapon = true;
 	        addTime = 0;
 	        CheckWeaponSkill();
@@ -148,7 +148,7 @@ namespace Assets.Scripts.UI.Dead
 	        // The exp snapshot is taken before the UI is removed, so the next opening starts from
 	        // the exp shown now.
 	        SetWeaponSkill();
-			UIManager.instance.RemoveNormalUI(18);
+			UIManager.instance.RemoveNormalUI(UIDefine.DeadUI);
 		}
 
 	    public void SetWeaponSkill()

@@ -21,7 +21,7 @@ namespace Assets.Scripts.UI.Dead
 		/// <summary>
 		/// Prefab id 19 with a fixed 180x200 cell size is what the container uses for layout.
 		/// </summary>
-		public WeaponItem():base(19)
+		public WeaponItem():base(UIDefine.WeaponItem)
 		{
 			m_size = new Rect(0, 0, 180, 200);
 		}

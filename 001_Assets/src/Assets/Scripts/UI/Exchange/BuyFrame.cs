@@ -14,7 +14,7 @@ namespace Assets.Scripts.UI.Exchange
 		Button mBtnBg;
 		RectTransform mFrame;
 		Text mDesc;
-		public BuyFrame():base(14)
+		public BuyFrame():base(UIDefine.BuyFrame)
 	    {
 			
 	    }
@@ -31,7 +31,7 @@ namespace Assets.Scripts.UI.Exchange
 		void OnClickBg()
 		{
 			// Clicking the background closes this frame.
-			UIManager.instance.RemoveNormalUI(14);
+			UIManager.instance.RemoveNormalUI(UIDefine.BuyFrame);
 		}
 
 		protected override void RealDisplay()

@@ -34,7 +34,7 @@ namespace Assets.Scripts.UI.Exchange
 		Transform mShopItem;
 		Transform mNoneItem;
 
-		public ExchangeItem():base(13)	
+		public ExchangeItem():base(UIDefine.ShopItem)	
 		{
 			// Each cell is a fixed 150x150.
 			m_size = new Rect(0, 0, 150, 150);

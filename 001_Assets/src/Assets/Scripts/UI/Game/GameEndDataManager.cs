@@ -12,7 +12,7 @@ namespace Assets.Scripts.UI.Game
         {
             // Resets to the ranking tab each time the end screen opens.
             this.TabIndex = 0;
-            Singleton<UIManager>.instance.ShowMainUI(4);
+            Singleton<UIManager>.instance.ShowMainUI(UIDefine.GameEndUI);
         }
 
         public void ShowStarAnimation()

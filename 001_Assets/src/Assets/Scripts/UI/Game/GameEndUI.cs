@@ -33,7 +33,7 @@ namespace Assets.Scripts.UI.Game
         private XMUIComponent mWeaponScoreComponent;
         private List<WeaponScoreItem> mScoreItems = new List<WeaponScoreItem>();
 
-        public GameEndUI() : base((int) 4)
+        public GameEndUI() : base(UIDefine.GameEndUI)
         {
         }
 
@@ -166,7 +166,7 @@ namespace Assets.Scripts.UI.Game
         private void OnClickConfirm()
         {
             GameControl.instance.ClearAll();
-            UIManager.instance.ShowMainUI((int) 1);
+            UIManager.instance.ShowMainUI(UIDefine.Login);
             GlobalDispatcher.instance.Dispatch("GameEvent.RecordBackToLogin");
         }
 

@@ -57,7 +57,7 @@ namespace Assets.Scripts.UI.Game
         private float mRevengeTime;
         private int mPreRevengePos;
 
-        public GameUI() : base((int)3)
+        public GameUI() : base(UIDefine.GameUI)
         {
         }
         public GameUI(UnityEngine.GameObject _obj) : base(_obj)

@@ -14,7 +14,7 @@ namespace Assets.Scripts.UI.Game
         private Button mBtn;
 
         public LostFocus()
-            : base(9)
+            : base(UIDefine.LostFocus)
         {
 
         }

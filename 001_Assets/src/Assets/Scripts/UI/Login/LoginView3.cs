@@ -57,7 +57,7 @@ namespace Assets.Scripts.UI.Login
         }
         UIState mCurState;
 
-        public LoginView3() : base(1) { }
+        public LoginView3() : base(UIDefine.Login) { }
 
         public LoginView3(GameObject _obj) : base(_obj)
         {

@@ -83,7 +83,7 @@ namespace Assets.Scripts.UI.Match
             {
                 mCurProgress.Excute();
             }
-            Singleton<UIManager>.instance.UpdateUI(1);
+            Singleton<UIManager>.instance.UpdateUI(UIDefine.Login);
         }
 
         public void StopMatch()

@@ -18,7 +18,7 @@ namespace Assets.Scripts.UI.Shop {
 
         private int mIndex;
 
-        public TabItem() : base(24) {
+        public TabItem() : base(UIDefine.ShopTab) {
             this.m_size = new Rect(0, 0, 130, 54);
         }
 
