@@ -36,7 +36,7 @@ namespace NetworkModule
 				Singleton<LoginDataManager>.instance.SetServerName(kResponse.self_card.player_name);
 			}
 			Singleton<PlayerDataManager>.instance.selfData.SetPlayerInfo(kResponse);
-			Singleton<NetworkSystem>.instance.DisconnectServer(1);
+			Singleton<NetworkSystem>.instance.DisconnectServer(NetworkDefine.LOGIN_SERVER);
 			UnityEngine.Debug.Log("enter game ok!! playerId:" + kResponse.player_id);
 			Singleton<GlobalDispatcher>.instance.Dispatch("GameEvent.EnterGameSuccess");
 		}
@@ -50,13 +50,13 @@ namespace NetworkModule
 		private void OnMsgGameClientResponseEnd(object objMsg, int idServer)
 		{
 			MsgGameClientResponseEnd kResponse = objMsg as MsgGameClientResponseEnd;
-			Singleton<NetworkSystem>.instance.EndResponse(2, kResponse.client_msg);
+			Singleton<NetworkSystem>.instance.EndResponse(NetworkDefine.GAME_SERVER, kResponse.client_msg);
 		}
 
 		private void OnMsgGameClientResponseBegin(object objMsg, int idServer)
 		{
 			MsgGameClientResponseBegin kResponse = objMsg as MsgGameClientResponseBegin;
-			Singleton<NetworkSystem>.instance.BeginResponse(2, kResponse.client_msg);
+			Singleton<NetworkSystem>.instance.BeginResponse(NetworkDefine.GAME_SERVER, kResponse.client_msg);
 		}
 
 		private void OnGMPrint(object objMsg, int idServer)

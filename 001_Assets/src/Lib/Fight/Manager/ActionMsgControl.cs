@@ -149,7 +149,7 @@ namespace Lib.Fight.Manager
 						actionMsgCache.resendTime = 100f + mPingTime;
 						actionMsgCache.sendTime = TimeUtils.GetTime();
 						actionMsgCache.resendMsg = true;
-						NetworkSystem.instance.SendMsg(4, actionMsgCache.actionInfo);
+						NetworkSystem.instance.SendMsg(NetworkDefine.MATCH_SERVER, actionMsgCache.actionInfo);
 					}
 				}
 			}
@@ -203,7 +203,7 @@ namespace Lib.Fight.Manager
 			action.x_pos = _x;
 			action.y_pos = _y;
 			// Message type 4 carries combat actions and is also used for resends.
-			NetworkSystem.instance.SendMsg(4, msgCombatAction_CS);
+			NetworkSystem.instance.SendMsg(NetworkDefine.MATCH_SERVER, msgCombatAction_CS);
 		}
 
 		private Dictionary<int, ActionMsgCache> mActionCacheMap;

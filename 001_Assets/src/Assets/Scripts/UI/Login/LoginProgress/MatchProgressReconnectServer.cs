@@ -12,7 +12,7 @@ namespace Assets.Scripts.UI.Login.LoginProgress
     {
         public override void Excute()
         {
-            Singleton<global::NetworkModule.NetworkSystem>.instance.DisconnectServer(4);
+            Singleton<global::NetworkModule.NetworkSystem>.instance.DisconnectServer(global::NetworkModule.NetworkDefine.MATCH_SERVER);
             // The listener is added after DisconnectServer is called, so a disconnect event raised
             // synchronously inside that call would be missed.
             Singleton<Assets.Lib.Event.GlobalDispatcher>.instance.AddEventListener("GameEvent.DisconnectMatchServer", OnDisconnectSuccess);

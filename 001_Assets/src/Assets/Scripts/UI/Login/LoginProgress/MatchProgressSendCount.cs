@@ -36,7 +36,7 @@ namespace Assets.Scripts.UI.Login.LoginProgress
             }
 
             Debug.Log("发送统计信息:" + str);
-            Singleton<NetworkSystem>.instance.SendMsg(4, msg);
+            Singleton<NetworkSystem>.instance.SendMsg(NetworkDefine.MATCH_SERVER, msg);
         }
 
         void OnReceiveGameCount()
@@ -53,7 +53,7 @@ namespace Assets.Scripts.UI.Login.LoginProgress
             {
                 Debug.Log("超时了，发送统计信息失败");
                 Singleton<MatchDataManager>.instance.StartProgress(null);
-                Singleton<NetworkSystem>.instance.DisconnectServer(4);
+                Singleton<NetworkSystem>.instance.DisconnectServer(NetworkDefine.MATCH_SERVER);
             }
             else
             {

@@ -46,7 +46,7 @@ namespace Assets.Scripts.UI.Login.LoginProgress
             }
 
             Debug.LogError("发送经验值和枪支经验值信息\n" + str);
-            Singleton<NetworkSystem>.instance.SendMsg(4, msg);
+            Singleton<NetworkSystem>.instance.SendMsg(NetworkDefine.MATCH_SERVER, msg);
         }
 
         void OnReceiveExp()
@@ -63,7 +63,7 @@ namespace Assets.Scripts.UI.Login.LoginProgress
             {
                 Debug.LogError("超时了，发送经验值失败");
                 Singleton<MatchDataManager>.instance.StartProgress(null);
-                Singleton<NetworkSystem>.instance.DisconnectServer(4);
+                Singleton<NetworkSystem>.instance.DisconnectServer(NetworkDefine.MATCH_SERVER);
             }
             else
             {

@@ -19,7 +19,7 @@ namespace Assets.Scripts.UI.Login.LoginProgress
             mOverTimeItem = new OvertimeItemEvent(5f, "GameEvent.SendRankSuccess", OnReceiveRankInfo, OnTimeOut);
             com.msg.MsgCombatRank_CS msg = new com.msg.MsgCombatRank_CS();
             Debug.LogError("发送空的排行作为结束" + msg.rank_list.Count);
-            Singleton<NetworkSystem>.instance.SendMsg(4, msg);
+            Singleton<NetworkSystem>.instance.SendMsg(NetworkDefine.MATCH_SERVER, msg);
         }
 
         void OnReceiveRankInfo()
@@ -27,7 +27,7 @@ namespace Assets.Scripts.UI.Login.LoginProgress
             // The flow is cleared before the disconnect, so nothing is left waiting on channel 4.
             Singleton<MatchDataManager>.instance.StartProgress(null);
             Debug.LogError("发送排行成功 流程结束");
-            Singleton<NetworkSystem>.instance.DisconnectServer(4);
+            Singleton<NetworkSystem>.instance.DisconnectServer(NetworkDefine.MATCH_SERVER);
         }
 
         public override void OnTimeOut()
@@ -35,7 +35,7 @@ namespace Assets.Scripts.UI.Login.LoginProgress
             if (Singleton<MatchDataManager>.instance.isSendRankOverTime)
             {
                 Singleton<MatchDataManager>.instance.StartProgress(null);
-                Singleton<NetworkSystem>.instance.DisconnectServer(4);
+                Singleton<NetworkSystem>.instance.DisconnectServer(NetworkDefine.MATCH_SERVER);
             }
             else
             {

@@ -21,7 +21,7 @@ namespace Assets.Scripts.UI.Login.LoginProgress
             // rank_star is filled from Exp, while the log line above prints curStar.
             msg.rank_star = Singleton<PlayerDataManager>.instance.selfData.Exp;
             msg.client_mode = Singleton<PlayerDataManager>.instance.selfData.clientMode;
-            Singleton<NetworkSystem>.instance.SendRequest(2, msg, null, OnSendSuccess);
+            Singleton<NetworkSystem>.instance.SendRequest(NetworkDefine.GAME_SERVER, msg, null, OnSendSuccess);
             Singleton<GlobalDispatcher>.instance.Dispatch("GameEvent.RecordStartMatch");
         }
 
