@@ -47,15 +47,15 @@ public class ConfigIndex
             // Adding a duplicate key here throws ArgumentException on first use, not at compile
             // time.
             m_nameDic = new Dictionary<string, int>();
-            m_nameDic.Add("ResourcePos", 1);
-            m_nameDic.Add("Bullet", 2);
-            m_nameDic.Add("Weapon", 3);
-            m_nameDic.Add("Error", 4);
-            m_nameDic.Add("UI", 5);
-            m_nameDic.Add("Monster", 6);
-            m_nameDic.Add("MonsterTeam", 7);
-            m_nameDic.Add("GameEvent", 8);
-            m_nameDic.Add("Buff", 9);
+            m_nameDic.Add("ResourcePos", ResourcePos);
+            m_nameDic.Add("Bullet", Bullet);
+            m_nameDic.Add("Weapon", Weapon);
+            m_nameDic.Add("Error", Error);
+            m_nameDic.Add("UI", UI);
+            m_nameDic.Add("Monster", Monster);
+            m_nameDic.Add("MonsterTeam", MonsterTeam);
+            m_nameDic.Add("GameEvent", GameEvent);
+            m_nameDic.Add("Buff", Buff);
             m_nameDic.Add("Rank", Rank);
             m_nameDic.Add("View", View);
             m_nameDic.Add("Sequence", Sequence);
@@ -92,15 +92,15 @@ public class ConfigIndex
         if(m_indexDic == null)
         {
             m_indexDic = new Dictionary<int, string>();
-            m_indexDic.Add(1, "ResourcePos");
-            m_indexDic.Add(2, "Bullet");
-            m_indexDic.Add(3, "Weapon");
-            m_indexDic.Add(4, "Error");
-            m_indexDic.Add(5, "UI");
-            m_indexDic.Add(6, "Monster");
-            m_indexDic.Add(7, "MonsterTeam");
-            m_indexDic.Add(8, "GameEvent");
-            m_indexDic.Add(9, "Buff");
+            m_indexDic.Add(ResourcePos, "ResourcePos");
+            m_indexDic.Add(Bullet, "Bullet");
+            m_indexDic.Add(Weapon, "Weapon");
+            m_indexDic.Add(Error, "Error");
+            m_indexDic.Add(UI, "UI");
+            m_indexDic.Add(Monster, "Monster");
+            m_indexDic.Add(MonsterTeam, "MonsterTeam");
+            m_indexDic.Add(GameEvent, "GameEvent");
+            m_indexDic.Add(Buff, "Buff");
             m_indexDic.Add(Rank, "Rank");
             m_indexDic.Add(View, "View");
             m_indexDic.Add(Sequence, "Sequence");

@@ -61,7 +61,7 @@ public class LogManager : Singleton<LogManager>
     {
         // Error texts come from config table 4; an unknown id falls back to showing the raw
         // number.
-        var _errorConfig = Singleton<ConfigManager>.instance.GetConfigByKey<ErrorConfig>(4, _errorId);
+        var _errorConfig = Singleton<ConfigManager>.instance.GetConfigByKey<ErrorConfig>(ConfigIndex.Error, _errorId);
         if(_errorConfig != null)
         {
             ShowLog(_errorConfig.ErrorExplain, "Error");

@@ -159,7 +159,7 @@ namespace Lib.Role
                         int id = dropIds[0];
 
                         // 让精英怪的类型判断根据奖励类型来判断，这样无论掉落道具是多少，都可以掉落指定的怪物
-                        BuffConfig config = ConfigManager.instance.GetConfigByKey<BuffConfig>(9, id);
+                        BuffConfig config = ConfigManager.instance.GetConfigByKey<BuffConfig>(ConfigIndex.Buff, id);
 
                         if (config != null)
                         {

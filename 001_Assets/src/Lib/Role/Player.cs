@@ -472,7 +472,7 @@ namespace Lib.Role
                 }
                 else
                 {
-                    WeaponConfig cfg = Singleton<ConfigManager>.instance.GetConfigByKey<WeaponConfig>(3, mData.weaponId);
+                    WeaponConfig cfg = Singleton<ConfigManager>.instance.GetConfigByKey<WeaponConfig>(ConfigIndex.Weapon, mData.weaponId);
 
                     if (!string.IsNullOrEmpty(cfg.playerView))
                     {
@@ -831,7 +831,7 @@ namespace Lib.Role
             Singleton<Assets.Scripts.Data.StatisticManager>.instance.AddDieCount(mData.id);
 
             //死亡动画增加
-            SequenceConfig cfg = Singleton<ConfigManager>.instance.GetConfigByKey<SequenceConfig>(12, 13);
+            SequenceConfig cfg = Singleton<ConfigManager>.instance.GetConfigByKey<SequenceConfig>(ConfigIndex.Sequence, 13);
             // The death animation lasts about 0.5 s. Frames per second is the frame span divided
             // by 0.5, so 10 frames gives 20 fps. cycle is false, so it plays once.
             mData.curAnimation = new SpriteAnimationGroup() { cfg = cfg, cycle = false, framesPerSecond = (cfg.action[1] - cfg.action[0]) / 0.5f };

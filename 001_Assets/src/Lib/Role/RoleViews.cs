@@ -200,7 +200,7 @@ namespace Lib.Role
 		public void SetView(int _imageType, float _size, float _speed)
 		{
 			this.mImageType = _imageType;
-			ViewConfig _viewConfig = ConfigManager.instance.GetConfigByKey<ViewConfig>(11, this.mImageType);
+			ViewConfig _viewConfig = ConfigManager.instance.GetConfigByKey<ViewConfig>(ConfigIndex.View, this.mImageType);
 			// Only logged; a missing config still fails on the next line.
 			if (_viewConfig == null)
 			{
@@ -257,7 +257,7 @@ namespace Lib.Role
 			if (!force && this.mCurDirect == _direct)
 				return;
 			this.mCurDirect = _direct;
-			ViewConfig _viewConfig = ConfigManager.instance.GetConfigByKey<ViewConfig>(11, this.mImageType);
+			ViewConfig _viewConfig = ConfigManager.instance.GetConfigByKey<ViewConfig>(ConfigIndex.View, this.mImageType);
 			// Directions that are not listed fall to Idle.
 			int _sequenceId = _viewConfig.Idle;
 			switch (this.mCurDirect)
@@ -283,7 +283,7 @@ namespace Lib.Role
 
 		private void SetSequence(int _sequenceId)
 		{
-			SequenceConfig _sequenceConfig = ConfigManager.instance.GetConfigByKey<SequenceConfig>(12, _sequenceId);
+			SequenceConfig _sequenceConfig = ConfigManager.instance.GetConfigByKey<SequenceConfig>(ConfigIndex.Sequence, _sequenceId);
 			this.PlayAnimation(new SpriteAnimationGroup
 			{
 				cfg = _sequenceConfig,
@@ -485,7 +485,7 @@ namespace Lib.Role
 					// The cape stays hidden until its material arrives, so the old material is
 					// never shown.
 					this.mObjPifeng.SetActive(false);
-					ItemConfig _itemConfig = ConfigManager.instance.GetConfigByKey<ItemConfig>(25, _pifengId);
+					ItemConfig _itemConfig = ConfigManager.instance.GetConfigByKey<ItemConfig>(ConfigIndex.Item, _pifengId);
 					if (null != _itemConfig)
 					{
 						if (!string.IsNullOrEmpty(_itemConfig.param))

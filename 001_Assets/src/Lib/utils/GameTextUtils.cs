@@ -10,7 +10,7 @@ namespace lib.utils
 		{
 			// 13 is the table key passed for game text. If the lookup returns null, reading
 			// content throws.
-			GameTextConfig gameText = Singleton<ConfigManager>.instance.GetConfigByKey<GameTextConfig>(13, _id);
+			GameTextConfig gameText = Singleton<ConfigManager>.instance.GetConfigByKey<GameTextConfig>(ConfigIndex.GameText, _id);
 			return gameText.content;
 		}
 	}

@@ -96,7 +96,7 @@ namespace Assets.Scripts.Data
         {
             // Only outfit items (item_type1 == 1) can be in use. Any other item type is reported
             // as not in use even if owned.
-            ItemConfig itemConfig = ConfigManager.instance.GetConfigByKey<ItemConfig>(25, _itemId);
+            ItemConfig itemConfig = ConfigManager.instance.GetConfigByKey<ItemConfig>(ConfigIndex.Item, _itemId);
             if (itemConfig.item_type1 == 1)//换装的类型
             {
                 int type = itemConfig.item_type2; // 不同的装备槽
@@ -180,7 +180,7 @@ namespace Assets.Scripts.Data
         /// </summary>
         public void UpdateDress(int _dressId)
         {
-            ItemConfig cfg = ConfigManager.instance.GetConfigByKey<ItemConfig>(25, _dressId);
+            ItemConfig cfg = ConfigManager.instance.GetConfigByKey<ItemConfig>(ConfigIndex.Item, _dressId);
             UpdateDress(new DressInfo() { dress_id = cfg.id, dress_part = cfg.item_type2 });
         }
         #region Getter/Setter
@@ -330,7 +330,7 @@ namespace Assets.Scripts.Data
         {
             if (mBattlePlayerData != null)
             {
-                WeaponConfig weaponConfig = ConfigManager.instance.GetConfigByKey<WeaponConfig>(3, mBattlePlayerData.curWeapon);
+                WeaponConfig weaponConfig = ConfigManager.instance.GetConfigByKey<WeaponConfig>(ConfigIndex.Weapon, mBattlePlayerData.curWeapon);
                 int level = GetWeaponLevel(weaponConfig.id);
                 return "No." + rank + " " + this.name + StringUtils.GetTitleColorText(level, "(" + weaponConfig.shotName + ")");
             }
@@ -454,7 +454,7 @@ namespace Assets.Scripts.Data
             if (ExpDic == null)
             {
                 ExpDic = new Dictionary<int, int>();
-                var cfg = lib.singleton.Singleton<ConfigManager>.instance.GetConfigDic<LevelConfig>(22);
+                var cfg = lib.singleton.Singleton<ConfigManager>.instance.GetConfigDic<LevelConfig>(ConfigIndex.LevelConfig);
                 foreach (KeyValuePair<int, IConfig> pair in cfg)
                 {
                     LevelConfig lvCfg = pair.Value as LevelConfig;
@@ -496,7 +496,7 @@ namespace Assets.Scripts.Data
                     }
                 }
             }
-            LevelConfig cfg2 = lib.singleton.Singleton<ConfigManager>.instance.GetConfigByKey<LevelConfig>(22, level);
+            LevelConfig cfg2 = lib.singleton.Singleton<ConfigManager>.instance.GetConfigByKey<LevelConfig>(ConfigIndex.LevelConfig, level);
             return cfg2;
         }
         /// <summary>
@@ -538,7 +538,7 @@ namespace Assets.Scripts.Data
             if (ExpDic == null)
             {
                 ExpDic = new Dictionary<int, int>();
-                var cfg = lib.singleton.Singleton<ConfigManager>.instance.GetConfigDic<WeaponSkillConfig>(23);
+                var cfg = lib.singleton.Singleton<ConfigManager>.instance.GetConfigDic<WeaponSkillConfig>(ConfigIndex.WeaponSkillConfig);
                 foreach (KeyValuePair<int, IConfig> pair in cfg)
                 {
                     WeaponSkillConfig wpCfg = pair.Value as WeaponSkillConfig;
@@ -576,7 +576,7 @@ namespace Assets.Scripts.Data
                     }
                 }
             }
-            WeaponSkillConfig cfg2 = lib.singleton.Singleton<ConfigManager>.instance.GetConfigByKey<WeaponSkillConfig>(23, level);
+            WeaponSkillConfig cfg2 = lib.singleton.Singleton<ConfigManager>.instance.GetConfigByKey<WeaponSkillConfig>(ConfigIndex.WeaponSkillConfig, level);
             return cfg2;
         }
         public int exp
@@ -613,7 +613,7 @@ namespace Assets.Scripts.Data
             if (rankDic == null)
             {//创建rankdic
                 rankDic = new Dictionary<int, RankConfig>();
-                var cfg = ConfigManager.instance.GetConfigDic<RankConfig>(10);
+                var cfg = ConfigManager.instance.GetConfigDic<RankConfig>(ConfigIndex.Rank);
                 foreach (KeyValuePair<int, IConfig> pair in cfg)
                 {
                     RankConfig rfCfg = pair.Value as RankConfig;

@@ -313,7 +313,7 @@ namespace Assets.Scripts.Data
         }
         private string GetWeaponName(int _id)
         {
-            WeaponConfig weaponConfig = lib.singleton.Singleton<ConfigManager>.instance.GetConfigByKey<WeaponConfig>(3, _id);
+            WeaponConfig weaponConfig = lib.singleton.Singleton<ConfigManager>.instance.GetConfigByKey<WeaponConfig>(ConfigIndex.Weapon, _id);
             if (weaponConfig != null)
             {
                 return weaponConfig.name;
@@ -325,7 +325,7 @@ namespace Assets.Scripts.Data
         }
         private string GetWeaponIcon(int _id)
         {
-            WeaponConfig weaponConfig = lib.singleton.Singleton<ConfigManager>.instance.GetConfigByKey<WeaponConfig>(3, _id);
+            WeaponConfig weaponConfig = lib.singleton.Singleton<ConfigManager>.instance.GetConfigByKey<WeaponConfig>(ConfigIndex.Weapon, _id);
             if (weaponConfig != null)
             {
                 return weaponConfig.icon;
@@ -391,7 +391,7 @@ namespace Assets.Scripts.Data
             list.Sort(SortPair);
             foreach (KeyValuePair<int, int> values in list)
             {
-                MonsterConfig config = lib.singleton.Singleton<ConfigManager>.instance.GetConfigByKey<MonsterConfig>(6, values.Key);
+                MonsterConfig config = lib.singleton.Singleton<ConfigManager>.instance.GetConfigByKey<MonsterConfig>(ConfigIndex.Monster, values.Key);
                 if (config != null)
                 {
                     str += "\n" + config.name + ":" + values.Value;
@@ -463,7 +463,7 @@ namespace Assets.Scripts.Data
             weaponID = _id;
             // Looks up the weapon config at construction, so every weapon id recorded needs an
             // entry in table 3.
-            WeaponConfig cfg = lib.singleton.Singleton<ConfigManager>.instance.GetConfigByKey<WeaponConfig>(3, weaponID);
+            WeaponConfig cfg = lib.singleton.Singleton<ConfigManager>.instance.GetConfigByKey<WeaponConfig>(ConfigIndex.Weapon, weaponID);
             name = cfg.name;
         }
         /// <summary>

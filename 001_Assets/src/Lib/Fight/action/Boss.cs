@@ -143,7 +143,7 @@ namespace Lib.Fight.action
             if (EnemyAIBossState.mConfigDic == null)
             {
                 EnemyAIBossState.mConfigDic = new Dictionary<int, List<BossSkillConfig>>();
-                var cfgList = Singleton<ConfigManager>.instance.GetConfigDic<BossSkillConfig>(17);
+                var cfgList = Singleton<ConfigManager>.instance.GetConfigDic<BossSkillConfig>(ConfigIndex.BossSkill);
                 foreach (var pair in cfgList)
                 {
                     var cfg = pair.Value as BossSkillConfig;
@@ -313,14 +313,14 @@ namespace Lib.Fight.action
         /// </summary>
         public void GetNextSkill(int _skill, Vector2 _direct)
         {
-            BossSkillConfig skillConfig = Singleton<ConfigManager>.instance.GetConfigByKey<BossSkillConfig>(17, _skill);
+            BossSkillConfig skillConfig = Singleton<ConfigManager>.instance.GetConfigByKey<BossSkillConfig>(ConfigIndex.BossSkill, _skill);
 
             if (skillConfig != null)
             {
                 this.mNextSkill = skillConfig.nextSkill;
                 this.mPreDirect = _direct;
                 this.mSubAI = new SubAI.SubAIUseSkill(_skill, this.mPreDirect);
-                SequenceConfig ac = Singleton<ConfigManager>.instance.GetConfigByKey<SequenceConfig>(12, skillConfig.action);
+                SequenceConfig ac = Singleton<ConfigManager>.instance.GetConfigByKey<SequenceConfig>(ConfigIndex.Sequence, skillConfig.action);
                 if (ac != null)
                 {
                     // The animation speed fits the whole frame range into the skill time, e.g.

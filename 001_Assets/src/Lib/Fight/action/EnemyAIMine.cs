@@ -37,7 +37,7 @@ namespace Lib.Fight.action
             if (this.mHasInit == false)
             {
                 this.mHasInit = true;
-                SequenceConfig ac = Singleton<ConfigManager>.instance.GetConfigByKey<SequenceConfig>(12, 212);
+                SequenceConfig ac = Singleton<ConfigManager>.instance.GetConfigByKey<SequenceConfig>(ConfigIndex.Sequence, 212);
                 mData.curAnimation = new SpriteAnimationGroup() { cfg = ac, cycle = true, framesPerSecond = 1 };
             }
             if (mData.owner.id == Singleton<LoginDataManager>.instance.playerId)
@@ -130,7 +130,7 @@ namespace Lib.Fight.action
         {
             Debug.LogError("地雷准备爆炸");
             this.mToBoom = true;
-            SequenceConfig ac = Singleton<ConfigManager>.instance.GetConfigByKey<SequenceConfig>(12, 211);
+            SequenceConfig ac = Singleton<ConfigManager>.instance.GetConfigByKey<SequenceConfig>(ConfigIndex.Sequence, 211);
             mData.curAnimation = new SpriteAnimationGroup() { cfg = ac, cycle = true, framesPerSecond = 10 };
         }
     }

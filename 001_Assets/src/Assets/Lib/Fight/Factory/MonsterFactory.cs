@@ -17,7 +17,7 @@ namespace Assets.Lib.Fight.Factory
     	{
     		// Team configs are looked up in config table 7; a missing team logs an error and
     		// spawns nothing.
-    		MonsterTeamConfig _config = ConfigManager.instance.GetConfigByKey<MonsterTeamConfig>(7,_team);
+    		MonsterTeamConfig _config = ConfigManager.instance.GetConfigByKey<MonsterTeamConfig>(ConfigIndex.MonsterTeam,_team);
     		if(_config == null)
     		{
     			Debug.LogError("要创建的队伍不存在:"+_team);
@@ -212,7 +212,7 @@ namespace Assets.Lib.Fight.Factory
 		public EnemyData GetOneMonsterData(int _id, Vector3 _position, float _face)
 		{
 			// Monster configs are looked up in config table 6 by define id.
-			MonsterConfig _config = ConfigManager.instance.GetConfigByKey<MonsterConfig>(6,_id);
+			MonsterConfig _config = ConfigManager.instance.GetConfigByKey<MonsterConfig>(ConfigIndex.Monster,_id);
 			if(_config==null)
 			{
 				Debug.LogError("怪物配置不存在！！" + _id);

@@ -129,7 +129,7 @@ namespace Assets.Scripts.UI.Dead
 	    private void ShowWeaponSkill( int _weaponId, float _exp)
 	    {
 	        string content = "";
-	        WeaponConfig weapon=  ConfigManager.instance.GetConfigByKey<WeaponConfig>(3, _weaponId);
+	        WeaponConfig weapon=  ConfigManager.instance.GetConfigByKey<WeaponConfig>(ConfigIndex.Weapon, _weaponId);
 	     // The config lookup uses the exp value cast to int, so any fractional part is dropped.
 	     WeaponSkillConfig skillConfig=   WeaponSkillItem.GetWeaponSkillConfig((int)_exp);
 	     if (weapon != null)

@@ -52,7 +52,7 @@ namespace Assets.Scripts.UI.Dead
 
 		protected override void RealDisplay()
 		{
-			WeaponConfig cfg = ConfigManager.instance.GetConfigByKey<WeaponConfig>(3,mIndex);
+			WeaponConfig cfg = ConfigManager.instance.GetConfigByKey<WeaponConfig>(ConfigIndex.Weapon,mIndex);
 
 	        if (DeadUIDataManager.instance.selectWeapon == mIndex)
 			{

@@ -29,7 +29,7 @@ namespace Assets.Scripts.UI.Dead
 
 		public void ShowWeapon(int _id)
 		{
-			WeaponConfig cfg = ConfigManager.instance.GetConfigByKey<WeaponConfig>(3, _id);
+			WeaponConfig cfg = ConfigManager.instance.GetConfigByKey<WeaponConfig>(ConfigIndex.Weapon, _id);
 			// cfg is used without a null check, so _id must exist in WeaponConfig table 3.
 			mWeaponImage.SetSprite(cfg.icon);
 			mSkilledText.text = cfg.name;

@@ -39,7 +39,7 @@ namespace Assets.Scripts.UI.Exchange
 			base.RealDisplay();
 
 			// Table 21 is keyed by curIndex, the id of the selected exchange item.
-			ExchangeConfig cfg = ConfigManager.instance.GetConfigByKey<ExchangeConfig>(21, ExchangePanelDataManager.instance.curIndex);
+			ExchangeConfig cfg = ConfigManager.instance.GetConfigByKey<ExchangeConfig>(ConfigIndex.Exchange, ExchangePanelDataManager.instance.curIndex);
 			if (cfg != null)
 			{
 				mDesc.text = cfg.describe;

@@ -29,7 +29,7 @@ namespace WELDAREX.UI.Component.Data
         protected AbsXMPrefab(int _id)
         {
             // Table 5 is read as UIConfig; if the id is missing, mPrefabName stays null.
-            UIConfig configByKey = ConfigManager.instance.GetConfigByKey<UIConfig>(5, _id);
+            UIConfig configByKey = ConfigManager.instance.GetConfigByKey<UIConfig>(ConfigIndex.UI, _id);
             if (configByKey != null)
             {
                 this.mPrefabName = configByKey.prefab;

@@ -45,7 +45,7 @@ namespace Assets.Lib.Fight.Manager.Map
         {
             // The view prefab loads asynchronously, so the tower enemy and the map block are
             // created before the view exists.
-            UIConfig _config = lib.singleton.Singleton<ConfigManager>.instance.GetConfigByKey<UIConfig>(5, 16);
+            UIConfig _config = lib.singleton.Singleton<ConfigManager>.instance.GetConfigByKey<UIConfig>(ConfigIndex.UI, 16);
             ResourceManager.instance.GetResourceForPrefab(_config.prefab, OnLoadPrefabSuccess);
 
             mTower = EnemyManager.instance.CreateOneEnemy(101, mPosition, 90);

@@ -45,7 +45,7 @@ namespace Assets.Lib.Fight.Manager.MonsterPoint
         {
             mPos = _Pos;
             mDirect = 0;
-            mConfig = ConfigManager.instance.GetConfigByKey<MonsterPointConfig>(19, _pointDefine);
+            mConfig = ConfigManager.instance.GetConfigByKey<MonsterPointConfig>(ConfigIndex.MonsterPoint, _pointDefine);
             mRefreshTime = mConfig.FirstRefresh;
 
             CheckPointView();
@@ -56,7 +56,7 @@ namespace Assets.Lib.Fight.Manager.MonsterPoint
             // Only the config with id 1 has a visible marker; the other points have no view.
             if (mConfig.id == 1)
             {
-                UIConfig _config = lib.singleton.Singleton<ConfigManager>.instance.GetConfigByKey<UIConfig>(5, 11);
+                UIConfig _config = lib.singleton.Singleton<ConfigManager>.instance.GetConfigByKey<UIConfig>(ConfigIndex.UI, 11);
                 ResourceManager.instance.GetResourceForPrefab(_config.prefab, OnLoadPrefabSuccess);
             }
         }

@@ -35,7 +35,7 @@ namespace Assets.Lib.Fight.Action.EnemyAI.SubAI
                 mHasInit = true;
 
                 // With no config found the animation is left as it was, but the timer still runs.
-                SequenceConfig config = Singleton<ConfigManager>.instance.GetConfigByKey<SequenceConfig>(12, mAction);
+                SequenceConfig config = Singleton<ConfigManager>.instance.GetConfigByKey<SequenceConfig>(ConfigIndex.Sequence, mAction);
                 if (config != null)
                 {
                     // Stretches the frame range over mTime ms, e.g. frames 0 to 9 over 500 ms give

@@ -19,7 +19,7 @@ namespace Assets.Lib.Fight.Action.EnemyAI.SubAI
 
         public SubAIUseSkill(int _skillId, Vector2 _direct)
         {
-            mCfg = Singleton<ConfigManager>.instance.GetConfigByKey<BossSkillConfig>(17, _skillId);
+            mCfg = Singleton<ConfigManager>.instance.GetConfigByKey<BossSkillConfig>(ConfigIndex.BossSkill, _skillId);
             mDirect = _direct;
         }
 
