@@ -6,6 +6,7 @@ using lib.utils;
 using lib.Manager;
 using UnityEngine;
 using Lib.DebugUtils;
+using Lib.Define;
 using Lib.Role;
 using Assets.Lib.Fight.Data;
 using Assets.Lib.Fight.Manager.Map;
@@ -397,15 +398,15 @@ public class GameLogic : Singleton<GameLogic>
         int _endFrame = _info.frame_id;
         // Logic advances in 50 ms ticks up to the frame id; a frame id that is not a multiple of
         // 50 leaves the remainder for the next frame.
-        int _curFrame = m_iLastLogicFrame + 50;
+        int _curFrame = m_iLastLogicFrame + FrameDefine.FRAME_MSECOND;
 
         while (_curFrame <= _endFrame)
         {
-            FightLog.LogFrame(_info.send_id, _info.frame_id, DateTimeUtils.logicTime + 50);
-            m_tickManager.OnLogicFrame(50);
+            FightLog.LogFrame(_info.send_id, _info.frame_id, DateTimeUtils.logicTime + FrameDefine.FRAME_MSECOND);
+            m_tickManager.OnLogicFrame(FrameDefine.FRAME_MSECOND);
             m_iLastLogicFrame = _curFrame;
 
-            _curFrame += 50;
+            _curFrame += FrameDefine.FRAME_MSECOND;
 
             // Called once per tick and again twice after the loop; the calls are assumed to
             // balance FightLog's StartPath nesting.

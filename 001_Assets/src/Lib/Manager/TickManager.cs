@@ -58,7 +58,7 @@ namespace lib.Manager
 
             // The match ends once logic time passes 360000 scaled by TIME_SCALE; with a scale of 1
             // that is 360000 time units, with 2 it is 180000.
-            if (DateTimeUtils.logicTime > 360000f / GlobalDefine.TIME_SCALE)
+            if (DateTimeUtils.logicTime > GlobalDefine.GameTime / GlobalDefine.TIME_SCALE)
             {
                 PlayerDataManager.instance.hasWin = true;
                 Debug.Log("显示GameEndUI");

@@ -113,7 +113,7 @@ namespace Assets.Scripts.UI.Dead
 	        }
 
 	        //先检测最低复活时间，6分钟
-	        if (DateTimeUtils.logicTime >= 360000f / GlobalDefine.TIME_SCALE )
+	        if (DateTimeUtils.logicTime >= GlobalDefine.GameTime / GlobalDefine.TIME_SCALE )
 	        {
 	            DeadUIDataManager.instance.ClosePanel();
 	            return;

@@ -235,7 +235,7 @@ namespace Assets.Scripts.UI.Game
         /// </summary>
         private void CheckStartCount()
         {
-            if (DateTimeUtils.logicTime >= 360000f / GlobalDefine.TIME_SCALE)
+            if (DateTimeUtils.logicTime >= GlobalDefine.GameTime / GlobalDefine.TIME_SCALE)
             {
                 this.mCountDown = null;
                 this.mStartText.gameObject.SetActive(true);
@@ -299,7 +299,7 @@ namespace Assets.Scripts.UI.Game
             float _time = DateTimeUtils.logicTime;
             // Remaining seconds, with integer division, are truncated toward zero. After time runs
             // out the value can go negative.
-            int _leftTime = (int)(360000f / GlobalDefine.TIME_SCALE - _time) / 1000;
+            int _leftTime = (int)(GlobalDefine.GameTime / GlobalDefine.TIME_SCALE - _time) / 1000;
             string _currentTime = DateTimeUtils.GetCountdownBySecond(_leftTime, false);
 
             if (_leftTime <= 30)

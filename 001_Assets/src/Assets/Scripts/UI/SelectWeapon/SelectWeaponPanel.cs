@@ -69,7 +69,7 @@ namespace Assets.Scripts.UI.SelectWeapon
 				return;
 			}
 			// Closes once logic time reaches 360000 divided by TIME_SCALE.
-			if(DateTimeUtils.logicTime >= 360000f / GlobalDefine.TIME_SCALE)
+			if(DateTimeUtils.logicTime >= GlobalDefine.GameTime / GlobalDefine.TIME_SCALE)
 			{
 				Singleton<UIManager>.instance.RemoveNormalUI(UIID.UI_SelectWeapon);
 				return;
