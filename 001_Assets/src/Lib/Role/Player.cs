@@ -902,11 +902,11 @@ namespace Lib.Role
                 return;
             }
 
-			Hp = 1000;
+			Hp = GlobalDefine.PlayerHP;
 
-            mData.MaxHP = 1000;
+            mData.MaxHP = GlobalDefine.PlayerHP;
 
-            _mPlayerItemDown.SetTotalHP(1000);
+            _mPlayerItemDown.SetTotalHP(GlobalDefine.PlayerHP);
             _mPlayerItemDown.SetHP(Hp);
             _mPlayerItemDown.SetColor(Color.white);
             _mPlayerItemDown.Display();

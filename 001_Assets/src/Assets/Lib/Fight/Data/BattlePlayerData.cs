@@ -79,7 +79,7 @@ namespace Assets.Lib.Fight.Data
 			range = 1 * GlobalDefine.SIZE_SCALE;
 			curSkill = 0;
 			
-			MaxHP = 1000;
+			MaxHP = GlobalDefine.PlayerHP;
 
 			// New players start with 30 of material 1.
 			dicMaterial.Add (1, 30);

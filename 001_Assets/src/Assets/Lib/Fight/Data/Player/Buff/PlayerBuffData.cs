@@ -167,8 +167,8 @@ namespace Assets.Lib.Fight.Data.Player.Buff
 		{
 			_data.viewType = PlayerViewType.Crown;
 			_data.SetWeaponList (new List<int> (){ 62, 63 });
-			_data.MaxHP = 2100;
-			_data.HP = 2100;
+			_data.MaxHP = GlobalDefine.PlayerBossHP;
+			_data.HP = GlobalDefine.PlayerBossHP;
 		}
 
 		public override void RemoveFromPlayer (BattlePlayerData _data)
@@ -176,7 +176,7 @@ namespace Assets.Lib.Fight.Data.Player.Buff
 			_data.viewType = PlayerViewType.Normal;
 			// HP is not reset here; it is only capped by the new MaxHP where that rule applies.
 			_data.SetWeaponList (new List<int> (){ 61 });
-			_data.MaxHP = 1000;
+			_data.MaxHP = GlobalDefine.PlayerHP;
 		}
 	}
 
