@@ -84,9 +84,9 @@ namespace Assets.Scripts.UI.SelectWeapon
         {
             OnToDest();
             // Cards run in reverse order, so slot index t maps to weapon 4 - t, e.g. slot 0 sends
-            // weapon 4; the 16 action follows the choice.
-            Singleton<GameLogic>.instance.SendAction(17, 4 - mCurTarget, 0, 0);
-            Singleton<GameLogic>.instance.SendAction(16, 0, 0, 0);
+            // weapon 4; the relive action follows the choice.
+            Singleton<GameLogic>.instance.SendAction(ActionType.ActionType_Select_Weapon, 4 - mCurTarget, 0, 0);
+            Singleton<GameLogic>.instance.SendAction(ActionType.ActionType_Relive, 0, 0, 0);
         }
        
 
