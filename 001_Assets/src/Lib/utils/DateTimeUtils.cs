@@ -262,7 +262,7 @@ namespace lib.utils
 
 		public static long MsToTick(long _ms)
 		{
-			return (long)_ms * (long)MS_TO_TICK;
+			return _ms * MS_TO_TICK;
 		}
 		#endregion
 
