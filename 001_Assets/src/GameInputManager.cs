@@ -802,13 +802,13 @@ public class SyderexJoystick
 						delta = position - m_startPosition;
 					}
 					Vector2 dir = delta.normalized;
-					float maginuted = delta.magnitude;
-					float movedValue = Mathf.Clamp(maginuted, -m_maxDistance, m_maxDistance);
+					float dragLength = delta.magnitude;
+					float movedValue = Mathf.Clamp(dragLength, -m_maxDistance, m_maxDistance);
 					// Past the rim, the base is dragged along so the knob stays at maxDistance
 					// from it.
-					if (moveParentPos && touchPhase == TouchPhase.Moved && maginuted > m_maxDistance)
+					if (moveParentPos && touchPhase == TouchPhase.Moved && dragLength > m_maxDistance)
 					{
-						m_startPosition += dir * (maginuted - m_maxDistance);
+						m_startPosition += dir * (dragLength - m_maxDistance);
 					}
 					m_movePosition = dir * movedValue + m_startPosition;
 					m_touchPosition = position;

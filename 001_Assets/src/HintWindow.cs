@@ -34,10 +34,10 @@ public class HintManager : Singleton<HintManager>
     /// the first closes drops the earlier callbacks.
     /// </summary>
     public void ShowHint(string _content, HintStyle _style = HintStyle.OK,
-        Callback _confirmCallback = null, Callback _cancelCallbac = null, string _confirm = "", string _cancel = "")
+        Callback _confirmCallback = null, Callback _cancelCallback = null, string _confirm = "", string _cancel = "")
     {
         mConfirmCallback = _confirmCallback;
-        mCancelCallback = _cancelCallbac;
+        mCancelCallback = _cancelCallback;
 
         content = _content;
         style = _style;

@@ -25,10 +25,10 @@ namespace lib.utils
             }
 
             // The floor is 5 smaller than the background, e.g. 95 for 100.
-            Image floror = GetComponentInChild<Image>("Floor");
-            if (floror != null)
+            Image floorImage = GetComponentInChild<Image>("Floor");
+            if (floorImage != null)
             {
-				RectTransform rect = floror.transform as RectTransform;
+				RectTransform rect = floorImage.transform as RectTransform;
 				rect.sizeDelta = new Vector2 (mBGSize - 5, mBGSize - 5);
 			}
 
@@ -66,11 +66,11 @@ namespace lib.utils
         /// </summary>
         private T GetComponentInChild<T>(string _path)
         {
-            Transform tra = transform.FindChild(_path);
-            if (tra == null)
+            Transform childTransform = transform.FindChild(_path);
+            if (childTransform == null)
                 return default(T);
 
-            return tra.GetComponent<T>();
+            return childTransform.GetComponent<T>();
         }
     }
 }

@@ -109,22 +109,22 @@ namespace Assets.Scripts.Scene
         /// </summary>
         public Vector2 GetEmptyGridPos()
         {
-            List<MapGrid> lits = new List<MapGrid>();
+            List<MapGrid> emptyGrids = new List<MapGrid>();
             foreach (var mapGrid in mPlayerBornPos)
             {
                 if (mapGrid.playerList.Count <= 0)
                 {
-                    lits.Add(mapGrid);
+                    emptyGrids.Add(mapGrid);
                 }
             }
 
             MapGrid grid = null;
 
-            if (lits.Count > 0)
+            if (emptyGrids.Count > 0)
             {
                 // The upper bound of the range is assumed to be excluded, so the index stays
                 // within the list.
-                grid = lits[lib.utils.RandomUtils.Range(0,lits.Count)];
+                grid = emptyGrids[lib.utils.RandomUtils.Range(0,emptyGrids.Count)];
             }
             else
             {
