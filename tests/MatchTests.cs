@@ -13,6 +13,7 @@ namespace Tests
         const string End = "Driver/Canvas/UIComponent/GameEndUI(Clone)";
         const string Emotion = "Driver/Canvas/UIComponent/GameUI(Clone)/Emotion";
         const string OverPlayers = "Driver/GameCanvas2/ItemOnPlayer";
+        const string Rank = "Driver/Canvas/UIComponent/GameUI(Clone)/RankBg";
 
         // From the lobby into the fight: the select-weapon screen, then relive with the chosen weapon.
         const string ToFight = "until $L/BgFrame/StartObj 60\nclick $L/BgFrame/BtnLogin\nuntil " + Weapons + " 30\ndump\n"
@@ -27,16 +28,17 @@ namespace Tests
                 string output = run.Play(ToFight + "key W down\nuntil " + Exchange + "/Button 8\nkey W up\n"
                     + "click " + Exchange + "/Button\nwait 0.5\ndump\nkey Space down\nwait 0.2\nkey Space up\nwait 0.5\ndump\n"
                     + "click " + Emotion + "/Button\nwait 0.5\ndump " + Emotion + "/List\n"
-                    + "click " + Emotion + "/List/Emotion2\nwait 0.5\ndump " + OverPlayers + "\nwait 3\ndump " + OverPlayers, seconds: 60);
+                    + "click " + Emotion + "/List/Emotion2\nwait 0.5\ndump " + OverPlayers + "\ndump " + Rank + "\nwait 3\ndump " + OverPlayers, seconds: 60);
                 Assert.Matches("online in combat 1", run.ServerLog);
                 Assert.Equal(4, Regex.Matches(output, "WeaponItem\\(Clone\\)/Name").Count);
                 Assert.Equal(3, Regex.Matches(output, "Emotion/List/Emotion\\d/Emotion\\d\\(Clone\\)").Count);
                 Assert.Matches("PlayerItemUp\\(Clone\\)/ChatItem/Emotion2\\(Clone\\)\n[^\n]*PlayerItemUp\\(Clone\\)/Name/Text \"No\\.\\d+ no_nam", output);
                 Assert.Single(Regex.Matches(output, "ChatItem/Emotion"));
                 Assert.Contains("ExchangeItem(Clone)/ShopItem/HasExchange \"已兑换\"", output);   // weapon 2, chosen
-                // 12 players (the AIs fill the match); the skill costs 10 of the 30 points
-                Assert.Contains("RankItem(Clone)/PlayerName \"No.12 no_nam\"", output);
-                Assert.Contains("RankItem(Clone)/Score \"20\"", output);
+                // 12 players (the AIs fill the match); the skill costs 10 of the 30 points. The bar is ranked again at the
+                // next score change after the purchase, and an AI may fall to 20 seconds later: one of its readings,
+                // up to 2.2 s after the purchase, shows both
+                Assert.Matches("RankItem\\(Clone\\)/PlayerName \"No\\.12 no_nam\"\n[^\n]*RankItem\\(Clone\\)/Score \"20\"", output);
                 Assert.Matches("GameUI\\(Clone\\)/Skill1/Text \"\\d+\"", output);
                 Assert.DoesNotContain("[Exception]", output);
             }

@@ -19,7 +19,8 @@ namespace Tests
         public readonly string Root, Data;
         readonly int mCdnPort;
         readonly Process mCdn, mServer;
-        readonly StringBuilder mServerLog = new StringBuilder();
+        readonly StringBuilder mCdnLog = new StringBuilder(), mServerLog = new StringBuilder();
+        readonly StringBuilder mCdnErrors = new StringBuilder(), mServerErrors = new StringBuilder();
 
         public ProgramRun(string serverArgs = "")
         {
@@ -30,11 +31,19 @@ namespace Tests
             mCdnPort = FreePort();
             int loginPort = FreePort();
             mCdn = Start("stubs/Cdn/" + Bin + "Cdn.dll", "--port " + mCdnPort + " --dll 001_Assets/" + Bin
-                + "Assembly-CSharp.dll --res 001_Assets/ResourceNormal --login-port " + loginPort, null, null);
+                + "Assembly-CSharp.dll --res 001_Assets/ResourceNormal --login-port " + loginPort, null, mCdnLog, mCdnErrors);
             mServer = Start("stubs/GameServer/" + Bin + "GameServer.dll", "--port " + loginPort + " --data \"" + Data
-                + "\" --res 001_Assets/ResourceNormal " + serverArgs, null, mServerLog);
-            WaitPort(mCdnPort);
-            WaitPort(loginPort);
+                + "\" --res 001_Assets/ResourceNormal " + serverArgs, null, mServerLog, mServerErrors);
+            try
+            {
+                WaitListening("CDN", mCdn, mCdnLog, mCdnErrors);
+                WaitListening("game server", mServer, mServerLog, mServerErrors);
+            }
+            catch
+            {
+                Dispose();
+                throw;
+            }
         }
 
         // What the game server has logged so far.
@@ -47,7 +56,7 @@ namespace Tests
             File.WriteAllText(input, script.Replace("$L", Lobby) + "\nquit\n");
             StringBuilder output = new StringBuilder();
             using (Process player = Start("stubs/Player/" + Bin + "Player.dll", "--data \"" + Data + "\" --platform " + platform
-                + " --seconds " + seconds + " --input \"" + input + "\"", "http://127.0.0.1:" + mCdnPort, output))
+                + " --seconds " + seconds + " --input \"" + input + "\"", "http://127.0.0.1:" + mCdnPort, output, null))
             {
                 Assert.True(player.WaitForExit((seconds + 30) * 1000));
                 player.WaitForExit();
@@ -66,20 +75,20 @@ namespace Tests
             Directory.Delete(Data, true);
         }
 
-        static void WaitPort(int port)
+        // Waits until the stand-in says that it listens. Its port is not probed: a connection that comes while
+        // HttpListener.Start runs kills the CDN stand-in. A stand-in that exits first fails the start with its stderr.
+        static void WaitListening(string name, Process p, StringBuilder log, StringBuilder errors)
         {
             for (int i = 0; ; i++)
             {
-                try
+                lock (log) if (log.ToString().Contains("listening on")) return;
+                if (p.HasExited)
                 {
-                    using (TcpClient c = new TcpClient()) c.Connect(IPAddress.Loopback, port);
-                    return;
+                    p.WaitForExit();
+                    lock (errors) Assert.Fail("the " + name + " stand-in exited (" + p.ExitCode + ") before it listened:\n" + errors);
                 }
-                catch (SocketException)
-                {
-                    Assert.True(i < 200, "nothing listens on " + port);
-                    Thread.Sleep(50);
-                }
+                if (i == 200) lock (errors) Assert.Fail("the " + name + " stand-in does not say that it listens:\n" + errors);
+                Thread.Sleep(50);
             }
         }
 
@@ -92,8 +101,8 @@ namespace Tests
             return port;
         }
 
-        // Starts a program; its output goes to the log if one is given, else nowhere.
-        Process Start(string dll, string args, string proxy, StringBuilder log)
+        // Starts a program; its output and its errors go to the logs that are given, else nowhere.
+        Process Start(string dll, string args, string proxy, StringBuilder log, StringBuilder errors)
         {
             ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(Root, dll) + "\" " + args)
             {
@@ -105,7 +114,7 @@ namespace Tests
             if (proxy != null) info.Environment["http_proxy"] = proxy;
             Process p = Process.Start(info);
             p.OutputDataReceived += (s, e) => { if (log != null) lock (log) log.AppendLine(e.Data); };
-            p.ErrorDataReceived += (s, e) => { };
+            p.ErrorDataReceived += (s, e) => { if (errors != null) lock (errors) errors.AppendLine(e.Data); };
             p.BeginOutputReadLine();
             p.BeginErrorReadLine();
             return p;
