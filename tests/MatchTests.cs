@@ -35,9 +35,9 @@ namespace Tests
                 Assert.Matches("PlayerItemUp\\(Clone\\)/ChatItem/Emotion2\\(Clone\\)\n[^\n]*PlayerItemUp\\(Clone\\)/Name/Text \"No\\.\\d+ no_nam", output);
                 Assert.Single(Regex.Matches(output, "ChatItem/Emotion"));
                 Assert.Contains("ExchangeItem(Clone)/ShopItem/HasExchange \"已兑换\"", output);   // weapon 2, chosen
-                // 12 players (the AIs fill the match); the skill costs 10 of the 30 points. The bar is ranked again at the
-                // next score change after the purchase, and an AI may fall to 20 seconds later: one of its readings,
-                // up to 2.2 s after the purchase, shows both
+                // 12 players (the AIs fill the match); the skill costs 10 of the 30 points. Spending points does not
+                // redraw the bar: it is ranked again at the next score change, and once a killed AI falls to 20 too,
+                // it shares a higher rank with the player. One of its readings, up to 2.2 s after the purchase, shows both
                 Assert.Matches("RankItem\\(Clone\\)/PlayerName \"No\\.12 no_nam\"\n[^\n]*RankItem\\(Clone\\)/Score \"20\"", output);
                 Assert.Matches("GameUI\\(Clone\\)/Skill1/Text \"\\d+\"", output);
                 Assert.DoesNotContain("[Exception]", output);
