@@ -85,6 +85,22 @@ namespace Tests
         }
 
         [Fact]
+        public void AHintThatAConfirmOrCancelCallbackOpensStaysShown()
+        {
+            GameObject hint = Screens(UIDefine.HintWindow)[UIDefine.HintWindow];
+            Fresh(typeof(HintManager));
+            HintWindow window = (HintWindow)RuntimeHelpers.GetUninitializedObject(typeof(HintWindow));
+            foreach (string press in new[] { "OnConfirm", "OnCancel" })
+            {
+                HintManager.instance.ShowHint("first", HintStyle.ConfirmCancel, () => HintManager.instance.ShowHint("second"), () => HintManager.instance.ShowHint("second"));
+                typeof(HintWindow).GetMethod(press, All).Invoke(window, null);
+                EnginePlayer.Step(0.02f);
+                Assert.True(OnLayer(hint), press);
+                Assert.Equal("second", HintManager.instance.content);
+            }
+        }
+
+        [Fact]
         public void OnlyADressItemIsWornAndItGoesToItsSlot()
         {
             Table<ItemConfig>("id|item_type1|item_type2\n2001|1|2\n5001|2|2\n");

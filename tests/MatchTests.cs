@@ -52,13 +52,14 @@ namespace Tests
                 // The logic clock set to 3 s before the end; the client ends the match by itself.
                 string output = run.Play(ToFight + "set lib.utils.DateTimeUtils.logicTime 357000\n"
                     + "until " + Normal + "/AddStarAnimationPanel(Clone) 20\nuntil " + End + "/ConfirmBtn 60\nwait 1\ndump\n"
-                    + "click " + End + "/Frame/BtnStatistic\nwait 0.5\ndump\nclick " + End + "/ConfirmBtn\nuntil $L/BgFrame/StartObj 10\ndump");
+                    + "click " + End + "/Frame/BtnStatistic\nwait 0.5\ndump\nclick " + End + "/ConfirmBtn\nuntil $L/BgFrame/StartObj 10\ndump\ndump Driver/GameCanvas1/MapItem");
                 Assert.Matches("exp now \\d+[\\s\\S]*weapon 2 used[\\s\\S]*combat 1 ended", run.ServerLog);
                 // the ten first of the 12 players, the player among them
                 Assert.Equal(10, Regex.Matches(output, "RankItemBig\\(Clone\\)/Name/Text").Count);
                 Assert.Contains("RankItemBig(Clone)/Name/Text \"no_nam\"", output);
                 Assert.Contains("Statistic/InfoItem3/Content \"散弹枪\"", output);
                 Assert.Contains("[screen] " + ProgramRun.Lobby + "/BgFrame/StartObj/BtnMyInfo", output);
+                Assert.DoesNotContain("MapItem/TowerPoint", output);   // the map's views left with the match
                 Assert.DoesNotContain("[Exception]", output);
 
                 string again = run.Play("until $L/BgFrame/StartObj 60\nclick $L/BgFrame/StartObj/BtnMyInfo\nwait 1\ndump");

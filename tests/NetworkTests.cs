@@ -175,8 +175,10 @@ namespace Tests
                 Assert.Equal(MsgCombatInit_CS.__msg_id, BitConverter.ToUInt32(empty, 0));
                 Assert.Equal(0, BitConverter.ToInt32(empty, 4));
 
-                // Echoed back: the body in two pieces, then a frame of an unknown id (skipped), then the empty one.
-                peer.Send(head);
+                // Echoed back: the head and the body each in two pieces, then a frame of an unknown id (skipped), then the empty one.
+                peer.Send(head, 0, 3, SocketFlags.None);
+                Thread.Sleep(50);
+                peer.Send(head, 3, 5, SocketFlags.None);
                 peer.Send(body, 0, 2, SocketFlags.None);
                 Thread.Sleep(50);
                 peer.Send(body, 2, body.Length - 2, SocketFlags.None);
@@ -190,6 +192,14 @@ namespace Tests
                 Assert.Equal(3, back.client_msg);
                 Assert.Equal(240, back.shop_id);
                 Assert.IsType<MsgCombatInit_CS>(recv[1]);
+
+                // The server closes in the middle of a body: the reader gives the connection up and the reconnect closes it.
+                Fresh(typeof(GlobalDispatcher));
+                Fresh(typeof(NetWorkProgressMgr));
+                Fresh(typeof(ReconnectManager));
+                peer.Send(head.Concat(body.Take(2)).ToArray());
+                peer.Shutdown(SocketShutdown.Send);
+                Until(() => { Call(net, "RunLoop"); return !(bool)Call(net, "CheckConnect", GAME_SERVER); }, "the close");
             }
             finally
             {
@@ -283,6 +293,25 @@ namespace Tests
                 if (net != null) Call(net, "CloseSystem");
                 if (peer != null) peer.Close();
                 listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void TheDisconnectStateWithNothingOpenQueuesOneReconnectAndALaterDisconnectAddsNone()
+        {
+            Fresh(typeof(GlobalDispatcher));
+            object delayer = Fresh(typeof(DelayerManager));
+            Fresh("NetworkModule.NetworkSystem");
+            object check = Fresh("NetworkModule.ResponseCheck");
+            try
+            {
+                Call(check, "StartState", new CheckStateDisconnect());
+                GlobalDispatcher.instance.Dispatch("GameEvent.DisconnectGameServer");
+                Assert.Single((IList)Field(delayer, "mItemList"));
+            }
+            finally
+            {
+                Fresh(typeof(DelayerManager));
             }
         }
 

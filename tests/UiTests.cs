@@ -147,17 +147,26 @@ namespace Tests
             Assert.Equal(new Vector2(0, 0), left.position);
             Assert.Equal(new Vector2(45, 0), right.position);
             Assert.Equal(new Vector2(80, 100), new Vector2(row.size.width, row.size.height)); // width follows the children, fixed height
+
+            // Both sizes follow the children, with padding left 1, top 2, right 3, bottom 4 around them.
+            Vector4 padding = new Vector4(1, 2, 3, 4);
+            column = Laid(XMAlignDirect.verticle, out top, out below, padding);
+            Assert.Equal(new Vector2(1, -2), top.position);
+            Assert.Equal(new Vector2(1 + 40 + 3, 2 + 20 + 5 + 10 + 5 + 4), new Vector2(column.size.width, column.size.height));
+            row = Laid(XMAlignDirect.horizon, out left, out right, padding);
+            Assert.Equal(new Vector2(1 + 40 + 5 + 30 + 5 + 3, 2 + 20 + 4), new Vector2(row.size.width, row.size.height));
         }
 
-        static XMUIComponent Laid(XMAlignDirect direct, out XMUIComponent first, out XMUIComponent second)
+        static XMUIComponent Laid(XMAlignDirect direct, out XMUIComponent first, out XMUIComponent second, Vector4 padding = default(Vector4))
         {
             XMUIComponent list = new XMUIComponent(new GameObject("List", typeof(RectTransform))); // 100 x 100
             list.SetAlign(new XMAlign
             {
                 alignType = XMAlignType.left,
                 direct = direct,
-                matchChildWidth = direct == XMAlignDirect.horizon,
-                matchChildHeight = direct == XMAlignDirect.verticle,
+                matchChildWidth = direct == XMAlignDirect.horizon || padding != Vector4.zero,
+                matchChildHeight = direct == XMAlignDirect.verticle || padding != Vector4.zero,
+                padding = padding,
                 space = new Vector2(5, 5),
             });
             list.AddChild(first = Box("First", 40, 20));

@@ -116,15 +116,15 @@ public class HintWindow : AbsMainUI
 
     void OnConfirm()
     {
-        // The callback runs before the window is removed, so it still sees the window open.
-        HintManager.instance.OnConfirmCallback();
+        // The window is removed before the callback runs, so a hint that the callback opens stays shown.
         UIManager.instance.RemoveNormalUI(UIDefine.HintWindow);
+        HintManager.instance.OnConfirmCallback();
     }
 
     void OnCancel()
     {
-        HintManager.instance.OnCancelCallback();
         UIManager.instance.RemoveNormalUI(UIDefine.HintWindow);
+        HintManager.instance.OnCancelCallback();
     }
 
     protected override void RealDisplay()

@@ -139,16 +139,18 @@ namespace NetworkModule
 			{
 				return;
 			}
+			int iRead;
 			try
 			{
-				iNetworkRead.m_iOffSet += m_tcpClient.GetStream().EndRead(ar);
+				iRead = m_tcpClient.GetStream().EndRead(ar);
+				iNetworkRead.m_iOffSet += iRead;
 			}
 			catch (Exception)
 			{
 				// DisConnect closed the stream under the pending read (after the check above): reading ends here
 				return;
 			}
-			if (iNetworkRead.m_iOffSet <= 0 && (iNetworkRead.m_iState != EReadState.READ_STATE_MSG || iNetworkRead.m_iMsgLength != 0))
+			if (iRead <= 0 && (iNetworkRead.m_iState != EReadState.READ_STATE_MSG || iNetworkRead.m_iMsgLength != 0))
 			{
 				Debug.LogError("Read msg length error!! " + m_strAddr + ":" + m_iPort);
 				CloseSelf();
@@ -161,8 +163,8 @@ namespace NetworkModule
 				{
 					if (iNetworkRead.m_iOffSet != 8)
 					{
-						Debug.LogError("Read head error!! server:" + m_idServer + " read size:" + iNetworkRead.m_iOffSet);
-						CloseSelf();
+						// A head split over several segments is read on until its 8 bytes are in.
+						m_tcpClient.GetStream().BeginRead(iNetworkRead.m_byteHead, iNetworkRead.m_iOffSet, 8 - iNetworkRead.m_iOffSet, ReadCallback, iNetworkRead);
 						break;
 					}
 					byte[] array = new byte[4];

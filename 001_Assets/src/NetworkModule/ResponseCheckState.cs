@@ -44,6 +44,8 @@ namespace NetworkModule
         /// </summary>
         public override void Excute()
         {
+            // Registered first, so that the immediate path's Destroy removes it again.
+            GlobalDispatcher.instance.AddEventListener("GameEvent.DisconnectGameServer", OnDisconnect);
             if (NetworkSystem.instance.NeedDisconnect(NetworkDefine.GAME_SERVER))
             {
                 NetworkSystem.instance.DisconnectServer(NetworkDefine.GAME_SERVER);
@@ -52,10 +54,6 @@ namespace NetworkModule
             {
                 OnDisconnect();
             }
-
-            // Registered even on the immediate path, where OnDisconnect has already run Destroy; a
-            // later disconnect event would then queue a second reconnect.
-            GlobalDispatcher.instance.AddEventListener("GameEvent.DisconnectGameServer", OnDisconnect);
         }
         void OnDisconnect()
         {

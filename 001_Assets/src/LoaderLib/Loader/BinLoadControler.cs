@@ -65,7 +65,7 @@ namespace LoaderLib.Loader
                     item.listDependenceUrl.RemoveAt(0);
                     if(item.listDependenceUrl.Count <= 0)
                     {
-                        item.LoadSuccessCall(item.www.assetBundle);
+                        item.LoadSuccessCall(ResMgr.instance.GetResPool().GetBundle(item.url));
                         listLoading.Remove(item);
                         item.Dispose();
                         item = null;

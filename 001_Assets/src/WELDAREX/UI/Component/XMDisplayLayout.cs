@@ -271,18 +271,18 @@ namespace WELDAREX.UI.Component
                     // The extent includes the spacing after the last item. Example: two items of
                     // height 20 with space 5 give maxY = pad + 50.
                     y += d.size.height + _align.space.y;
-                    if (maxX < d.size.width)
+                    if (maxX < x + d.size.width)
                     {
-                        maxX = d.size.width;
+                        maxX = x + d.size.width;
                     }
                     maxY = y;
                 }
                 else
                 {
                     x += d.size.width + _align.space.x;
-                    if (maxY < d.size.height)
+                    if (maxY < y + d.size.height)
                     {
-                        maxY = d.size.height;
+                        maxY = y + d.size.height;
                     }
                     maxX = x;
                 }

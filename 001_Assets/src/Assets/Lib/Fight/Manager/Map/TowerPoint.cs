@@ -87,6 +87,11 @@ namespace Assets.Lib.Fight.Manager.Map
                 mTower.Destroy();
                 mTower = null;
             }
+            if (mPointView != null)
+            {
+                GameObject.Destroy(mPointView);
+                mPointView = null;
+            }
         }
 
         /// <summary>
