@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -15,6 +16,7 @@ using Lib.Define;
 using UnityEngine;
 using UnityEngine.UI;
 using WELDAREX.UI.Component;
+using WELDAREX.UI.Component.Data;
 using WELDAREX.UI.Component.Data.UI;
 using Xunit;
 
@@ -155,6 +157,16 @@ namespace Tests
             Assert.Equal(new Vector2(1 + 40 + 3, 2 + 20 + 5 + 10 + 5 + 4), new Vector2(column.size.width, column.size.height));
             row = Laid(XMAlignDirect.horizon, out left, out right, padding);
             Assert.Equal(new Vector2(1 + 40 + 5 + 30 + 5 + 3, 2 + 20 + 4), new Vector2(row.size.width, row.size.height));
+            // Right or centred on a fixed main axis of 100, the cross axis follows the child and its padding.
+            XMUIComponent child = Box("A", 40, 20);
+            child.Display();
+            foreach (XMAlignType type in new[] { XMAlignType.right, XMAlignType.center })
+            {
+                Rect r = XMDisplayLayout.Layout(new List<IXMDisplayData> { child }, new XMAlign { alignType = type, direct = XMAlignDirect.verticle, matchChildWidth = true, restrictHeight = 100, padding = padding });
+                Assert.Equal(1 + 40 + 3, r.width);
+                r = XMDisplayLayout.Layout(new List<IXMDisplayData> { child }, new XMAlign { alignType = type, direct = XMAlignDirect.horizon, matchChildHeight = true, restrictWidth = 100, padding = padding });
+                Assert.Equal(2 + 20 + 4, r.height);
+            }
         }
 
         static XMUIComponent Laid(XMAlignDirect direct, out XMUIComponent first, out XMUIComponent second, Vector4 padding = default(Vector4))

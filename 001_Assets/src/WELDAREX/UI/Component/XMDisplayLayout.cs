@@ -370,18 +370,18 @@ namespace WELDAREX.UI.Component
                     if (_isVerticle)
                     {
                         y += d.size.height + _align.space.y;
-                        if (maxX < d.size.width)
+                        if (maxX < x + d.size.width)
                         {
-                            maxX = d.size.width;
+                            maxX = x + d.size.width;
                         }
                         maxY = y;
                     }
                     else
                     {
                         x += d.size.width + _align.space.x;
-                        if (maxY < d.size.height)
+                        if (maxY < y + d.size.height)
                         {
-                            maxY = d.size.height;
+                            maxY = y + d.size.height;
                         }
                         maxX = x;
                     }                
@@ -457,18 +457,18 @@ namespace WELDAREX.UI.Component
                     if (_isVerticle)
                     {
                         contentHeight += d.size.height + _align.space.y;
-                        if (maxX < d.size.width)
+                        if (maxX < contentWidth + d.size.width)
                         {
-                            maxX = d.size.width;
+                            maxX = contentWidth + d.size.width;
                         }
                         maxY = contentHeight;
                     }
                     else
                     {
                         contentWidth += d.size.width + _align.space.x;
-                        if (maxY < d.size.height)
+                        if (maxY < contentHeight + d.size.height)
                         {
-                            maxY = d.size.height;
+                            maxY = contentHeight + d.size.height;
                         }
                         maxX = contentWidth;
                     }
